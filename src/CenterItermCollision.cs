@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class CenterItermCollision : MonoBehaviour
+{
+    public bool didTouch = false;
+
+    void OnCollisionEnter(Collision collision)
+    {
+        // Only the first collision counts. didTouch is not reset in this class.
+        if (didTouch == false)
+        {
+            didTouch = true;
+            if (BaseMonoBehaviorSceneSingleton<GameControll>.instance.gameMode == GameMode.Challenge)
+            {
+                // A timestamp of 0 means the water is not touched yet, so the hit is only recorded
+                // in TouchIterm.
+                if (BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.touchWaterTimeStamp == 0)
+                {
+                    BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.TouchIterm = true;
+                }
+                else
+                {
+                    float time = Time.time - BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.touchWaterTimeStamp;
+                    // A hit within 0.5 s of touching the water triggers the judger. Later hits do
+                    // nothing.
+                    if (time < 0.5f)
+                    {
+                        BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_TouchIterm_Trigger();
+                    }
+                    else
+                    {
+
+                    }
+                }
+            }
+
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+/// <summary>
+/// 动作管理器
+/// </summary>
+public class TrickManger : BaseMonoBehaviorSceneSingleton<TrickManger>
+{
+    /// <summary>
+    /// The saved act id indexes child TrickData components in hierarchy order, so reordering
+    /// children changes which trick each id picks.
+    /// </summary>
+    public TrickData GetTrickData()
+    {
+        TrickData result = GetComponentsInChildren<TrickData>()[PlayerPrefs.GetInt(StaticValue.GameChoose_ActID,0)];
+        return result;
+    }
+
+    public TrickData GetTrickData(int index)
+    {
+        TrickData result = GetComponentsInChildren<TrickData>()[index];
+        return result;
+    }
+}
