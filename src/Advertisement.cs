@@ -109,18 +109,30 @@ public class Advertisement : MonoBehaviour
 
     public void ShowInterstitialInDuration()
     {
+        _fullScreenAD_Duration = Time.realtimeSinceStartup - _lastFullScreenADPlayTime;
+        if (_fullScreenAD_Duration >= FULLSCREENAD_DURATION)
+        {
+            ShowInterstitial();
+            _lastFullScreenADPlayTime = (int)Time.realtimeSinceStartup;
+        }
     }
 
     public void ShowInterstitial()
     {
+        Debug.Log("******显示插屏广告");
+        currentActivity.Call("ShowInterstitial");
     }
 
     public void ShowRewardedVideo()
     {
+        Debug.Log("******显示激励视频");
+        currentActivity.Call("ShowRewardedVideo");
     }
 
     public void ShowChartboostInterstitial()
     {
+        Debug.Log("******显示Chartboost插屏广告");
+        currentActivity.Call("ShowChartboostInterstitial");
     }
 
     /// <summary>

@@ -124,4 +124,14 @@ public class EdgeControll : BaseMonoBehaviorSceneSingleton<EdgeControll>
 	{
 		return Mathf.Abs (_leftCurrentPos.x - _rightCurrentPos.x);
 	}
+
+	/// <summary>
+	/// Keeps a coin on the water side of viewEdge, off the cliff.
+	/// </summary>
+	public void CoinEdge (ref Vector3 pos)
+	{
+		if (viewEdge != null && pos.x < viewEdge.position.x) {
+			pos.x = viewEdge.position.x;
+		}
+	}
 }

@@ -82,9 +82,18 @@ public class GSAdvertisement : BaseMonoBehaviorSingleton<GSAdvertisement>
 
     public void ShowRewardedVideo()
     {
+        ShowRewardedVideoWithOutRate();
+        _getRewordTimes = PlayerPrefs.GetInt(PlayerPrefs_RewardTimes_Path, 0) + 1;
+        PlayerPrefs.SetInt(PlayerPrefs_RewardTimes_Path, _getRewordTimes);
+        if (System.Array.IndexOf(showRatetime, _getRewordTimes) >= 0 && PlayerPrefs.GetInt(PlayerPrefs_DidRate_Path, 0) == 0 && GoRate != null)
+        {
+            GoRate();
+        }
     }
     public void ShowRewardedVideoWithOutRate()
     {
+        PauseBGM();
+        Advertisement.Instance.ShowRewardedVideo();
     }
 
     void PauseBGM()
@@ -100,6 +109,8 @@ public class GSAdvertisement : BaseMonoBehaviorSingleton<GSAdvertisement>
     }
     void ShowRewardedVideo(int rewardGold)
     {
+        _rewardGold = rewardGold;
+        ShowRewardedVideo();
     }
     // Use this for initialization
     void Start()
@@ -140,6 +151,7 @@ public class GSAdvertisement : BaseMonoBehaviorSingleton<GSAdvertisement>
 
     public void RemoveVideoListener()
     {
+        GetRewordGold = null;
     }
     public void ShowAppRate()
     {
@@ -166,6 +178,7 @@ public class GSAdvertisement : BaseMonoBehaviorSingleton<GSAdvertisement>
     }
     public void ShowChartboostInterstitial()
     {
+        Advertisement.Instance.ShowChartboostInterstitial();
     }
 
     /// <summary>

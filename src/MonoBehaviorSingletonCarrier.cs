@@ -48,9 +48,7 @@ public class MonoBehaviorSingletonCarrier : MonoBehaviour
     {
         get
         {
-            // The key starts with a space, so whatever writes this setting must use the same
-            // string.
-            return PlayerPrefs.GetInt(" RealTimeCheckLanguage", 0) == 1;
+            return PlayerPrefs.GetInt("RealTimeCheckLanguage", 0) == 1;
         }
     }
 }

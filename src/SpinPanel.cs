@@ -34,10 +34,12 @@ public class SpinPanel : BasePanel {
 
     public void Btn_Spin()
     {
-        GameDataManager.instance.UseGold(_costGold);
+        if (GameDataManager.instance.UseGold(_costGold))
+            Spin();
     }
     public void Spin()
     {
-
+        PlayerPrefs.SetInt(StaticValue.GameData_SpinTimes, PlayerPrefs.GetInt(StaticValue.GameData_SpinTimes, 0) + 1);
+        CheckCost();
     }
 }

@@ -155,7 +155,9 @@ public class TipPanel : MonoBehaviour {
 
 	public void Btn_ShowVideo()
 	{
-
+		PopDown(tip_GetCoin);
+		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.AddVideoListener(GetReword);
+		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowRewardedVideo();
 	}
 
 	void GetReword(int gold)

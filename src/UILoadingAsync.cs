@@ -39,9 +39,9 @@ public class UILoadingAsync : MonoBehaviour {
     private void StartLoad(string sceneName)
     {
 		Debug.Log (sceneName);
-        // allowSceneActivation keeps its default here, so the scene switches as soon as loading
-        // completes.
+        // The effect holds the scene switch until its waves are full.
         operation= SceneManager.LoadSceneAsync(sceneName);
+        effect.StartMove(operation);
 	}
 
 	// Update is called once per frame

@@ -1,0 +1,514 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+// The ground scene's UI: the canvas with UIManager and every panel, the tip panel and the gold counter, wired as the
+// Inspector would. Buttons are named after the method they call; panel switches are named Btn_Go_<panel>.
+public static partial class GroundScene
+{
+	static Transform uiCanvas;
+
+	static void BuildUI ()
+	{
+		GameObject canvas = Build.Go ("Canvas", null, true);
+		((RectTransform)canvas.transform).sizeDelta = new Vector2 (750, 1334);
+		uiCanvas = canvas.transform;
+		canvas.AddComponent<Canvas> ();
+		UIManager ui = canvas.AddComponent<UIManager> ();
+		canvas.AddComponent<ExitButtonControll> ();
+		ui.fontE = new Font { name = "fontE" };
+		ui.fontC = new Font { name = "fontC" };
+		ui.fontN = new Font { name = "fontN" };
+
+		// Panels in sibling order (MainPanel first: the manager's first panel); all start hidden, UIManager opens MainPanel.
+		MainPanel main = UiPanel<MainPanel> ("MainPanel");
+		GamePanel game = UiPanel<GamePanel> ("GamePanel");
+		LevelPanel level = UiPanel<LevelPanel> ("LevelPanel");
+		SettlePanel settle = UiPanel<SettlePanel> ("SettlePanel");
+		SelectPanel select = UiPanel<SelectPanel> ("SelectPanel");
+		Shop_GroundPanel shopGround = UiPanel<Shop_GroundPanel> ("Shop_GroundPanel");
+		Shop_PlayerPanel shopPlayer = UiPanel<Shop_PlayerPanel> ("Shop_PlayerPanel");
+		Shop_TrickPanel shopTrick = UiPanel<Shop_TrickPanel> ("Shop_TrickPanel");
+		EditorPanel editor = UiPanel<EditorPanel> ("EditorPanel");
+		SpinPanel spin = UiPanel<SpinPanel> ("SpinPanel");
+		ShowGold gold = UiGold ();
+		ui.tipPanel = UiTips (gold);
+
+		UnityAction go (BasePanel p) { return () => ui.Btn_GoPanelWithBack (p); }
+
+		// Main menu.
+		main.gameObject.AddComponent<Animator> ().AddState ("fadeIn", "", 0.3f);
+		main.GetComponent<Animator> ().AddState ("fadeOut", "", 0.3f);
+		main.gameObject.AddComponent<PanelAnimatorControll> ();
+		UiLang (main, UiImg ("Title", main.transform, Build.Sprite ("Title")));
+		Button play = UiBtn ("Btn_Play", main.transform, main.Btn_Play);
+		UIHeartBeat beat = play.gameObject.AddComponent<UIHeartBeat> ();
+		beat.scale = 1.1f;
+		beat.circleTime = 0.5f;
+		UiLang (main, play.GetComponent<Image> ());
+		Button challenge = UiBtn ("Btn_PlaySeconModel", main.transform, main.Btn_PlaySeconModel);
+		challenge.gameObject.AddComponent<UIFXCtrl> ().FX = UIFXCtrl.FXType.zoom;
+		UiLang (main, challenge.GetComponent<Image> ());
+		Transform bar = UiGo ("BottomBar", main.transform).transform;
+		bar.gameObject.AddComponent<UI_ViewFit_AmobBar> ();
+		UiBtn ("Btn_Go_Shop_GroundPanel", bar, go (shopGround)).onClick.AddListener (main.Btn_SelectGround);
+		UiBtn ("Btn_Go_Shop_PlayerPanel", bar, go (shopPlayer)).onClick.AddListener (main.Btn_SelectPlayer);
+		UiBtn ("Btn_Go_SelectPanel", bar, go (select)).onClick.AddListener (main.Btn_Select);
+		UiBtn ("Btn_Go_SpinPanel", bar, go (spin));
+		UiBtn ("GoEditor", bar, main.GoEditor);
+		UiBtn ("ShowExit", main.transform, main.ShowExit, true);
+		main.exitPanel = UiGo ("ExitPanel", main.transform);
+		UiTxt ("ExitText", main.exitPanel.transform, "Quit the game?");
+		UiBtn ("GameExit", main.exitPanel.transform, main.GameExit);
+		UiBtn ("HideExit", main.exitPanel.transform, main.HideExit, true);
+		main.exitPanel.SetActive (false);
+
+		UiGamePanel (game, gold, go (shopPlayer), go (shopTrick));
+		UiLevelPanel (level);
+		UiSettlePanel (settle, go (shopPlayer));
+
+		// Settings.
+		select.gold = gold.gameObject;
+		select.On = Build.Sprite ("On");
+		select.Off = Build.Sprite ("Off");
+		select.On_C = Build.Sprite ("On_C");
+		select.Off_C = Build.Sprite ("Off_C");
+		UiLang (select, UiImg ("Title", select.transform, Build.Sprite ("Title")));
+		foreach (SelectName n in new[] { SelectName.Music, SelectName.SoundFx, SelectName.Announcer, SelectName.JumpResult, SelectName.HighDetail, SelectName.Continue })
+			UiToggle<SelectIterm> ("Toggle_" + n, select.transform, n);
+		UiBtn ("Btn_Back", select.transform, select.Btn_Back, true);
+
+		UiShops (shopGround, shopPlayer, shopTrick, canvas.GetComponent<Canvas> ());
+
+		// Editor panel (debug).
+		editor.Gold = gold;
+		editor.CleatData_Text = UiTxt ("Text", UiBtn ("ClearData", editor.transform, editor.ClearData).transform);
+		UiTxt ("Text", UiBtn ("AddCoin", editor.transform, editor.AddCoin).transform, "+1000");
+		editor.GameLanguage_Text = UiTxt ("Text", UiBtn ("ChangeLanguage", editor.transform, editor.ChangeLanguage).transform);
+		editor.RealTimeLanguageCheck_Text = UiTxt ("Text", UiBtn ("ChangeRealTimeLanguageCheck", editor.transform, editor.ChangeRealTimeLanguageCheck).transform);
+		editor.UnLocklevel_Text = UiTxt ("Text", UiBtn ("UnLockAllLevel", editor.transform, editor.UnLockAllLevel).transform, "Unlock levels");
+		editor.UnLockIterm_Text = UiTxt ("Text", UiBtn ("UnLockIterm", editor.transform, editor.UnLockIterm).transform, "Unlock items");
+		Text screenInfo = Build.Add<ScreenTest> ("ScreenTest", editor.transform, true).GetComponent<Text> ();
+		screenInfo.gameObject.AddComponent<UI_JudgeInShowRect> ().enabled = false; // logs every frame: enabled by hand
+		UiBtn ("Btn_Back", editor.transform, editor.Btn_Back, true);
+
+		// Spin panel.
+		spin.costGoldTxt = UiTxt ("CostGold", spin.transform);
+		UiBtn ("Btn_Spin", spin.transform, spin.Btn_Spin).onClick.AddListener (spin.Spin);
+		UiBtn ("Btn_Back", spin.transform, spin.Btn_Back, true);
+
+		// Gold counter and tips sit above the panels.
+		gold.transform.SetAsLastSibling ();
+		ui.tipPanel.transform.SetAsLastSibling ();
+		// The Inspector's panel list: every panel, in sibling order.
+		ui.AddPanels ();
+	}
+
+	static void UiGamePanel (GamePanel game, ShowGold gold, UnityAction goShopPlayer, UnityAction goShopTrick)
+	{
+		Transform t = game.transform;
+		game.Gold = gold.gameObject;
+		game.resultSprites = new List<Sprite> (Build.Sprites ("resultSprites", 11));
+		game.resultSprites_C = new List<Sprite> (Build.Sprites ("resultSprites_C", 11));
+
+		// Result banners.
+		UI_DoTween_JumpResulte_Succeess ok = Build.Add<UI_DoTween_JumpResulte_Succeess> ("JumpResult_Success", t, true);
+		game.jumpResultGroup_Success = ok.gameObject;
+		game.jumpResult_Success = UiImg ("JumpResult_Img", ok.transform);
+		ok.JumpResult_Img = game.jumpResult_Success.rectTransform;
+		ok.JumpResult_Score = (RectTransform)UiGo ("JumpResult_Score", ok.transform).transform;
+		UiTxt ("Label_Entry", ok.JumpResult_Score, "Entry");
+		game.jumpSult_jumpScore_Entry = UiTxt ("Score_Entry", ok.JumpResult_Score);
+		UiTxt ("Label_Flips", ok.JumpResult_Score, "Flips");
+		game.jumpSult_jumpScore_Flips = UiTxt ("Score_Flips", ok.JumpResult_Score);
+		ok.gameObject.SetActive (false);
+
+		UI_DoTween_JumpResulte_Faile bad = Build.Add<UI_DoTween_JumpResulte_Faile> ("JumpResult_Faile", t, true);
+		game.jumpResultGroup_Faile = bad.gameObject;
+		game.jumpResult_Faile = UiImg ("JumpResult_Faile_Img", bad.transform);
+		bad.jumpResult_Faile_Img = game.jumpResult_Faile.rectTransform;
+		bad.jumpResult_Success_Top = UiImg ("JumpResult_Top", bad.transform, Build.Sprite ("JumpResult_Top")).rectTransform;
+		game.helpTip = UiTxt ("HelpTip", bad.transform);
+		bad.gameObject.SetActive (false);
+
+		// Normal mode: the jump summary shown between jumps, with the shops for diver and trick.
+		UI_NormalMode normal = Build.Add<UI_NormalMode> ("NormalMode", t, true);
+		game.NormalMode = normal.gameObject;
+		string[] labels = { "Jump", "Height", "Flips", "Coins" }, labelsC = { "跳跃", "高度", "翻转", "金币" };
+		for (int i = 0; i < labels.Length; i++) {
+			game.changeText.Add (UiTxt ("Label_" + labels [i], normal.transform, labels [i]));
+			game.changString_C.Add (labelsC [i]);
+		}
+		normal.text_jumpTime = UiTxt ("JumpTime", normal.transform);
+		normal.text_jumpHeight = UiTxt ("JumpHeight", normal.transform);
+		normal.text_totalFlips = UiTxt ("TotalFlips", normal.transform);
+		normal.text_getCoin = UiTxt ("GetCoin", normal.transform);
+		UiBtn ("Btn_Go_Shop_PlayerPanel", normal.transform, goShopPlayer);
+		UiBtn ("Btn_Go_Shop_TrickPanel", normal.transform, goShopTrick);
+
+		// Challenge mode: the level's targets.
+		UI_ChallengeControll challenge = Build.Add<UI_ChallengeControll> ("ChallengeMode", t, true);
+		game.ChallengeMode = challenge.gameObject;
+		challenge.SelectObj.Add (UiImg ("Challenge_Prepare", challenge.transform, Build.Sprite ("Challenge_Prepare")).gameObject);
+		challenge.PlayObjt.Add (UiImg ("Challenge_Play", challenge.transform, Build.Sprite ("Challenge_Play")).gameObject);
+		UI_LevelTargets targets = Build.Add<UI_LevelTargets> ("LevelTargets", challenge.transform, true);
+		targets.finishSprite = Build.Sprite ("finishSprite");
+		targets.unFinishSprite = Build.Sprite ("unFinishSprite");
+		for (int i = 0; i < 3; i++) {
+			UI_Target row = Build.Add<UI_Target> ("Target_" + i, targets.transform, true);
+			row.star = UiImg ("Star", row.transform);
+			row.targetText = UiTxt ("TargetText", row.transform);
+		}
+		challenge.gameObject.SetActive (false);
+
+		// First-play help: six tips in order.
+		UI_Help help = Build.Add<UI_Help> ("Help", t, true);
+		game.help = help;
+		UI_HelpIterm[] tips = {
+			Build.Add<UI_Help_One> ("UI_Help_One", help.transform, true),
+			Build.Add<UI_HelpIterm_TipTow> ("UI_HelpIterm_TipTow", help.transform, true),
+			Build.Add<UI_HelpIterm_TipTree> ("UI_HelpIterm_TipTree", help.transform, true),
+			Build.Add<UI_HelpIterm_Four> ("UI_HelpIterm_Four", help.transform, true),
+			Build.Add<UI_HelpIterm_Five> ("UI_HelpIterm_Five", help.transform, true),
+			Build.Add<UI_HelpIterm_Six> ("UI_HelpIterm_Six", help.transform, true),
+		};
+		Sprite[] english = Build.Sprites ("UI_E", tips.Length), chinese = Build.Sprites ("UI_C", tips.Length);
+		for (int i = 0; i < tips.Length; i++) {
+			Image img = tips [i].GetComponent<Image> ();
+			img.sprite = chinese [i];
+			img.enabled = false;
+			tips [i].UI_E = english [i];
+			tips [i].ShowTime = 2f;
+			tips [i].nextTip = i + 1 < tips.Length ? tips [i + 1] : null;
+			help.tips.Add (tips [i]);
+		}
+		((UI_HelpIterm_TipTree)tips [2]).moveTime = 1f;
+
+		// Pause button and the exit dialog.
+		game.exitButton = UiBtn ("Btn_Exit", t, game.Btn_Exit, true);
+		game.Exit = UiGo ("Exit", t);
+		Transform exit = game.Exit.transform;
+		game.musicButton1 = UiToggle<GameMusicEffect> ("Toggle_Music", exit, SelectName.Music);
+		game.musicButton2 = UiToggle<GameMusicEffect> ("Toggle_SoundFx", exit, SelectName.SoundFx);
+		foreach (GameMusicEffect m in new[] { game.musicButton1, game.musicButton2 }) {
+			m.on = Build.Sprite ("on");
+			m.off = Build.Sprite ("off");
+		}
+		game.helpBtn = UiBtn ("Btn_Exit_Help", exit, game.Btn_Exit_Help).gameObject;
+		game.helpBtn.GetComponent<Image> ().sprite = Build.Sprite ("helpBtn");
+		UiBtn ("Btn_Exit_Sure", exit, game.Btn_Exit_Sure);
+		UiBtn ("Btn_Exit_Cancel", exit, game.Btn_Exit_Cancel, true);
+		game.Exit.SetActive (false);
+
+		UiLang (game, UiImg ("Title", exit, Build.Sprite ("Title")));
+	}
+
+	static void UiLevelPanel (LevelPanel level)
+	{
+		UiBtn ("Btn_Back", level.transform, level.Btn_Back, true);
+		GameObject grid = UiGo ("Grid", level.transform);
+		((RectTransform)grid.transform).sizeDelta = new Vector2 (640, 1000);
+		GridLayoutGroup layout = grid.AddComponent<GridLayoutGroup> ();
+		layout.cellSize = new Vector2 (130, 130);
+		layout.spacing = new Vector2 (20, 20);
+		layout.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
+		UI_Level_ItermCreater creater = grid.AddComponent<UI_Level_ItermCreater> ();
+		creater.itermComingSoon = Build.Sprite ("itermComingSoon");
+		creater.itermComingSoon_C = Build.Sprite ("itermComingSoon_C");
+
+		// The cell prefab: a UI root kept under a prefab holder, so copies are UI objects.
+		Transform holder = GameObject.CreatePrefab ("UI Prefabs").transform;
+		UI_LevelIterm cell = Build.Add<UI_LevelIterm> ("UI_LevelIterm", holder, true);
+		cell.Bg = cell.gameObject.AddComponent<Image> ();
+		cell.levelIndex_Text = UiTxt ("LevelIndex", cell.transform);
+		cell.NBG_Sprites = new List<Sprite> (Build.Sprites ("NBG_Sprites", 5));
+		cell.GBG_Sprites = new List<Sprite> (Build.Sprites ("GBG_Sprites", 5));
+		cell.textColor = new Color (1f, 0.85f, 0.2f, 1f);
+		creater.itermPrefab = cell.gameObject;
+	}
+
+	static void UiSettlePanel (SettlePanel settle, UnityAction goShopPlayer)
+	{
+		Transform t = settle.transform;
+		UiLang (settle, UiImg ("Title", t, Build.Sprite ("Title")));
+
+		settle.normalScorePanel = UiGo ("NormalScore", t);
+		Transform n = settle.normalScorePanel.transform;
+		settle.text_JumpTimes = UiTxt ("JumpTimes", n);
+		settle.text_BestJumpTimes = UiTxt ("BestJumpTimes", n);
+		settle.text_TotalFlips = UiTxt ("TotalFlips", n);
+		settle.text_BestTotalFlips = UiTxt ("BestTotalFlips", n);
+		settle.text_CoinFromCollision_E = UiCoinRow ("CoinFromCollision_E", n, "Coins");
+		settle.text_CoinFromFlips_E = UiCoinRow ("CoinFromFlips_E", n, "Flip coins");
+		settle.text_CoinFromCollision_C = UiCoinRow ("CoinFromCollision_C", n, "金币");
+		settle.text_CoinFromFlips_C = UiCoinRow ("CoinFromFlips_C", n, "翻转金币");
+		settle.normalDoubleBtn = UiBtn ("Btn_Double", n, settle.Btn_Double).gameObject;
+		settle.normalDoubleBtn.AddComponent<UIFXCtrl> ().FX = UIFXCtrl.FXType.rock;
+		settle.normalScorePanel.SetActive (false);
+
+		settle.chanllengeScorePanel = UiGo ("ChallengeScore", t);
+		Transform c = settle.chanllengeScorePanel.transform;
+		settle.tittle = UiImg ("Tittle", c);
+		settle.tittleSprites = new List<Sprite> (Build.Sprites ("tittleSprites", 4));
+		UI_Settle_ChallengeScore_ShowTarget show = Build.Add<UI_Settle_ChallengeScore_ShowTarget> ("ShowTarget", c, true);
+		show.finishStar = Build.Sprite ("finishStar");
+		show.unFinishStar = Build.Sprite ("unFinishStar");
+		show.starPosX_E = -200;
+		show.starPosX_C = -150;
+		show.Pos_E = 40;
+		show.Pos_C = 20;
+		for (int i = 0; i < 3; i++) {
+			Transform row = UiGo ("Target_" + i, show.transform).transform;
+			show.starUI.Add (UiImg ("Star", row));
+			show.targetText.Add (UiTxt ("TargetText", row));
+		}
+		settle.text_Ctextllenge_CoinFromCollision_E = UiCoinRow ("CoinFromCollision_E", c, "Coins");
+		settle.text_Ctextllenge_CoinFromFlips_E = UiCoinRow ("CoinFromFlips_E", c, "Flip coins");
+		settle.text_Ctextllenge_CoinFromCollision_C = UiCoinRow ("CoinFromCollision_C", c, "金币");
+		settle.text_Ctextllenge_CoinFromFlips_C = UiCoinRow ("CoinFromFlips_C", c, "翻转金币");
+		settle.challengeDoubleBtn = UiBtn ("Btn_Double", c, settle.Btn_Double).gameObject;
+		settle.NextButton = UiBtn ("Btn_NextClick", c, settle.Btn_NextClick).gameObject;
+		UiBtn ("Btn_GoLevel", c, settle.Btn_GoLevel);
+		settle.chanllengeScorePanel.SetActive (false);
+
+		UiBtn ("Btn_Restart", t, settle.Btn_Restart);
+		UiBtn ("Btn_Go_Shop_PlayerPanel", t, goShopPlayer);
+		UiBtn ("Btn_GoMain", t, settle.Btn_GoMain, true);
+	}
+
+	// A coin line: the text's parent is the row that the settle panel shows or hides by language.
+	static Text UiCoinRow (string name, Transform parent, string label)
+	{
+		Transform row = UiGo (name, parent).transform;
+		UI_Settle_TextFit fit = row.gameObject.AddComponent<UI_Settle_TextFit> ();
+		fit.chineseContext = label;
+		fit.fitChild = (RectTransform)UiTxt ("Label", row, label).transform;
+		fit.targetX = -60;
+		return UiTxt ("Value", row);
+	}
+
+	static void UiShops (Shop_GroundPanel ground, Shop_PlayerPanel player, Shop_TrickPanel trick, Canvas canvas)
+	{
+		ItermData data = ItermData.instance;
+
+		// Grounds: five pages side by side, swiped a page (628) at a time.
+		ground.NameBarSprite_E = new List<Sprite> (Build.Sprites ("NameBarSprite_E", 5));
+		ground.NameBarSprite_C = new List<Sprite> (Build.Sprites ("NameBarSprite_C", 5));
+		UI_ViewFit fit;
+		Transform content = UiPages ("Scroll", ground.transform, 628, out fit);
+		fit.myCanvas = canvas;
+		GridLayoutGroup grid = content.GetComponent<GridLayoutGroup> ();
+		grid.cellSize = new Vector2 (507, 900);
+		grid.spacing = new Vector2 (121, 0);
+		fit.layoutGroup = grid;
+		List<Sprite> bgs = new List<Sprite> (Build.Sprites ("BGSprites", 5));
+		for (int i = 0; i < 5; i++) {
+			Shop_Iterm_Ground item = Build.Add<Shop_Iterm_Ground> ("Shop_Iterm_Ground_" + i, content, true);
+			item.type = ItermType.Ground;
+			item.itermID = i;
+			item.defultIterm = i == 0;
+			item.price = data.Ground_Price [i];
+			item.BGSprites = bgs;
+			item.barLock = Build.Sprite ("barLock");
+			item.barUnLock = Build.Sprite ("barUnLock");
+			item.selectImg_Sprite = Build.Sprite ("selectImg_Sprite");
+			item.unSelectImg_Sprite = Build.Sprite ("unSelectImg_Sprite");
+			item.Bg = UiBtn ("Btn_Choose_" + i, item.transform, () => ground.Btn_Choose (item)).GetComponent<Image> ();
+			item.goldbar = UiImg ("GoldBar", item.transform, Build.Sprite ("goldbar"));
+			item.goldBarText = UiTxt ("GoldBarText", item.goldbar.transform);
+			item.nameBar = UiImg ("NameBar", item.transform);
+			item.nameBarText = UiTxt ("NameBarText", item.nameBar.transform);
+			item.lockMask = UiImg ("LockMask", item.transform, Build.Sprite ("lockMask")).gameObject;
+			item.selectImg = UiImg ("SelectImg", item.transform);
+			item.recored = UiTxt ("Recored", item.transform);
+		}
+		UiBtn ("Btn_Back", ground.transform, ground.Btn_Back, true);
+
+		// Divers: three pages, each with its model (animated when it comes into view).
+		Transform divers = UiPages ("Scroll", player.transform, 628, out fit);
+		fit.myCanvas = canvas;
+		fit.layoutGroup = divers.GetComponent<GridLayoutGroup> ();
+		fit.layoutGroup.cellSize = new Vector2 (507, 900);
+		fit.layoutGroup.spacing = new Vector2 (121, 0);
+		for (int i = 0; i < 3; i++) {
+			Shop_Iterm_Player item = Build.Add<Shop_Iterm_Player> ("Shop_Iterm_Player_" + i, divers, true);
+			item.itermID = i;
+			item.defultIterm = i == 0;
+			item.lockSprite = Build.Sprite ("lockSprite");
+			item.unLockSprite = Build.Sprite ("unLockSprite");
+			item.unLockSprite_C = Build.Sprite ("unLockSprite_C");
+			item.chooseSprite = Build.Sprite ("chooseSprite");
+			item.chooseSprite_C = Build.Sprite ("chooseSprite_C");
+			item.introductionImg = UiImg ("Introduction", item.transform, Build.Sprite ("introduction " + i));
+			item.introductionSprite_C = Build.Sprite ("introductionSprite_C " + i);
+			item.Btn = UiBtn ("Btn_ItermClick_" + i, item.transform, () => player.Btn_ItermClick (item)).GetComponent<Image> ();
+			item.priceText = UiTxt ("PriceText", item.Btn.transform);
+			GameObject model = UiGo ("Model", item.transform);
+			model.AddComponent<Animator> ().AddState ("ShopMove", "", 1f);
+			model.AddComponent<SkinnedMeshRenderer> ();
+		}
+		UiBtn ("Btn_Back", player.transform, player.Btn_Back, true);
+
+		// Tricks: eight in a grid.
+		trick.unLockPreviewSprites_Player1 = new List<Sprite> (Build.Sprites ("unLockPreviewSprites_Player1", 8));
+		trick.lockPreviewSprites_Player1 = new List<Sprite> (Build.Sprites ("lockPreviewSprites_Player1", 8));
+		UiLang (trick, UiImg ("Title", trick.transform, Build.Sprite ("Title")));
+		GameObject tricks = UiGo ("Grid", trick.transform);
+		((RectTransform)tricks.transform).sizeDelta = new Vector2 (640, 1000);
+		tricks.AddComponent<AutoLayout> ();
+		GridLayoutGroup tgrid = tricks.AddComponent<GridLayoutGroup> ();
+		tgrid.cellSize = new Vector2 (300, 220);
+		tgrid.spacing = new Vector2 (20, 20);
+		tgrid.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
+		tricks.AddComponent<UI_ViewFit_V> ().layoutGroup = tgrid;
+		for (int i = 0; i < 8; i++) {
+			Shop_Iterm_Trick item = Build.Add<Shop_Iterm_Trick> ("Shop_Iterm_Trick_" + i, tricks.transform, true);
+			item.type = ItermType.Trick;
+			item.itermID = i;
+			item.defultIterm = i == 0;
+			item.didSelectBtnSprite = Build.Sprite ("didSelectBtnSprite");
+			item.didSelectBtnSprite_C = Build.Sprite ("didSelectBtnSprite_C");
+			item.didBuyBtnSprite = Build.Sprite ("didBuyBtnSprite");
+			item.didBuyBTnSprite_C = Build.Sprite ("didBuyBTnSprite_C");
+			item.buyBtnSprite = Build.Sprite ("buyBtnSprite");
+			item.previewImg = UiImg ("Preview", item.transform);
+			item.btn = UiBtn ("BtnClick_" + i, item.transform, item.BtnClick).GetComponent<Image> ();
+			item.priceText = UiTxt ("PriceText", item.btn.transform);
+		}
+		UiBtn ("Btn_Back", trick.transform, trick.Btn_Back, true);
+	}
+
+	// A horizontal ScrollRect with page swipes; returns its content (a one-row grid with UI_ViewFit).
+	static Transform UiPages (string name, Transform parent, float page, out UI_ViewFit fit)
+	{
+		GameObject scroll = UiGo (name, parent);
+		UI_PageChangeEffect paging = scroll.AddComponent<UI_PageChangeEffect> ();
+		paging.dirction = UI_PageChangDirction.horizontal;
+		paging.pageWeihgtOrHigth = page;
+		GameObject content = UiGo ("Content", scroll.transform);
+		scroll.GetComponent<ScrollRect> ().content = (RectTransform)content.transform;
+		GridLayoutGroup grid = content.AddComponent<GridLayoutGroup> ();
+		grid.constraint = GridLayoutGroup.Constraint.FixedRowCount;
+		grid.constraintCount = 1;
+		fit = content.AddComponent<UI_ViewFit> ();
+		return content.transform;
+	}
+
+	static ShowGold UiGold ()
+	{
+		GameObject go = UiGo ("ShowGold", uiCanvas);
+		go.AddComponent<Image> ().sprite = Build.Sprite ("coin");
+		go.AddComponent<Button> ();
+		ShowGold gold = go.AddComponent<ShowGold> ();
+		gold.gold = UiTxt ("Gold", go.transform);
+		gold.plusBtn = UiImg ("PlusBtn", go.transform, Build.Sprite ("plusBtn"));
+		go.GetComponent<Button> ().onClick.AddListener (gold.GetCoin);
+		return gold;
+	}
+
+	static TipPanel UiTips (ShowGold gold)
+	{
+		GameObject go = UiGo ("TipPanel", uiCanvas);
+		TipPanel tip = go.AddComponent<TipPanel> ();
+		tip.myImage = go.AddComponent<Image> ();
+		tip.myImage.enabled = false;
+
+		tip.tip_Buy = UiTip (tip, "Tip_Buy");
+		tip.tip_E = UiTxt ("Tip_E", tip.tip_Buy);
+		tip.tip_C = UiTxt ("Tip_C", tip.tip_Buy);
+		UiBtn ("Btn_Yes", tip.tip_Buy, tip.Btn_Yes);
+		UiBtn ("Btn_No", tip.tip_Buy, () => tip.PopDown (tip.tip_Buy), true);
+
+		tip.tip_GetCoin = UiTip (tip, "Tip_GetCoin");
+		UiTxt ("Text", tip.tip_GetCoin, "Not enough coins. Watch a video for coins?");
+		UiBtn ("Btn_ShowVideo", tip.tip_GetCoin, tip.Btn_ShowVideo).onClick.AddListener (() => {
+			tip.PopDown (tip.tip_GetCoin);
+			gold.GetCoin ();
+		});
+		UiBtn ("Btn_Close_GetCoin", tip.tip_GetCoin, () => tip.PopDown (tip.tip_GetCoin), true);
+
+		tip.tip_Rate = UiTip (tip, "Tip_Rate");
+		UiBtn ("Btn_ShowRate", tip.tip_Rate, tip.Btn_ShowRate);
+		UiBtn ("Btn_Close_Rate", tip.tip_Rate, () => tip.PopDown (tip.tip_Rate), true);
+
+		tip.tip_BuySuccess = UiTip (tip, "Tip_BuySuccess");
+		UiBtn ("Btn_Close_BuySuccess", tip.tip_BuySuccess, () => tip.PopDown (tip.tip_BuySuccess), true);
+
+		tip.tip_Save = UiTip (tip, "Tip_Save");
+		UiTxt ("Text", tip.tip_Save, "Watch a video to continue?");
+		UiBtn ("Btn_Save", tip.tip_Save, tip.Btn_Save);
+		UiBtn ("SaveCancle", tip.tip_Save, tip.SaveCancle, true);
+		return tip;
+	}
+
+	// One pop-up: a direct child of the tip panel (with UI_ViewFit_Image), parked hidden below the screen, with its
+	// title image in the tip panel's Chinese swap list.
+	static RectTransform UiTip (TipPanel tip, string name)
+	{
+		GameObject go = UiGo (name, tip.transform);
+		go.AddComponent<UI_ViewFit_Image> ();
+		RectTransform rt = (RectTransform)go.transform;
+		rt.anchoredPosition = new Vector2 (0, -1500);
+		tip.changeUIs.Add (UiImg ("Title", rt, Build.Sprite (name + " title")));
+		tip.changeSprites.Add (Build.Sprite ("changeSprites " + tip.changeSprites.Count));
+		go.SetActive (false);
+		return rt;
+	}
+
+	static T UiPanel<T> (string name) where T : BasePanel
+	{
+		T panel = Build.Add<T> (name, uiCanvas, true);
+		panel.gameObject.SetActive (false);
+		return panel;
+	}
+
+	// An on/off setting: a button whose image shows the state.
+	static T UiToggle<T> (string name, Transform parent, SelectName setting) where T : SelectIterm
+	{
+		Button b = UiBtn (name, parent, null);
+		T item = b.gameObject.AddComponent<T> ();
+		item.selectName = setting;
+		item.selectImg = b.GetComponent<Image> ();
+		return item;
+	}
+
+	// An image of the panel that Chinese mode swaps, with its placeholder "<panel>.changeSrpite i".
+	static void UiLang (BasePanel panel, Image image)
+	{
+		panel.changeImages.Add (image);
+		panel.changeSrpite.Add (Build.Sprite (panel.name + ".changeSrpite " + panel.changeSrpite.Count));
+	}
+
+	static GameObject UiGo (string name, Transform parent)
+	{
+		return Build.Go (name, parent, true);
+	}
+
+	static Image UiImg (string name, Transform parent, Sprite sprite = null)
+	{
+		Image image = Build.Add<Image> (name, parent, true);
+		image.sprite = sprite;
+		return image;
+	}
+
+	static Text UiTxt (string name, Transform parent, string text = "")
+	{
+		Text t = Build.Add<Text> (name, parent, true);
+		t.text = text;
+		return t;
+	}
+
+	// A button with its image and click sound; exit buttons are the ones the back key presses.
+	static Button UiBtn (string name, Transform parent, UnityAction onClick, bool exit = false)
+	{
+		GameObject go = UiGo (name, parent);
+		go.AddComponent<Image> ();
+		Button b = exit ? go.AddComponent<ExitButton> () : go.AddComponent<Button> ();
+		if (onClick != null)
+			b.onClick.AddListener (onClick);
+		go.AddComponent<ClickAndPlayAudioClip> ();
+		return b;
+	}
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+// What the screen shows, and the EventSystem's part for typed clicks and drags.
+// Names: "NAME" is the top-most active object so named (last in the canvas's hierarchy order, else the first in the
+// scene); "NAME#n" is the n-th active one in hierarchy order, as `screen` prints duplicated clickable names.
+public static class Show
+{
+	// The active panels (the canvas's direct children) with their visible texts, images and buttons; then the open
+	// tips, gold, and the diver's state and height.
+	public static string Screen ()
+	{
+		StringBuilder sb = new StringBuilder ();
+		Transform canvas = Canvas ();
+		if (canvas != null) {
+			Dictionary<string, int> seen = new Dictionary<string, int> ();
+			Dictionary<string, int> counts = new Dictionary<string, int> ();
+			foreach (Transform t in Walk (canvas))
+				counts [t.name] = counts.TryGetValue (t.name, out int c) ? c + 1 : 1;
+			for (int i = 0; i < canvas.childCount; i++) {
+				Transform panel = canvas.GetChild (i);
+				if (!panel.gameObject.activeInHierarchy)
+					continue;
+				sb.Append ('[').Append (panel.name).Append (']').Append (Describe (panel)).AppendLine ();
+				for (int k = 0; k < panel.childCount; k++)
+					Lines (panel.GetChild (k), 1, sb, seen, counts);
+			}
+		}
+		TipPanel tip = UnityEngine.Object.FindObjectOfType<TipPanel> ();
+		if (tip != null) {
+			List<string> open = new List<string> ();
+			for (int i = 0; i < tip.transform.childCount; i++)
+				if (tip.transform.GetChild (i).gameObject.activeSelf)
+					open.Add (tip.transform.GetChild (i).name);
+			sb.Append ("tips: ").AppendLine (open.Count == 0 ? "none" : string.Join (", ", open));
+		}
+		sb.Append ("gold: ").Append (GameDataManager.instance.GetGold ()).AppendLine ();
+		BasePlayerContext diver = UnityEngine.Object.FindObjectOfType<BasePlayerContext> ();
+		if (diver != null) {
+			string state = diver.currentState != null ? diver.currentState.GetType ().Name : "none";
+			foreach (BaseState s in diver.GetComponents<BaseState> ())
+				if (diver.currentState == null && s.enabled)
+					state = s.GetType ().Name;
+			sb.Append ("diver: ").Append (diver.name).Append (", ").Append (state)
+				.Append (", height ").Append (diver.transform.position.y.ToString ("0.00", CultureInfo.InvariantCulture)).AppendLine ();
+		}
+		if (Time.timeScale != 1)
+			sb.Append ("time scale: ").Append (Time.timeScale.ToString (CultureInfo.InvariantCulture)).AppendLine ();
+		return sb.ToString ();
+	}
+
+	// The active object NAME (or NAME#n); null if none.
+	public static GameObject FindActive (string name)
+	{
+		int nth = 0;
+		int hash = name.LastIndexOf ('#');
+		if (hash > 0 && int.TryParse (name.Substring (hash + 1), out nth))
+			name = name.Substring (0, hash);
+		else
+			nth = 0;
+		GameObject found = null;
+		int n = 0;
+		Transform canvas = Canvas ();
+		if (canvas != null)
+			foreach (Transform t in Walk (canvas))
+				if (t.name == name) {
+					n++;
+					found = t.gameObject;
+					if (n == nth)
+						return found;
+				}
+		if (nth > 0)
+			return null;
+		return found != null ? found : GameObject.Find (name);
+	}
+
+	// What the EventSystem gives a tap on NAME: pointer down, up and click, each to the nearest object (NAME or a
+	// parent) that handles it. False if there is no such active object.
+	public static bool Click (string name)
+	{
+		GameObject go = FindActive (name);
+		if (go == null)
+			return false;
+		if (!Reachable (go, name))
+			return true;
+		PointerEventData e = new PointerEventData (EventSystem.current);
+		Send<IPointerDownHandler> (go, h => h.OnPointerDown (e));
+		Send<IPointerUpHandler> (go, h => h.OnPointerUp (e));
+		Send<IPointerClickHandler> (go, h => h.OnPointerClick (e));
+		return true;
+	}
+
+	// Pointer down on NAME, its ScrollRect's content moved by dx, pointer up.
+	public static bool Drag (string name, float dx)
+	{
+		GameObject go = FindActive (name);
+		if (go == null)
+			return false;
+		if (!Reachable (go, name))
+			return true;
+		PointerEventData e = new PointerEventData (EventSystem.current);
+		Send<IPointerDownHandler> (go, h => h.OnPointerDown (e));
+		ScrollRect scroll = go.GetComponentInParent<ScrollRect> ();
+		if (scroll != null && scroll.content != null)
+			scroll.content.anchoredPosition = scroll.content.anchoredPosition + new Vector2 (dx, 0);
+		Send<IPointerUpHandler> (go, h => h.OnPointerUp (e));
+		return true;
+	}
+
+	// The UI root: the canvas carrying UIManager, else any canvas (the loading scene's).
+	static Transform Canvas ()
+	{
+		UIManager ui = UnityEngine.Object.FindObjectOfType<UIManager> ();
+		if (ui != null)
+			return ui.transform;
+		Canvas canvas = UnityEngine.Object.FindObjectOfType<Canvas> ();
+		return canvas != null ? canvas.transform : null;
+	}
+
+	// Active objects under root, in hierarchy (drawing) order.
+	static IEnumerable<Transform> Walk (Transform root)
+	{
+		for (int i = 0; i < root.childCount; i++) {
+			Transform t = root.GetChild (i);
+			if (!t.gameObject.activeInHierarchy)
+				continue;
+			yield return t;
+			foreach (Transform d in Walk (t))
+				yield return d;
+		}
+	}
+
+	// A tap reaches an object with a visible graphic (or none at all), and nothing outside an open tip while the
+	// tip panel's click mask is up.
+	static bool Reachable (GameObject go, string name)
+	{
+		Graphic[] graphics = go.GetComponents<Graphic> ();
+		bool shown = graphics.Length == 0;
+		foreach (Graphic g in graphics)
+			shown |= g.enabled;
+		TipPanel tip = UnityEngine.Object.FindObjectOfType<TipPanel> ();
+		bool masked = tip != null && tip.myImage != null && tip.myImage.enabled && !Under (go.transform, tip.transform);
+		if (shown && !masked)
+			return true;
+		Console.WriteLine (name + (masked ? " is behind an open tip" : " is not shown") + ": the tap does nothing");
+		return false;
+	}
+
+	static bool Under (Transform t, Transform root)
+	{
+		for (; t != null; t = t.parent)
+			if (t == root)
+				return true;
+		return false;
+	}
+
+	// As Unity's ExecuteEvents: the nearest object from go upwards with an active handler gets the event.
+	static void Send<T> (GameObject go, Action<T> call) where T : class
+	{
+		for (Transform t = go.transform; t != null; t = t.parent) {
+			List<T> handlers = new List<T> ();
+			foreach (Component c in t.GetComponents<Component> ()) {
+				Behaviour b = c as Behaviour;
+				if (c is T && (b == null || b.isActiveAndEnabled))
+					handlers.Add (c as T);
+			}
+			if (handlers.Count == 0)
+				continue;
+			foreach (T h in handlers)
+				call (h);
+			return;
+		}
+	}
+
+	static void Lines (Transform t, int depth, StringBuilder sb, Dictionary<string, int> seen, Dictionary<string, int> counts)
+	{
+		if (!t.gameObject.activeInHierarchy)
+			return;
+		string what = Describe (t);
+		if (what.Length > 0) {
+			string name = t.name;
+			if (counts [name] > 1 && Clickable (t)) {
+				seen [name] = seen.TryGetValue (name, out int k) ? k + 1 : 1;
+				name += "#" + seen [name];
+			}
+			sb.Append (' ', depth * 2).Append (name).Append (what).AppendLine ();
+		} else if (t.childCount > 0)
+			depth--; // a bare container: its children line up with it
+		for (int i = 0; i < t.childCount; i++)
+			Lines (t.GetChild (i), depth + 1, sb, seen, counts);
+	}
+
+	static bool Clickable (Transform t)
+	{
+		foreach (Component c in t.GetComponents<Component> ())
+			if (c is IPointerClickHandler || c is IPointerDownHandler)
+				return true;
+		return false;
+	}
+
+	// " \"text\" [sprite] (button)" for what the object visibly shows; empty when nothing.
+	static string Describe (Transform t)
+	{
+		StringBuilder sb = new StringBuilder ();
+		foreach (Text text in t.GetComponents<Text> ())
+			if (text.enabled && !string.IsNullOrEmpty (text.text))
+				sb.Append (" \"").Append (text.text.Replace ("\n", "\\n")).Append ('"');
+		foreach (Image image in t.GetComponents<Image> ())
+			if (image.enabled && image.sprite != null)
+				sb.Append (" [").Append (image.sprite.name).Append (']');
+		foreach (Component c in t.GetComponents<Component> ()) {
+			if (c is Button)
+				sb.Append (((Button)c).enabled ? " (button)" : " (button, off)");
+			else if (c is IPointerClickHandler && c is Behaviour && ((Behaviour)c).enabled && !(c is ClickAndPlayAudioClip) && !(c is ClickAndPlayMusic))
+				sb.Append (" (click)");
+		}
+		return sb.ToString ();
+	}
+}

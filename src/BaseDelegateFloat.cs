@@ -1,0 +1,4 @@
+/// <summary>
+/// Event with a float, used by the challenge-mode judge events.
+/// </summary>
+public delegate void BaseDelegateFloat(float value);

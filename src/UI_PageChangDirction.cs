@@ -1,0 +1,8 @@
+/// <summary>
+/// Paging direction of UI_PageChangeEffect.
+/// </summary>
+public enum UI_PageChangDirction
+{
+    horizontal,
+    vertical
+}
