@@ -28,13 +28,12 @@ public class Shop_Iterm_Ground : Shop_Iterm
 
     public override void Check()
     {
-        // Names and price are loaded from ItermData only on the first Check; later checks keep them.
+        // Names are loaded from ItermData only on the first Check; later checks keep them.
         if (!checkData)
         {
             checkData = true;
             Name_E = (ItermData.instance.Name_Ground_E[itermID]);
             Name_C = (ItermData.instance.Name_Ground_C[itermID]);
-            price = ItermData.instance.Ground_Price[itermID];
         }
         base.Check();
         // BGSprites is indexed by itermID and needs an entry for each ID.

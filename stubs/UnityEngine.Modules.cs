@@ -491,6 +491,9 @@ namespace UnityEngine
 		internal readonly string className;
 		internal AndroidJavaObject (string className) { this.className = className; }
 
+		// The reward that the ad network's video is set up to give (host setting), sent when the game names none.
+		public static string VideoReward = "100";
+
 		// The stand-in activity prints each call; ShowRewardedVideo finishes the video at once, as the Java side
 		// does, by sending UpdateReward with the reward as text to the object named Advertisement.
 		public void Call (string methodName, params object[] args)
@@ -498,7 +501,7 @@ namespace UnityEngine
 			args = args ?? new object[0];
 			Console.WriteLine ("[Android] " + methodName + "(" + string.Join (", ", args.Select (a => Convert.ToString (a, CultureInfo.InvariantCulture))) + ")");
 			if (methodName == "ShowRewardedVideo") {
-				string reward = args.Length > 0 ? Convert.ToString (args [0], CultureInfo.InvariantCulture) : "0";
+				string reward = args.Length > 0 ? Convert.ToString (args [0], CultureInfo.InvariantCulture) : VideoReward;
 				GameObject go = GameObject.Find ("Advertisement");
 				if (go != null)
 					go.SendMessage ("UpdateReward", reward);

@@ -142,10 +142,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[0];
-
-		public Transform transform {
-			get { return gameObject != null ? gameObject.transform : null; }
-		}
 	}
 
 	public struct LayerMask
