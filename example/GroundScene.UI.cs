@@ -12,7 +12,7 @@ public static partial class GroundScene
 
 	static void BuildUI ()
 	{
-		GameObject canvas = Build.Go ("Canvas", null, true);
+		GameObject canvas = global::Build.Go ("Canvas", null, true);
 		((RectTransform)canvas.transform).sizeDelta = new Vector2 (750, 1334);
 		uiCanvas = canvas.transform;
 		canvas.AddComponent<Canvas> ();
@@ -34,7 +34,7 @@ public static partial class GroundScene
 		EditorPanel editor = UiPanel<EditorPanel> ("EditorPanel");
 		SpinPanel spin = UiPanel<SpinPanel> ("SpinPanel");
 		ShowGold gold = UiGold ();
-		ui.tipPanel = UiTips (gold);
+		ui.tipPanel = UiTips ();
 
 		UnityAction go (BasePanel p) { return () => ui.Btn_GoPanelWithBack (p); }
 
@@ -42,7 +42,7 @@ public static partial class GroundScene
 		main.gameObject.AddComponent<Animator> ().AddState ("fadeIn", "", 0.3f);
 		main.GetComponent<Animator> ().AddState ("fadeOut", "", 0.3f);
 		main.gameObject.AddComponent<PanelAnimatorControll> ();
-		UiLang (main, UiImg ("Title", main.transform, Build.Sprite ("Title")));
+		UiLang (main, UiImg ("Title", main.transform, global::Build.Sprite ("Title")));
 		Button play = UiBtn ("Btn_Play", main.transform, main.Btn_Play);
 		UIHeartBeat beat = play.gameObject.AddComponent<UIHeartBeat> ();
 		beat.scale = 1.1f;
@@ -71,13 +71,14 @@ public static partial class GroundScene
 
 		// Settings.
 		select.gold = gold.gameObject;
-		select.On = Build.Sprite ("On");
-		select.Off = Build.Sprite ("Off");
-		select.On_C = Build.Sprite ("On_C");
-		select.Off_C = Build.Sprite ("Off_C");
-		UiLang (select, UiImg ("Title", select.transform, Build.Sprite ("Title")));
+		select.On = global::Build.Sprite ("On");
+		select.Off = global::Build.Sprite ("Off");
+		select.On_C = global::Build.Sprite ("On_C");
+		select.Off_C = global::Build.Sprite ("Off_C");
+		UiLang (select, UiImg ("Title", select.transform, global::Build.Sprite ("Title")));
 		foreach (SelectName n in new[] { SelectName.Music, SelectName.SoundFx, SelectName.Announcer, SelectName.JumpResult, SelectName.HighDetail, SelectName.Continue })
 			UiToggle<SelectIterm> ("Toggle_" + n, select.transform, n);
+		select.transform.Find ("Toggle_Music").gameObject.AddComponent<ClickAndPlayMusic> ().clickclip = global::Build.Clip ("clickclip");
 		UiBtn ("Btn_Back", select.transform, select.Btn_Back, true);
 
 		UiShops (shopGround, shopPlayer, shopTrick, canvas.GetComponent<Canvas> ());
@@ -90,7 +91,7 @@ public static partial class GroundScene
 		editor.RealTimeLanguageCheck_Text = UiTxt ("Text", UiBtn ("ChangeRealTimeLanguageCheck", editor.transform, editor.ChangeRealTimeLanguageCheck).transform);
 		editor.UnLocklevel_Text = UiTxt ("Text", UiBtn ("UnLockAllLevel", editor.transform, editor.UnLockAllLevel).transform, "Unlock levels");
 		editor.UnLockIterm_Text = UiTxt ("Text", UiBtn ("UnLockIterm", editor.transform, editor.UnLockIterm).transform, "Unlock items");
-		Text screenInfo = Build.Add<ScreenTest> ("ScreenTest", editor.transform, true).GetComponent<Text> ();
+		Text screenInfo = global::Build.Add<ScreenTest> ("ScreenTest", editor.transform, true).GetComponent<Text> ();
 		screenInfo.gameObject.AddComponent<UI_JudgeInShowRect> ().enabled = false; // logs every frame: enabled by hand
 		UiBtn ("Btn_Back", editor.transform, editor.Btn_Back, true);
 
@@ -110,11 +111,11 @@ public static partial class GroundScene
 	{
 		Transform t = game.transform;
 		game.Gold = gold.gameObject;
-		game.resultSprites = new List<Sprite> (Build.Sprites ("resultSprites", 11));
-		game.resultSprites_C = new List<Sprite> (Build.Sprites ("resultSprites_C", 11));
+		game.resultSprites = new List<Sprite> (global::Build.Sprites ("resultSprites", 11));
+		game.resultSprites_C = new List<Sprite> (global::Build.Sprites ("resultSprites_C", 11));
 
 		// Result banners.
-		UI_DoTween_JumpResulte_Succeess ok = Build.Add<UI_DoTween_JumpResulte_Succeess> ("JumpResult_Success", t, true);
+		UI_DoTween_JumpResulte_Succeess ok = global::Build.Add<UI_DoTween_JumpResulte_Succeess> ("JumpResult_Success", t, true);
 		game.jumpResultGroup_Success = ok.gameObject;
 		game.jumpResult_Success = UiImg ("JumpResult_Img", ok.transform);
 		ok.JumpResult_Img = game.jumpResult_Success.rectTransform;
@@ -125,16 +126,16 @@ public static partial class GroundScene
 		game.jumpSult_jumpScore_Flips = UiTxt ("Score_Flips", ok.JumpResult_Score);
 		ok.gameObject.SetActive (false);
 
-		UI_DoTween_JumpResulte_Faile bad = Build.Add<UI_DoTween_JumpResulte_Faile> ("JumpResult_Faile", t, true);
+		UI_DoTween_JumpResulte_Faile bad = global::Build.Add<UI_DoTween_JumpResulte_Faile> ("JumpResult_Faile", t, true);
 		game.jumpResultGroup_Faile = bad.gameObject;
 		game.jumpResult_Faile = UiImg ("JumpResult_Faile_Img", bad.transform);
 		bad.jumpResult_Faile_Img = game.jumpResult_Faile.rectTransform;
-		bad.jumpResult_Success_Top = UiImg ("JumpResult_Top", bad.transform, Build.Sprite ("JumpResult_Top")).rectTransform;
+		bad.jumpResult_Success_Top = UiImg ("JumpResult_Top", bad.transform, global::Build.Sprite ("JumpResult_Top")).rectTransform;
 		game.helpTip = UiTxt ("HelpTip", bad.transform);
 		bad.gameObject.SetActive (false);
 
 		// Normal mode: the jump summary shown between jumps, with the shops for diver and trick.
-		UI_NormalMode normal = Build.Add<UI_NormalMode> ("NormalMode", t, true);
+		UI_NormalMode normal = global::Build.Add<UI_NormalMode> ("NormalMode", t, true);
 		game.NormalMode = normal.gameObject;
 		string[] labels = { "Jump", "Height", "Flips", "Coins" }, labelsC = { "跳跃", "高度", "翻转", "金币" };
 		for (int i = 0; i < labels.Length; i++) {
@@ -149,32 +150,32 @@ public static partial class GroundScene
 		UiBtn ("Btn_Go_Shop_TrickPanel", normal.transform, goShopTrick);
 
 		// Challenge mode: the level's targets.
-		UI_ChallengeControll challenge = Build.Add<UI_ChallengeControll> ("ChallengeMode", t, true);
+		UI_ChallengeControll challenge = global::Build.Add<UI_ChallengeControll> ("ChallengeMode", t, true);
 		game.ChallengeMode = challenge.gameObject;
-		challenge.SelectObj.Add (UiImg ("Challenge_Prepare", challenge.transform, Build.Sprite ("Challenge_Prepare")).gameObject);
-		challenge.PlayObjt.Add (UiImg ("Challenge_Play", challenge.transform, Build.Sprite ("Challenge_Play")).gameObject);
-		UI_LevelTargets targets = Build.Add<UI_LevelTargets> ("LevelTargets", challenge.transform, true);
-		targets.finishSprite = Build.Sprite ("finishSprite");
-		targets.unFinishSprite = Build.Sprite ("unFinishSprite");
+		challenge.SelectObj.Add (UiImg ("Challenge_Prepare", challenge.transform, global::Build.Sprite ("Challenge_Prepare")).gameObject);
+		challenge.PlayObjt.Add (UiImg ("Challenge_Play", challenge.transform, global::Build.Sprite ("Challenge_Play")).gameObject);
+		UI_LevelTargets targets = global::Build.Add<UI_LevelTargets> ("LevelTargets", challenge.transform, true);
+		targets.finishSprite = global::Build.Sprite ("finishSprite");
+		targets.unFinishSprite = global::Build.Sprite ("unFinishSprite");
 		for (int i = 0; i < 3; i++) {
-			UI_Target row = Build.Add<UI_Target> ("Target_" + i, targets.transform, true);
+			UI_Target row = global::Build.Add<UI_Target> ("Target_" + i, targets.transform, true);
 			row.star = UiImg ("Star", row.transform);
 			row.targetText = UiTxt ("TargetText", row.transform);
 		}
 		challenge.gameObject.SetActive (false);
 
 		// First-play help: six tips in order.
-		UI_Help help = Build.Add<UI_Help> ("Help", t, true);
+		UI_Help help = global::Build.Add<UI_Help> ("Help", t, true);
 		game.help = help;
 		UI_HelpIterm[] tips = {
-			Build.Add<UI_Help_One> ("UI_Help_One", help.transform, true),
-			Build.Add<UI_HelpIterm_TipTow> ("UI_HelpIterm_TipTow", help.transform, true),
-			Build.Add<UI_HelpIterm_TipTree> ("UI_HelpIterm_TipTree", help.transform, true),
-			Build.Add<UI_HelpIterm_Four> ("UI_HelpIterm_Four", help.transform, true),
-			Build.Add<UI_HelpIterm_Five> ("UI_HelpIterm_Five", help.transform, true),
-			Build.Add<UI_HelpIterm_Six> ("UI_HelpIterm_Six", help.transform, true),
+			global::Build.Add<UI_Help_One> ("UI_Help_One", help.transform, true),
+			global::Build.Add<UI_HelpIterm_TipTow> ("UI_HelpIterm_TipTow", help.transform, true),
+			global::Build.Add<UI_HelpIterm_TipTree> ("UI_HelpIterm_TipTree", help.transform, true),
+			global::Build.Add<UI_HelpIterm_Four> ("UI_HelpIterm_Four", help.transform, true),
+			global::Build.Add<UI_HelpIterm_Five> ("UI_HelpIterm_Five", help.transform, true),
+			global::Build.Add<UI_HelpIterm_Six> ("UI_HelpIterm_Six", help.transform, true),
 		};
-		Sprite[] english = Build.Sprites ("UI_E", tips.Length), chinese = Build.Sprites ("UI_C", tips.Length);
+		Sprite[] english = global::Build.Sprites ("UI_E", tips.Length), chinese = global::Build.Sprites ("UI_C", tips.Length);
 		for (int i = 0; i < tips.Length; i++) {
 			Image img = tips [i].GetComponent<Image> ();
 			img.sprite = chinese [i];
@@ -190,19 +191,18 @@ public static partial class GroundScene
 		game.exitButton = UiBtn ("Btn_Exit", t, game.Btn_Exit, true);
 		game.Exit = UiGo ("Exit", t);
 		Transform exit = game.Exit.transform;
+		UiLang (game, UiImg ("Title", exit, global::Build.Sprite ("Title")));
 		game.musicButton1 = UiToggle<GameMusicEffect> ("Toggle_Music", exit, SelectName.Music);
 		game.musicButton2 = UiToggle<GameMusicEffect> ("Toggle_SoundFx", exit, SelectName.SoundFx);
 		foreach (GameMusicEffect m in new[] { game.musicButton1, game.musicButton2 }) {
-			m.on = Build.Sprite ("on");
-			m.off = Build.Sprite ("off");
+			m.on = global::Build.Sprite ("on");
+			m.off = global::Build.Sprite ("off");
 		}
 		game.helpBtn = UiBtn ("Btn_Exit_Help", exit, game.Btn_Exit_Help).gameObject;
-		game.helpBtn.GetComponent<Image> ().sprite = Build.Sprite ("helpBtn");
+		game.helpBtn.GetComponent<Image> ().sprite = global::Build.Sprite ("helpBtn");
 		UiBtn ("Btn_Exit_Sure", exit, game.Btn_Exit_Sure);
 		UiBtn ("Btn_Exit_Cancel", exit, game.Btn_Exit_Cancel, true);
 		game.Exit.SetActive (false);
-
-		UiLang (game, UiImg ("Title", exit, Build.Sprite ("Title")));
 	}
 
 	static void UiLevelPanel (LevelPanel level)
@@ -215,16 +215,16 @@ public static partial class GroundScene
 		layout.spacing = new Vector2 (20, 20);
 		layout.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
 		UI_Level_ItermCreater creater = grid.AddComponent<UI_Level_ItermCreater> ();
-		creater.itermComingSoon = Build.Sprite ("itermComingSoon");
-		creater.itermComingSoon_C = Build.Sprite ("itermComingSoon_C");
+		creater.itermComingSoon = global::Build.Sprite ("itermComingSoon");
+		creater.itermComingSoon_C = global::Build.Sprite ("itermComingSoon_C");
 
 		// The cell prefab: a UI root kept under a prefab holder, so copies are UI objects.
 		Transform holder = GameObject.CreatePrefab ("UI Prefabs").transform;
-		UI_LevelIterm cell = Build.Add<UI_LevelIterm> ("UI_LevelIterm", holder, true);
+		UI_LevelIterm cell = global::Build.Add<UI_LevelIterm> ("UI_LevelIterm", holder, true);
 		cell.Bg = cell.gameObject.AddComponent<Image> ();
 		cell.levelIndex_Text = UiTxt ("LevelIndex", cell.transform);
-		cell.NBG_Sprites = new List<Sprite> (Build.Sprites ("NBG_Sprites", 5));
-		cell.GBG_Sprites = new List<Sprite> (Build.Sprites ("GBG_Sprites", 5));
+		cell.NBG_Sprites = new List<Sprite> (global::Build.Sprites ("NBG_Sprites", 5));
+		cell.GBG_Sprites = new List<Sprite> (global::Build.Sprites ("GBG_Sprites", 5));
 		cell.textColor = new Color (1f, 0.85f, 0.2f, 1f);
 		creater.itermPrefab = cell.gameObject;
 	}
@@ -232,7 +232,7 @@ public static partial class GroundScene
 	static void UiSettlePanel (SettlePanel settle, UnityAction goShopPlayer)
 	{
 		Transform t = settle.transform;
-		UiLang (settle, UiImg ("Title", t, Build.Sprite ("Title")));
+		UiLang (settle, UiImg ("Title", t, global::Build.Sprite ("Title")));
 
 		settle.normalScorePanel = UiGo ("NormalScore", t);
 		Transform n = settle.normalScorePanel.transform;
@@ -251,10 +251,10 @@ public static partial class GroundScene
 		settle.chanllengeScorePanel = UiGo ("ChallengeScore", t);
 		Transform c = settle.chanllengeScorePanel.transform;
 		settle.tittle = UiImg ("Tittle", c);
-		settle.tittleSprites = new List<Sprite> (Build.Sprites ("tittleSprites", 4));
-		UI_Settle_ChallengeScore_ShowTarget show = Build.Add<UI_Settle_ChallengeScore_ShowTarget> ("ShowTarget", c, true);
-		show.finishStar = Build.Sprite ("finishStar");
-		show.unFinishStar = Build.Sprite ("unFinishStar");
+		settle.tittleSprites = new List<Sprite> (global::Build.Sprites ("tittleSprites", 4));
+		UI_Settle_ChallengeScore_ShowTarget show = global::Build.Add<UI_Settle_ChallengeScore_ShowTarget> ("ShowTarget", c, true);
+		show.finishStar = global::Build.Sprite ("finishStar");
+		show.unFinishStar = global::Build.Sprite ("unFinishStar");
 		show.starPosX_E = -200;
 		show.starPosX_C = -150;
 		show.Pos_E = 40;
@@ -294,8 +294,8 @@ public static partial class GroundScene
 		ItermData data = ItermData.instance;
 
 		// Grounds: five pages side by side, swiped a page (628) at a time.
-		ground.NameBarSprite_E = new List<Sprite> (Build.Sprites ("NameBarSprite_E", 5));
-		ground.NameBarSprite_C = new List<Sprite> (Build.Sprites ("NameBarSprite_C", 5));
+		ground.NameBarSprite_E = new List<Sprite> (global::Build.Sprites ("NameBarSprite_E", 5));
+		ground.NameBarSprite_C = new List<Sprite> (global::Build.Sprites ("NameBarSprite_C", 5));
 		UI_ViewFit fit;
 		Transform content = UiPages ("Scroll", ground.transform, 628, out fit);
 		fit.myCanvas = canvas;
@@ -303,24 +303,24 @@ public static partial class GroundScene
 		grid.cellSize = new Vector2 (507, 900);
 		grid.spacing = new Vector2 (121, 0);
 		fit.layoutGroup = grid;
-		List<Sprite> bgs = new List<Sprite> (Build.Sprites ("BGSprites", 5));
+		List<Sprite> bgs = new List<Sprite> (global::Build.Sprites ("BGSprites", 5));
 		for (int i = 0; i < 5; i++) {
-			Shop_Iterm_Ground item = Build.Add<Shop_Iterm_Ground> ("Shop_Iterm_Ground_" + i, content, true);
+			Shop_Iterm_Ground item = global::Build.Add<Shop_Iterm_Ground> ("Shop_Iterm_Ground_" + i, content, true);
 			item.type = ItermType.Ground;
 			item.itermID = i;
 			item.defultIterm = i == 0;
 			item.price = data.Ground_Price [i];
 			item.BGSprites = bgs;
-			item.barLock = Build.Sprite ("barLock");
-			item.barUnLock = Build.Sprite ("barUnLock");
-			item.selectImg_Sprite = Build.Sprite ("selectImg_Sprite");
-			item.unSelectImg_Sprite = Build.Sprite ("unSelectImg_Sprite");
+			item.barLock = global::Build.Sprite ("barLock");
+			item.barUnLock = global::Build.Sprite ("barUnLock");
+			item.selectImg_Sprite = global::Build.Sprite ("selectImg_Sprite");
+			item.unSelectImg_Sprite = global::Build.Sprite ("unSelectImg_Sprite");
 			item.Bg = UiBtn ("Btn_Choose_" + i, item.transform, () => ground.Btn_Choose (item)).GetComponent<Image> ();
-			item.goldbar = UiImg ("GoldBar", item.transform, Build.Sprite ("goldbar"));
+			item.goldbar = UiImg ("GoldBar", item.transform, global::Build.Sprite ("goldbar"));
 			item.goldBarText = UiTxt ("GoldBarText", item.goldbar.transform);
 			item.nameBar = UiImg ("NameBar", item.transform);
 			item.nameBarText = UiTxt ("NameBarText", item.nameBar.transform);
-			item.lockMask = UiImg ("LockMask", item.transform, Build.Sprite ("lockMask")).gameObject;
+			item.lockMask = UiImg ("LockMask", item.transform, global::Build.Sprite ("lockMask")).gameObject;
 			item.selectImg = UiImg ("SelectImg", item.transform);
 			item.recored = UiTxt ("Recored", item.transform);
 		}
@@ -333,16 +333,16 @@ public static partial class GroundScene
 		fit.layoutGroup.cellSize = new Vector2 (507, 900);
 		fit.layoutGroup.spacing = new Vector2 (121, 0);
 		for (int i = 0; i < 3; i++) {
-			Shop_Iterm_Player item = Build.Add<Shop_Iterm_Player> ("Shop_Iterm_Player_" + i, divers, true);
+			Shop_Iterm_Player item = global::Build.Add<Shop_Iterm_Player> ("Shop_Iterm_Player_" + i, divers, true);
 			item.itermID = i;
 			item.defultIterm = i == 0;
-			item.lockSprite = Build.Sprite ("lockSprite");
-			item.unLockSprite = Build.Sprite ("unLockSprite");
-			item.unLockSprite_C = Build.Sprite ("unLockSprite_C");
-			item.chooseSprite = Build.Sprite ("chooseSprite");
-			item.chooseSprite_C = Build.Sprite ("chooseSprite_C");
-			item.introductionImg = UiImg ("Introduction", item.transform, Build.Sprite ("introduction " + i));
-			item.introductionSprite_C = Build.Sprite ("introductionSprite_C " + i);
+			item.lockSprite = global::Build.Sprite ("lockSprite");
+			item.unLockSprite = global::Build.Sprite ("unLockSprite");
+			item.unLockSprite_C = global::Build.Sprite ("unLockSprite_C");
+			item.chooseSprite = global::Build.Sprite ("chooseSprite");
+			item.chooseSprite_C = global::Build.Sprite ("chooseSprite_C");
+			item.introductionImg = UiImg ("Introduction", item.transform, global::Build.Sprite ("introduction " + i));
+			item.introductionSprite_C = global::Build.Sprite ("introductionSprite_C " + i);
 			item.Btn = UiBtn ("Btn_ItermClick_" + i, item.transform, () => player.Btn_ItermClick (item)).GetComponent<Image> ();
 			item.priceText = UiTxt ("PriceText", item.Btn.transform);
 			GameObject model = UiGo ("Model", item.transform);
@@ -352,9 +352,9 @@ public static partial class GroundScene
 		UiBtn ("Btn_Back", player.transform, player.Btn_Back, true);
 
 		// Tricks: eight in a grid.
-		trick.unLockPreviewSprites_Player1 = new List<Sprite> (Build.Sprites ("unLockPreviewSprites_Player1", 8));
-		trick.lockPreviewSprites_Player1 = new List<Sprite> (Build.Sprites ("lockPreviewSprites_Player1", 8));
-		UiLang (trick, UiImg ("Title", trick.transform, Build.Sprite ("Title")));
+		trick.unLockPreviewSprites_Player1 = new List<Sprite> (global::Build.Sprites ("unLockPreviewSprites_Player1", 8));
+		trick.lockPreviewSprites_Player1 = new List<Sprite> (global::Build.Sprites ("lockPreviewSprites_Player1", 8));
+		UiLang (trick, UiImg ("Title", trick.transform, global::Build.Sprite ("Title")));
 		GameObject tricks = UiGo ("Grid", trick.transform);
 		((RectTransform)tricks.transform).sizeDelta = new Vector2 (640, 1000);
 		tricks.AddComponent<AutoLayout> ();
@@ -364,15 +364,15 @@ public static partial class GroundScene
 		tgrid.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
 		tricks.AddComponent<UI_ViewFit_V> ().layoutGroup = tgrid;
 		for (int i = 0; i < 8; i++) {
-			Shop_Iterm_Trick item = Build.Add<Shop_Iterm_Trick> ("Shop_Iterm_Trick_" + i, tricks.transform, true);
+			Shop_Iterm_Trick item = global::Build.Add<Shop_Iterm_Trick> ("Shop_Iterm_Trick_" + i, tricks.transform, true);
 			item.type = ItermType.Trick;
 			item.itermID = i;
 			item.defultIterm = i == 0;
-			item.didSelectBtnSprite = Build.Sprite ("didSelectBtnSprite");
-			item.didSelectBtnSprite_C = Build.Sprite ("didSelectBtnSprite_C");
-			item.didBuyBtnSprite = Build.Sprite ("didBuyBtnSprite");
-			item.didBuyBTnSprite_C = Build.Sprite ("didBuyBTnSprite_C");
-			item.buyBtnSprite = Build.Sprite ("buyBtnSprite");
+			item.didSelectBtnSprite = global::Build.Sprite ("didSelectBtnSprite");
+			item.didSelectBtnSprite_C = global::Build.Sprite ("didSelectBtnSprite_C");
+			item.didBuyBtnSprite = global::Build.Sprite ("didBuyBtnSprite");
+			item.didBuyBTnSprite_C = global::Build.Sprite ("didBuyBTnSprite_C");
+			item.buyBtnSprite = global::Build.Sprite ("buyBtnSprite");
 			item.previewImg = UiImg ("Preview", item.transform);
 			item.btn = UiBtn ("BtnClick_" + i, item.transform, item.BtnClick).GetComponent<Image> ();
 			item.priceText = UiTxt ("PriceText", item.btn.transform);
@@ -399,16 +399,16 @@ public static partial class GroundScene
 	static ShowGold UiGold ()
 	{
 		GameObject go = UiGo ("ShowGold", uiCanvas);
-		go.AddComponent<Image> ().sprite = Build.Sprite ("coin");
+		go.AddComponent<Image> ().sprite = global::Build.Sprite ("coin");
 		go.AddComponent<Button> ();
 		ShowGold gold = go.AddComponent<ShowGold> ();
 		gold.gold = UiTxt ("Gold", go.transform);
-		gold.plusBtn = UiImg ("PlusBtn", go.transform, Build.Sprite ("plusBtn"));
+		gold.plusBtn = UiImg ("PlusBtn", go.transform, global::Build.Sprite ("plusBtn"));
 		go.GetComponent<Button> ().onClick.AddListener (gold.GetCoin);
 		return gold;
 	}
 
-	static TipPanel UiTips (ShowGold gold)
+	static TipPanel UiTips ()
 	{
 		GameObject go = UiGo ("TipPanel", uiCanvas);
 		TipPanel tip = go.AddComponent<TipPanel> ();
@@ -423,10 +423,7 @@ public static partial class GroundScene
 
 		tip.tip_GetCoin = UiTip (tip, "Tip_GetCoin");
 		UiTxt ("Text", tip.tip_GetCoin, "Not enough coins. Watch a video for coins?");
-		UiBtn ("Btn_ShowVideo", tip.tip_GetCoin, tip.Btn_ShowVideo).onClick.AddListener (() => {
-			tip.PopDown (tip.tip_GetCoin);
-			gold.GetCoin ();
-		});
+		UiBtn ("Btn_ShowVideo", tip.tip_GetCoin, tip.Btn_ShowVideo);
 		UiBtn ("Btn_Close_GetCoin", tip.tip_GetCoin, () => tip.PopDown (tip.tip_GetCoin), true);
 
 		tip.tip_Rate = UiTip (tip, "Tip_Rate");
@@ -451,15 +448,15 @@ public static partial class GroundScene
 		go.AddComponent<UI_ViewFit_Image> ();
 		RectTransform rt = (RectTransform)go.transform;
 		rt.anchoredPosition = new Vector2 (0, -1500);
-		tip.changeUIs.Add (UiImg ("Title", rt, Build.Sprite (name + " title")));
-		tip.changeSprites.Add (Build.Sprite ("changeSprites " + tip.changeSprites.Count));
+		tip.changeUIs.Add (UiImg ("Title", rt, global::Build.Sprite (name + " title")));
+		tip.changeSprites.Add (global::Build.Sprite ("changeSprites " + tip.changeSprites.Count));
 		go.SetActive (false);
 		return rt;
 	}
 
 	static T UiPanel<T> (string name) where T : BasePanel
 	{
-		T panel = Build.Add<T> (name, uiCanvas, true);
+		T panel = global::Build.Add<T> (name, uiCanvas, true);
 		panel.gameObject.SetActive (false);
 		return panel;
 	}
@@ -478,24 +475,24 @@ public static partial class GroundScene
 	static void UiLang (BasePanel panel, Image image)
 	{
 		panel.changeImages.Add (image);
-		panel.changeSrpite.Add (Build.Sprite (panel.name + ".changeSrpite " + panel.changeSrpite.Count));
+		panel.changeSrpite.Add (global::Build.Sprite (panel.name + ".changeSrpite " + panel.changeSrpite.Count));
 	}
 
 	static GameObject UiGo (string name, Transform parent)
 	{
-		return Build.Go (name, parent, true);
+		return global::Build.Go (name, parent, true);
 	}
 
 	static Image UiImg (string name, Transform parent, Sprite sprite = null)
 	{
-		Image image = Build.Add<Image> (name, parent, true);
+		Image image = global::Build.Add<Image> (name, parent, true);
 		image.sprite = sprite;
 		return image;
 	}
 
 	static Text UiTxt (string name, Transform parent, string text = "")
 	{
-		Text t = Build.Add<Text> (name, parent, true);
+		Text t = global::Build.Add<Text> (name, parent, true);
 		t.text = text;
 		return t;
 	}

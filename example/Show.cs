@@ -26,9 +26,12 @@ public static class Show
 				Transform panel = canvas.GetChild (i);
 				if (!panel.gameObject.activeInHierarchy)
 					continue;
-				sb.Append ('[').Append (panel.name).Append (']').Append (Describe (panel)).AppendLine ();
+				StringBuilder lines = new StringBuilder ();
 				for (int k = 0; k < panel.childCount; k++)
-					Lines (panel.GetChild (k), 1, sb, seen, counts);
+					Lines (panel.GetChild (k), 1, lines, seen, counts);
+				string what = Describe (panel);
+				if (what.Length > 0 || lines.Length > 0)
+					sb.Append ('[').Append (panel.name).Append (']').Append (what).AppendLine ().Append (lines);
 			}
 		}
 		TipPanel tip = UnityEngine.Object.FindObjectOfType<TipPanel> ();
@@ -42,9 +45,10 @@ public static class Show
 		sb.Append ("gold: ").Append (GameDataManager.instance.GetGold ()).AppendLine ();
 		BasePlayerContext diver = UnityEngine.Object.FindObjectOfType<BasePlayerContext> ();
 		if (diver != null) {
+			// The enabled state component (states stay disabled until entered), else the context's current state.
 			string state = diver.currentState != null ? diver.currentState.GetType ().Name : "none";
 			foreach (BaseState s in diver.GetComponents<BaseState> ())
-				if (diver.currentState == null && s.enabled)
+				if (s.enabled)
 					state = s.GetType ().Name;
 			sb.Append ("diver: ").Append (diver.name).Append (", ").Append (state)
 				.Append (", height ").Append (diver.transform.position.y.ToString ("0.00", CultureInfo.InvariantCulture)).AppendLine ();
@@ -89,8 +93,8 @@ public static class Show
 		if (!Reachable (go, name))
 			return true;
 		PointerEventData e = new PointerEventData (EventSystem.current);
-		Send<IPointerDownHandler> (go, h => h.OnPointerDown (e));
-		Send<IPointerUpHandler> (go, h => h.OnPointerUp (e));
+		Send<IPointerDownHandler> (go, h => h.OnPointerDown (e), true);
+		Send<IPointerUpHandler> (go, h => h.OnPointerUp (e), true);
 		Send<IPointerClickHandler> (go, h => h.OnPointerClick (e));
 		return true;
 	}
@@ -159,8 +163,9 @@ public static class Show
 		return false;
 	}
 
-	// As Unity's ExecuteEvents: the nearest object from go upwards with an active handler gets the event.
-	static void Send<T> (GameObject go, Action<T> call) where T : class
+	// As Unity's ExecuteEvents: the nearest object from go upwards with an active handler gets the event. For a tap,
+	// a button takes the pointer down and up itself (as Unity's Selectable does); a drag passes them on to the scroll.
+	static void Send<T> (GameObject go, Action<T> call, bool buttonsTake = false) where T : class
 	{
 		for (Transform t = go.transform; t != null; t = t.parent) {
 			List<T> handlers = new List<T> ();
@@ -169,30 +174,43 @@ public static class Show
 				if (c is T && (b == null || b.isActiveAndEnabled))
 					handlers.Add (c as T);
 			}
+			Button button = t.GetComponent<Button> ();
+			if (buttonsTake && button != null && button.isActiveAndEnabled && handlers.Count == 0)
+				return;
 			if (handlers.Count == 0)
 				continue;
-			foreach (T h in handlers)
-				call (h);
+			foreach (T h in handlers) {
+				if ((h as Component) == null)
+					continue; // destroyed by an earlier handler (a scene load)
+				try {
+					call (h);
+				} catch (Exception ex) {
+					Debug.LogError (ex); // as Unity: logged, and the event goes on
+				}
+			}
 			return;
 		}
 	}
 
+	// One line per object that shows something; a bare group prints as "name:" above its visible children.
 	static void Lines (Transform t, int depth, StringBuilder sb, Dictionary<string, int> seen, Dictionary<string, int> counts)
 	{
 		if (!t.gameObject.activeInHierarchy)
 			return;
 		string what = Describe (t);
-		if (what.Length > 0) {
-			string name = t.name;
-			if (counts [name] > 1 && Clickable (t)) {
-				seen [name] = seen.TryGetValue (name, out int k) ? k + 1 : 1;
-				name += "#" + seen [name];
-			}
-			sb.Append (' ', depth * 2).Append (name).Append (what).AppendLine ();
-		} else if (t.childCount > 0)
-			depth--; // a bare container: its children line up with it
+		string name = t.name;
+		if (what.Length > 0 && counts [name] > 1 && Clickable (t)) {
+			seen [name] = seen.TryGetValue (name, out int k) ? k + 1 : 1;
+			name += "#" + seen [name];
+		}
+		StringBuilder below = new StringBuilder ();
 		for (int i = 0; i < t.childCount; i++)
-			Lines (t.GetChild (i), depth + 1, sb, seen, counts);
+			Lines (t.GetChild (i), depth + 1, below, seen, counts);
+		if (what.Length > 0)
+			sb.Append (' ', depth * 2).Append (name).Append (what).AppendLine ();
+		else if (below.Length > 0)
+			sb.Append (' ', depth * 2).Append (name).Append (':').AppendLine ();
+		sb.Append (below);
 	}
 
 	static bool Clickable (Transform t)

@@ -1,0 +1,428 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using RootMotion.Dynamics;
+using RootMotion.FinalIK;
+// Inside GroundScene the name Build means the method GroundScene.Build, so the helpers are reached by this alias.
+using B = Build;
+
+// The ground scene's game world, wired field by field as the Inspector would. The dive runs along +x in the
+// x-y plane: the spots climb back up a stepped cliff at x <= 0, the water's surface is y = 0, the landing
+// area lies between the ledges at x = 2 .. 12, and the camera looks along +z.
+public static partial class GroundScene
+{
+	// Spot heights above the water (Pos0..Pos3 are jumped from; Pos4 is the top anchor the camera's height
+	// blend reads for the highest spot) and their x, each a step further back.
+	static readonly float[] spotY = { 20f, 24f, 28f, 32f, 36f };
+	static readonly float[] spotX = { 0f, -1.5f, -3f, -4.5f, -6f };
+
+	public static void Build ()
+	{
+		BuildWorld ();
+		BuildUI ();
+		Wire ();
+	}
+
+	// Fields that join the world and the UI (none so far: the UI reaches the world through its singletons,
+	// and UI_HelpIterm_TipTree finds its camera pose on EdgeControll's highlight plane).
+	static void Wire ()
+	{
+	}
+
+	static void BuildWorld ()
+	{
+		int ground = Math.Max (0, SceneManager.GetActiveScene ().buildIndex - 2);
+		GameObject root = B.Go ("Ground");
+		root.AddComponent<GroundGame> ().index = ground;
+
+		Camera ();
+		Audio ();
+
+		GameControll game = B.Add<GameControll> ("GameControll");
+		game.gameObject.AddComponent<GameControllEditor> ();
+		game.gameObject.AddComponent<DataControll> ();
+		JumpJudger judger = B.Add<JumpJudger> ("JumpJudger");
+		judger.success_ThresholdValue = 60f;
+		judger.grads = 5f;
+		Tricks ();
+		Players ();
+
+		PosManager pos = Spots (root.transform);
+		WaterCollision water = Water (root.transform);
+		GroundControll gc = root.AddComponent<GroundControll> ();
+		gc.waterCollision = water;
+		gc.posManger = pos;
+		Edges ();
+		Grounds (root.transform);
+		Coins ();
+		Floats (root.transform);
+	}
+
+	// ---------------- helpers ----------------
+
+	static GameObject At (string name, Transform parent, Vector3 localPos)
+	{
+		GameObject go = B.Go (name, parent);
+		go.transform.localPosition = localPos;
+		return go;
+	}
+
+	static BoxCollider Box (GameObject go, Vector3 center, Vector3 size, bool trigger = false)
+	{
+		BoxCollider box = go.AddComponent<BoxCollider> ();
+		box.center = center;
+		box.size = size;
+		box.isTrigger = trigger;
+		return box;
+	}
+
+	static ParticleSystem Effect (string name)
+	{
+		return GameObject.CreatePrefab (name).AddComponent<ParticleSystem> ();
+	}
+
+	// ---------------- camera ----------------
+
+	static void Camera ()
+	{
+		GameObject cam = B.Go ("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera> ().fieldOfView = 60f;
+		CameraFollow follow = cam.AddComponent<CameraFollow> ();
+		cam.AddComponent<CameDepth> ();
+		follow.followSpeed = 0.5f;
+		// Datas[k] frames a diver at spot k's height; following blends Datas[spot + 1] toward Datas[0] by height.
+		GameObject poses = B.Go ("CameraPoses");
+		for (int k = 0; k < spotY.Length; k++) {
+			CameraData d = B.Add<CameraData> ("CameraPose " + k, poses.transform);
+			d.pos = new Vector3 (4f, spotY [k] * 0.5f + 1f, -22f - spotY [k]);
+			d.ratotion = new Vector3 (5f, 0f, 0f);
+			d.feildOfView = 60f;
+			follow.Datas.Add (d);
+		}
+		cam.transform.position = follow.Datas [2].pos;
+		cam.transform.eulerAngles = follow.Datas [2].ratotion;
+	}
+
+	// ---------------- audio ----------------
+
+	static void Audio ()
+	{
+		AudioManager audio = B.Add<AudioManager> ("AudioManager");
+		audio.Bgm = B.Add<BGMPlayer> ("BGMPlayer", audio.transform);
+		audio.Bgm.gameObject.AddComponent<AudioSource> ();
+		audio.Bgm.clips.AddRange (B.Clips ("Bgm clips", 2));
+		audio.soundFX = B.Add<SoundFxPlayer> ("SoundFxPlayer", audio.transform);
+		audio.soundFX.gameObject.AddComponent<AudioSource> ();
+		audio.soundFX.clips.AddRange (B.Clips ("soundFX clips", 25));
+		audio.announcer = B.Add<AnnouncePlayer> ("AnnouncePlayer", audio.transform);
+		audio.announcer.gameObject.AddComponent<AudioSource> ();
+		audio.announcer.clips.AddRange (B.Clips ("announcer clips", 12));
+		audio.announcer.AnnouceClips.AddRange (B.Clips ("AnnouceClips", 4));
+		audio.announcer.newAnnouceClips.AddRange (B.Clips ("newAnnouceClips", 8));
+	}
+
+	// ---------------- tricks ----------------
+
+	// Eight tricks, cheapest first (ItermData.Trick_Price): four front and four back, each spinning harder.
+	static readonly string[] trickNames = { "Front Dive", "Front Tuck", "Back Dive", "Front Pike", "Back Tuck", "Front Twist", "Back Pike", "Back Twist" };
+	static readonly bool[] trickFront = { true, true, false, true, false, true, false, false };
+
+	static void Tricks ()
+	{
+		TrickManger tricks = B.Add<TrickManger> ("TrickManger");
+		for (int i = 0; i < 8; i++) {
+			TrickData t = B.Add<TrickData> ("Trick " + i, tricks.transform);
+			t.TrickName = trickNames [i];
+			t.frontOrBack = trickFront [i];
+			t.squatIndex = i % 2;
+			t.jumpIndex = i % 3;
+			t.tuckIndex = i % 4;
+			t.jumpTime = 0.3f;
+			t.TuckDistance_Back = false;
+			t.TightenMin = 0.2f + 0.05f * i;
+			t.goldP = 15 + 5 * i;
+			t.rotateEffect = 1.5f + 0.1f * i;
+			t.actMaxAngularVelocity = 7f + 0.5f * i;
+			t.TightenEffect = 2f;
+		}
+	}
+
+	// ---------------- divers ----------------
+
+	static void Players ()
+	{
+		PlayerControll pc = B.Add<PlayerControll> ("PlayerControll");
+		// jumpSkill, rotateSkill, rotateUpSkill of Leonard, Cara, Jerry.
+		float[,] skills = { { 10f, 41f, 3f }, { 10.5f, 44f, 3.5f }, { 11f, 47f, 4f } };
+		string[] names = { "Leonard", "Cara", "Jerry" };
+		for (int i = 0; i < 3; i++)
+			pc.players_Prefab.Add (Diver (i, names [i], skills [i, 0], skills [i, 1], skills [i, 2]));
+	}
+
+	static GameObject Diver (int id, string name, float jumpSkill, float rotateSkill, float rotateUpSkill)
+	{
+		GameObject d = GameObject.CreatePrefab ("Diver " + name);
+		d.layer = LayerMask.NameToLayer ("Player");
+		d.tag = "Player";
+
+		PlayerProperty prop = d.AddComponent<PlayerProperty> ();
+		prop.playerId = id;
+		prop.jumpSkill = jumpSkill;
+		prop.rotateSkill = rotateSkill;
+		prop.rotateUpSkill = rotateUpSkill;
+
+		Rigidbody body = d.AddComponent<Rigidbody> ();
+		body.mass = 1f;
+		body.useGravity = false;
+		// Feet at the root, body 1.8 high; on the Player layer, splashing the water.
+		Box (d, new Vector3 (0f, 0.9f, 0f), new Vector3 (0.5f, 1.8f, 0.5f));
+		d.AddComponent<WaterEffectTrigger> ();
+
+		Animator anim = d.AddComponent<Animator> ();
+		Controller (anim);
+		FullBodyBipedIK ik = d.AddComponent<FullBodyBipedIK> ();
+
+		Transform center = At ("CenterOfBody", d.transform, new Vector3 (0f, 0.9f, 0f)).transform;
+		At ("JudgePart", d.transform, new Vector3 (0f, 1.2f, 0f)).AddComponent<JudgePart> ();
+		// The aim's pivot turns about the dive plane's normal (world z for the front pose, -z for the back one);
+		// jumpDirection.up is the leap's direction.
+		GameObject aim = At ("JumpAim", d.transform, Vector3.zero);
+		aim.transform.localRotation = Quaternion.Euler (0f, -90f, 0f);
+		GameObject pivot = At ("JumpPivot", aim.transform, new Vector3 (0f, 0.9f, 0f));
+		Transform jumpDir = At ("JumpDirection", pivot.transform, Vector3.zero).transform;
+		Transform jumpBottom = At ("JumpDirectionBottom", pivot.transform, new Vector3 (0f, -0.9f, 0f)).transform;
+		jumpDir.gameObject.SetActive (false);
+
+		PuppetMaster puppet = Puppet (d.transform);
+
+		BasePlayerContext ctx = d.AddComponent<BasePlayerContext> ();
+		OnPrepareState prepare = d.AddComponent<OnPrepareState> ();
+		prepare.bipedIk = ik;
+		prepare.jumpDirection = jumpDir;
+		prepare.jumpDirectionBottom = jumpBottom;
+		prepare.puppetMaster = puppet;
+		OnGroundState onGround = d.AddComponent<OnGroundState> ();
+		onGround.jumpDirection = jumpDir;
+		onGround.bipedIK = ik;
+		OnSkyState onSky = d.AddComponent<OnSkyState> ();
+		onSky.centerOfBody = center;
+		onSky.buttom = d.transform;
+		OnWaterState onWater = d.AddComponent<OnWaterState> ();
+		// No test collider or buoyancy: the scripted settle in the water (RestPlayer), not physics floating.
+		BuoyancyForce buoyancy = d.AddComponent<BuoyancyForce> ();
+		buoyancy.enabled = false;
+		onWater.myBuoyancyForce = buoyancy;
+		OnHitState onHit = d.AddComponent<OnHitState> ();
+		foreach (BaseState s in new BaseState[] { prepare, onGround, onSky, onWater, onHit })
+			s.enabled = false;
+
+		ctx.startState = prepare;
+		ctx.myAnimator = anim;
+		ctx.Rigidbody = body;
+		ctx.puppetMaster = puppet;
+		ctx.bipedIK = ik;
+		ctx.centerOfBody = center;
+		return d;
+	}
+
+	// The controller asset's part: states, parameters, and the bool that leads into each state.
+	static void Controller (Animator anim)
+	{
+		anim.AddState (StaticValue.StateName_Idle, "", 1f);
+		anim.AddState (StaticValue.StateName_Squat, "", 0.5f);
+		anim.AddState (StaticValue.StateName_Jump, "", 0.3f);
+		anim.AddState (StaticValue.StateName_IdleOnSky, "", 1f);
+		anim.AddState (StaticValue.StateNmae_PickeUp, "Tuck", 0.5f, StaticValue.ParameterName_PickUpSpeed);
+		anim.AddState (StaticValue.StateName_IdleInSea, "", 1f);
+		foreach (string b in new[] { StaticValue.ParameterName_Idle2Squat, StaticValue.ParameterName_Squat2Jump, StaticValue.ParameterName_All2PickUP, StaticValue.ParameterName_PickUp2PickOff, StaticValue.ParameterName_All2Sea })
+			anim.AddParameter (b, AnimatorControllerParameterType.Bool);
+		foreach (string i in new[] { StaticValue.ParameterName_SquatAct, StaticValue.ParameterName_JumpAct, StaticValue.ParameterName_TuckAct })
+			anim.AddParameter (i, AnimatorControllerParameterType.Int);
+		anim.AddParameter (StaticValue.ParameterName_PickUpSpeed, AnimatorControllerParameterType.Float);
+		anim.AddBoolTransition (StaticValue.ParameterName_Idle2Squat, StaticValue.StateName_Squat);
+		anim.AddBoolTransition (StaticValue.ParameterName_Squat2Jump, StaticValue.StateName_Jump);
+		anim.AddBoolTransition (StaticValue.ParameterName_All2PickUP, StaticValue.StateNmae_PickeUp);
+		anim.AddBoolTransition (StaticValue.ParameterName_PickUp2PickOff, StaticValue.StateName_IdleOnSky);
+		anim.AddBoolTransition (StaticValue.ParameterName_All2Sea, StaticValue.StateName_IdleInSea);
+	}
+
+	// Seven muscles: ragdoll bones (joints) under the PuppetMaster, each following an animated bone (target).
+	static PuppetMaster Puppet (Transform diver)
+	{
+		string[] bones = { "Pelvis", "Spine", "Head", "UpperArm L", "UpperArm R", "Thigh L", "Thigh R" };
+		Vector3[] at = { new Vector3 (0, 1f, 0), new Vector3 (0, 1.3f, 0), new Vector3 (0, 1.65f, 0), new Vector3 (0, 1.4f, 0.2f), new Vector3 (0, 1.4f, -0.2f), new Vector3 (0, 0.7f, 0.1f), new Vector3 (0, 0.7f, -0.1f) };
+		GameObject skeleton = At ("Skeleton", diver, Vector3.zero);
+		PuppetMaster puppet = At ("PuppetMaster", diver, Vector3.zero).AddComponent<PuppetMaster> ();
+		puppet.muscles = new Muscle[bones.Length];
+		for (int i = 0; i < bones.Length; i++) {
+			Muscle m = new Muscle ();
+			m.target = At (bones [i], skeleton.transform, at [i]).transform;
+			m.joint = At (bones [i], puppet.transform, at [i]).AddComponent<ConfigurableJoint> ();
+			m.props.pinWeight = 1f;
+			puppet.muscles [i] = m;
+		}
+		return puppet;
+	}
+
+	// ---------------- spots ----------------
+
+	static PosManager Spots (Transform root)
+	{
+		PosManager pm = B.Add<PosManager> ("PosManager", root);
+		for (int i = 0; i < spotY.Length; i++) {
+			GameObject p = At ("Pos" + i, pm.transform, new Vector3 (spotX [i], spotY [i], 0f));
+			At ("FLFoot", p.transform, new Vector3 (0f, 0f, 0.12f));
+			At ("FRFoot", p.transform, new Vector3 (0f, 0f, -0.12f));
+			At ("BLFoot", p.transform, new Vector3 (0f, 0f, -0.12f));
+			At ("BRFoot", p.transform, new Vector3 (0f, 0f, 0.12f));
+		}
+		// Each spot's aim: 5 degrees back from the sway for front leaps; back leaps lose the 30 degree default.
+		for (int i = 0; i < 4; i++) {
+			JumpPosData aim = pm.transform.GetChild (i).gameObject.AddComponent<JumpPosData> ();
+			aim.jumpDir_Front = 5f;
+			aim.jumpDir_Back = -35f;
+		}
+
+		// Editor helper: makes a new spot with its feet from these templates.
+		CreatPos creat = B.Add<CreatPos> ("CreatPos", root);
+		creat.playPos = At ("PlayPos", creat.transform, new Vector3 (-7.5f, 40f, 0f)).transform;
+		GameObject template = GameObject.CreatePrefab ("Pos");
+		creat.pos = template;
+		creat.lFoot = At ("LFoot", creat.playPos, new Vector3 (0f, 0f, 0.12f));
+		creat.rFoot = At ("RFoot", creat.playPos, new Vector3 (0f, 0f, -0.12f));
+		return pm;
+	}
+
+	// ---------------- water ----------------
+
+	static WaterCollision Water (Transform root)
+	{
+		WaterCollision water = B.Add<WaterCollision> ("Water", root);
+		water.transform.position = Vector3.zero;
+		// The surface is the object's height; the trigger box lies under it.
+		Box (water.gameObject, new Vector3 (0f, -5f, 0f), new Vector3 (200f, 10f, 40f), true);
+		water.gameObject.AddComponent<FluidVolume> ();
+		water.gameObject.layer = LayerMask.NameToLayer ("Water");
+		water.count = 3;
+		water.interval = 1;
+		water.particle = Effect ("Splash");
+		return water;
+	}
+
+	// ---------------- ledges, centre buoy, highlight plane ----------------
+
+	static Rigidbody Floater (string name, Transform parent, Vector3 pos, Vector3 size)
+	{
+		GameObject go = At (name, parent, pos);
+		Rigidbody body = go.AddComponent<Rigidbody> ();
+		body.mass = 2f;
+		Box (go, Vector3.zero, size);
+		go.AddComponent<MeshRenderer> ();
+		// Floats half under, damped.
+		BuoyancyForce b = go.AddComponent<BuoyancyForce> ();
+		b.DragScalar = 2f;
+		b.AngularDragScalar = 2f;
+		go.AddComponent<ItermCollision> ();
+		return body;
+	}
+
+	static void Edges ()
+	{
+		EdgeControll edge = B.Add<EdgeControll> ("EdgeControll");
+		edge.leftEdge = Floater ("Ledge Left", edge.transform, new Vector3 (2f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
+		edge.rightEdge = Floater ("Ledge Right", edge.transform, new Vector3 (12f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
+		edge.startDis = 10f;
+		edge.getCloseValue = 1f;
+		edge.viewEdge = At ("ViewEdge", edge.transform, new Vector3 (0.8f, 0f, 0f)).transform;
+		Rigidbody buoy = Floater ("CenterBuoy", edge.transform, new Vector3 (7f, 0f, 0f), new Vector3 (0.6f, 0.6f, 0.6f));
+		buoy.gameObject.AddComponent<CenterItermCollision> ();
+		edge.centerObj = buoy.transform;
+
+		// The landing area's highlight, with the camera pose the first-play help flies to.
+		GameObject plane = At ("HighLightPlane", edge.transform, new Vector3 (7f, 0.1f, 0f));
+		CameraData view = plane.AddComponent<CameraData> ();
+		view.pos = new Vector3 (7f, 6f, -14f);
+		view.ratotion = new Vector3 (25f, 0f, 0f);
+		view.feildOfView = 50f;
+		B.Go ("HighLightSprite", plane.transform).AddComponent<SpriteRenderer> ().sprite = B.Sprite ("HighLightPlane sprite");
+		plane.SetActive (false);
+		edge.hightLightPlane = plane;
+	}
+
+	// ---------------- ground ----------------
+
+	// The cliff's steps: each spot stands on a block from under the water up to just below its feet.
+	static void Grounds (Transform root)
+	{
+		ParticleSystem hit = Effect ("HitEffect");
+		GameObject cliff = B.Go ("Cliff", root);
+		for (int i = 0; i < 4; i++) {
+			float left = spotX [i] - 0.9f, right = spotX [i] + 0.6f, top = spotY [i] - 0.05f, bottom = -5f;
+			GameObject step = At ("Ground " + i, cliff.transform, new Vector3 ((left + right) / 2f, (top + bottom) / 2f, 0f));
+			Box (step, Vector3.zero, new Vector3 (right - left, top - bottom, 6f));
+			GrounCollison g = step.AddComponent<GrounCollison> ();
+			g.groundId = i;
+			g.hitEffect = hit;
+		}
+		// The rest of the cliff behind the steps.
+		GameObject back = At ("Ground back", cliff.transform, new Vector3 (-12f, 5f, 0f));
+		Box (back, Vector3.zero, new Vector3 (10f, 20f, 6f));
+		back.AddComponent<GrounCollison> ().hitEffect = hit;
+	}
+
+	// ---------------- coins ----------------
+
+	static void Coins ()
+	{
+		CoinControll coins = B.Add<CoinControll> ("CoinControll");
+		coins.transform.position = Vector3.zero;
+		coins.coinPrefab = GameObject.CreatePrefab ("Coin");
+		Coin (coins.coinPrefab);
+		// Gold levels' planes of coins along the usual flight.
+		for (int p = 0; p < 2; p++) {
+			GameObject plane = At ("CoinPlane " + p, coins.transform, Vector3.zero);
+			for (int i = 0; i < 6; i++) {
+				float x = 1f + i * 1.2f + p * 0.6f;
+				GameObject c = At ("Coin " + i, plane.transform, new Vector3 (x, 7f - 0.12f * (x - 3f) * (x - 3f), 0f));
+				Coin (c);
+			}
+			plane.SetActive (false);
+			coins.coinPlans.Add (plane);
+		}
+	}
+
+	static void Coin (GameObject c)
+	{
+		Box (c, Vector3.zero, new Vector3 (0.8f, 0.8f, 2f), true);
+		c.AddComponent<MeshRenderer> ();
+		CoinCollision cc = c.AddComponent<CoinCollision> ();
+		cc.WaveSpeed = 2f;
+		cc.WaveHigh = 0.2f;
+	}
+
+	// ---------------- floating items and decorations ----------------
+
+	static void Floats (Transform root)
+	{
+		for (int i = 0; i < 2; i++) {
+			GameObject item = At ("FloatItem " + i, root, new Vector3 (14f + 3f * i, 0f, 3f));
+			Rigidbody body = item.AddComponent<Rigidbody> ();
+			body.mass = 1f;
+			Box (item, Vector3.zero, Vector3.one);
+			item.AddComponent<MeshRenderer> ();
+			FloatInWater f = item.AddComponent<FloatInWater> ();
+			f.bottomObj = At ("Bottom", item.transform, new Vector3 (0f, -0.5f, 0f));
+			f.floatCoefficient = 2f;
+			f.blendPos = 0f;
+			item.AddComponent<ItermCollision> ();
+		}
+		for (int i = 0; i < 2; i++) {
+			TumblerEffect t = B.Add<TumblerEffect> ("Tumbler " + i, root);
+			t.transform.position = new Vector3 (-2f + 12f * i, 10f + 4f * i, 8f);
+			t.Zoffest = 15f;
+			t.time = 1.5f;
+		}
+	}
+}
