@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using RootMotion.Dynamics;
@@ -9,7 +8,7 @@ using B = Build;
 
 // The ground scene's game world, wired field by field as the Inspector would. The dive runs along +x in the
 // x-y plane: the spots climb back up a stepped cliff at x <= 0, the water's surface is y = 0, the landing
-// area lies between the ledges at x = 2 .. 12, and the camera looks along +z.
+// area lies between the ledges at x = 2.5 .. 12.5, and the camera looks along +z.
 public static partial class GroundScene
 {
 	// Spot heights above the water (Pos0..Pos3 are jumped from; Pos4 is the top anchor the camera's height
@@ -21,13 +20,6 @@ public static partial class GroundScene
 	{
 		BuildWorld ();
 		BuildUI ();
-		Wire ();
-	}
-
-	// Fields that join the world and the UI (none so far: the UI reaches the world through its singletons,
-	// and UI_HelpIterm_TipTree finds its camera pose on EdgeControll's highlight plane).
-	static void Wire ()
-	{
 	}
 
 	static void BuildWorld ()
@@ -285,11 +277,10 @@ public static partial class GroundScene
 			aim.jumpDir_Back = -35f;
 		}
 
-		// Editor helper: makes a new spot with its feet from these templates.
-		CreatPos creat = B.Add<CreatPos> ("CreatPos", root);
-		creat.playPos = At ("PlayPos", creat.transform, new Vector3 (-7.5f, 40f, 0f)).transform;
-		GameObject template = GameObject.CreatePrefab ("Pos");
-		creat.pos = template;
+		// Editor helper: a new spot with its front and back feet, made at PlayPos (after the spots) and added here.
+		CreatPos creat = pm.gameObject.AddComponent<CreatPos> ();
+		creat.playPos = At ("PlayPos", pm.transform, new Vector3 (-7.5f, 40f, 0f)).transform;
+		creat.pos = GameObject.CreatePrefab ("Pos");
 		creat.lFoot = At ("LFoot", creat.playPos, new Vector3 (0f, 0f, 0.12f));
 		creat.rFoot = At ("RFoot", creat.playPos, new Vector3 (0f, 0f, -0.12f));
 		return pm;
@@ -331,19 +322,19 @@ public static partial class GroundScene
 	static void Edges ()
 	{
 		EdgeControll edge = B.Add<EdgeControll> ("EdgeControll");
-		edge.leftEdge = Floater ("Ledge Left", edge.transform, new Vector3 (2f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
-		edge.rightEdge = Floater ("Ledge Right", edge.transform, new Vector3 (12f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
+		edge.leftEdge = Floater ("Ledge Left", edge.transform, new Vector3 (2.5f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
+		edge.rightEdge = Floater ("Ledge Right", edge.transform, new Vector3 (12.5f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
 		edge.startDis = 10f;
 		edge.getCloseValue = 1f;
 		edge.viewEdge = At ("ViewEdge", edge.transform, new Vector3 (0.8f, 0f, 0f)).transform;
-		Rigidbody buoy = Floater ("CenterBuoy", edge.transform, new Vector3 (7f, 0f, 0f), new Vector3 (0.6f, 0.6f, 0.6f));
+		Rigidbody buoy = Floater ("CenterBuoy", edge.transform, new Vector3 (7.5f, 0f, 0f), new Vector3 (1.2f, 1.2f, 1.2f));
 		buoy.gameObject.AddComponent<CenterItermCollision> ();
 		edge.centerObj = buoy.transform;
 
 		// The landing area's highlight, with the camera pose the first-play help flies to.
-		GameObject plane = At ("HighLightPlane", edge.transform, new Vector3 (7f, 0.1f, 0f));
+		GameObject plane = At ("HighLightPlane", edge.transform, new Vector3 (7.5f, 0.1f, 0f));
 		CameraData view = plane.AddComponent<CameraData> ();
-		view.pos = new Vector3 (7f, 6f, -14f);
+		view.pos = new Vector3 (7.5f, 8f, -18f);
 		view.ratotion = new Vector3 (25f, 0f, 0f);
 		view.feildOfView = 50f;
 		B.Go ("HighLightSprite", plane.transform).AddComponent<SpriteRenderer> ().sprite = B.Sprite ("HighLightPlane sprite");
@@ -380,13 +371,12 @@ public static partial class GroundScene
 		coins.transform.position = Vector3.zero;
 		coins.coinPrefab = GameObject.CreatePrefab ("Coin");
 		Coin (coins.coinPrefab);
-		// Gold levels' planes of coins along the usual flight.
+		// Gold levels' planes of coins along the flight of a usual leap (2.6 m/s out, 9.7 m/s up) from spots 1 and 2.
 		for (int p = 0; p < 2; p++) {
 			GameObject plane = At ("CoinPlane " + p, coins.transform, Vector3.zero);
 			for (int i = 0; i < 6; i++) {
-				float x = 1f + i * 1.2f + p * 0.6f;
-				GameObject c = At ("Coin " + i, plane.transform, new Vector3 (x, 7f - 0.12f * (x - 3f) * (x - 3f), 0f));
-				Coin (c);
+				float t = 0.6f + 0.4f * i;
+				Coin (At ("Coin " + i, plane.transform, new Vector3 (spotX [p + 1] + 2.6f * t, spotY [p + 1] + 0.9f + 9.7f * t - 4.9f * t * t, 0f)));
 			}
 			plane.SetActive (false);
 			coins.coinPlans.Add (plane);

@@ -11,6 +11,9 @@ public static class Program
 		PlayerPrefs.UseFile (args.Length > 0 ? args [0] : "prefs.txt");
 		Scenes.RegisterAll ();
 		SceneManager.LoadScene (0);
+		// Scene 0's LoadingArFirst opens the chosen ground in its first frame; the ground starts in the next.
+		Engine.Frame ();
+		Engine.Frame ();
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine ()) != null) {
 			line = line.Trim ();

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -21,7 +20,8 @@ public static class Scenes
 	}
 
 	// The interim scene: a canvas with the loading picture and flickering dots, the waves rising with the
-	// progress (UILoadingWavesMoveY), a row of waves scrolling sideways and a spinning mark.
+	// progress (UILoadingWavesMoveY), a row of waves scrolling sideways, a spinning mark, and InterimSceneOpenScene
+	// to load a scene by name.
 	static void BuildLoading ()
 	{
 		GameObject canvas = Build.Go ("Canvas", null, true);
@@ -67,5 +67,6 @@ public static class Scenes
 
 		UILoadingAsync async = Build.Add<UILoadingAsync> ("UILoadingAsync");
 		async.effect = effect;
+		Build.Add<InterimSceneOpenScene> ("InterimSceneOpenScene");
 	}
 }

@@ -885,17 +885,18 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = FixedStep;
 			Time.realtimeSinceStartup += FixedStep;
 			Time.timeSinceLevelLoad += dt;
-			if (dt > 0) {
-				foreach (MonoBehaviour mb in Running ())
-					Run (mb, "FixedUpdate");
-				Physics.Step (dt);
-				StepRoutines (new WaitForFixedUpdate ());
-			}
 			foreach (MonoBehaviour mb in Running ())
 				if (!mb.started) {
 					mb.started = true;
 					Run (mb, "Start");
 				}
+			if (dt > 0) {
+				foreach (MonoBehaviour mb in Running ())
+					if (mb.started)
+						Run (mb, "FixedUpdate");
+				Physics.Step (dt);
+				StepRoutines (new WaitForFixedUpdate ());
+			}
 			foreach (MonoBehaviour mb in Running ())
 				if (mb.started)
 					Run (mb, "Update");

@@ -1,0 +1,151 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Jobs 2 to 6 and 9 of JOBS.md: dives in the normal mode, played as the typed commands play them.
+public class Job01_11_DiveTests
+{
+	static GameObject Diver { get { return PlayerControll.instance.player; } }
+
+	static bool In<T> () where T : BaseState
+	{
+		return Diver.GetComponent<T> ().enabled;
+	}
+
+	// Runs frames until done (at most max seconds of game time).
+	internal static void Until (Func<bool> done, float max = 20f)
+	{
+		for (int i = Mathf.RoundToInt (max / Engine.FixedStep); i > 0 && !done (); i--)
+			Engine.Frame ();
+		Assert.True (done (), "timed out");
+	}
+
+	// One dive from the spot the diver stands on, as a player would: tucked and opened, or only leapt.
+	internal static void DiveAndEnter (bool tuck = true)
+	{
+		Until (In<OnGroundState>);
+		if (tuck)
+			Play.Dive ();
+		else {
+			Play.Touch (true);
+			Play.Wait (0.6f);
+			Play.Touch (false);
+		}
+		Until (In<OnWaterState>);
+	}
+
+	static GamePanel Game { get { return (GamePanel)UIManager.instance.GetPanelByType<GamePanel> (); } }
+
+	[Fact]
+	public void Job02_NormalDiveIsJudgedAndGoesOnFromTheNextSpot ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Play");
+		DiveAndEnter ();
+		JumpResult result = JumpJudger.instance.jumpResult;
+		Assert.True (result >= JumpResult.S_Ok, result.ToString ());
+		Assert.Equal ((int)result, JumpJudger.instance.grad);
+		Assert.True (JumpJudger.instance.flips >= 0.5f);
+		Assert.True (Game.jumpResultGroup_Success.activeSelf);
+		Assert.Same (Game.resultSprites [(int)result], Game.jumpResult_Success.sprite);
+		Assert.Equal (JumpJudger.instance.flips + "", Game.jumpSult_jumpScore_Flips.text);
+		AnnouncePlayer announcer = AudioManager.instance.announcer;
+		Assert.Contains (announcer.myAudio.clip, announcer.newAnnouceClips.GetRange (0, 4));
+		Until (In<OnGroundState>);
+		Assert.Equal (1, GameControll.instance._posIndex);
+		Assert.Equal (PosManager.instance.getPos (true, 1).y, Diver.transform.position.y, 2);
+	}
+
+	[Fact]
+	public void Job03_DiveWithoutTuckFailsWithItsRetryHint ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Play");
+		DiveAndEnter (false);
+		Assert.Equal (JumpResult.F_DidNotTuck, JumpJudger.instance.jumpResult);
+		Assert.True (Game.jumpResultGroup_Faile.activeSelf);
+		Assert.False (Game.jumpResultGroup_Success.activeSelf);
+		Assert.Same (Game.resultSprites [1], Game.jumpResult_Faile.sprite);
+		Assert.True (Game.helpTip.enabled);
+		Assert.Equal ("Press and release at once!", Game.helpTip.text);
+		Assert.Equal (0f, GameControll.instance.totalFlips);
+	}
+
+	[Fact]
+	public void Job04_CoinsOnThePathAreCollectedInFlightAndCounted ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Play");
+		Until (In<OnGroundState>);
+		GameObject coin = CoinControll.instance.coinPool [0];
+		Assert.True (coin.activeSelf);
+		Assert.Equal (0, GameControll.instance.getCoins);
+		DiveAndEnter ();
+		Assert.False (coin.activeSelf);
+		Assert.Equal (1, JumpJudger.instance.getCoin);
+		Assert.Equal (1, GameControll.instance.getCoins);
+	}
+
+	[Fact]
+	public void Job05_SaveMeVideoContinuesTheRunOnce ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Play");
+		DiveAndEnter ();
+		DiveAndEnter (false);
+		Play.Wait (2.5f);
+		Assert.NotNull (Show.FindActive ("Tip_Save"));
+		Play.Click ("Btn_Save");
+		Assert.Null (Show.FindActive ("Tip_Save"));
+		Until (In<OnGroundState>);
+		Assert.IsType<GamePanel> (UIManager.instance.currentPanel);
+		Assert.Equal (1, GameControll.instance._posIndex);
+		Assert.Equal (PosManager.instance.getPos (true, 1).y, Diver.transform.position.y, 2);
+		DiveAndEnter (false);
+		Play.Wait (2.5f);
+		Assert.Null (Show.FindActive ("Tip_Save"));
+		Assert.IsType<SettlePanel> (UIManager.instance.currentPanel);
+	}
+
+	[Fact]
+	public void Job06_SettlePaysTheRunIntoGoldAndDoublesFlipCoinsByVideo ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Play");
+		DiveAndEnter ();
+		DiveAndEnter (false);
+		Play.Wait (2.5f);
+		Play.Click ("SaveCancle");
+		int coins = GameControll.instance.getCoins, flipCoins = GameControll.instance.entryGolds;
+		Assert.True (coins > 0 && flipCoins > 0);
+		Assert.IsType<SettlePanel> (UIManager.instance.currentPanel);
+		Assert.Equal ("1", Show.FindActive ("JumpTimes").GetComponent<UnityEngine.UI.Text> ().text);
+		Assert.Equal ("New", Show.FindActive ("BestJumpTimes").GetComponent<UnityEngine.UI.Text> ().text);
+		Assert.Equal (1, GameDataManager.instance.GetBestScore_JumpTimes ());
+		Assert.Equal (coins + flipCoins, GameDataManager.instance.GetGold ());
+		Play.Click ("Btn_Double");
+		Assert.Equal (coins + 2 * flipCoins, GameDataManager.instance.GetGold ());
+		Assert.Null (Show.FindActive ("Btn_Double"));
+	}
+
+	[Fact]
+	public void Job09_FirstPlayHelpShowsItsTipsInOrderAndMakesASafeJump ()
+	{
+		Play.Start (false);
+		Play.Click ("Btn_Play");
+		UI_Help help = Game.help;
+		Until (In<OnGroundState>);
+		Assert.IsType<UI_Help_One> (help.currentTip);
+		Assert.True (help.currentTip.GetComponent<UnityEngine.UI.Image> ().enabled);
+		Play.Touch (true);
+		Play.Touch (false);
+		Assert.IsType<UI_HelpIterm_TipTow> (help.currentTip);
+		Until (() => help.currentTip is UI_HelpIterm_TipTree);
+		GameObject plane = EdgeControll.instance.hightLightPlane;
+		Until (() => Vector3.Distance (Camera.main.transform.position, plane.GetComponent<CameraData> ().pos) < 0.5f);
+		Assert.True (plane.activeSelf);
+		Until (In<OnSkyState>);
+		Assert.IsType<UI_HelpIterm_Four> (help.currentTip);
+		Assert.Equal (-1, PlayerPrefs.GetInt (StaticValue.GameData_FirstPlay));
+	}
+}

@@ -1,0 +1,139 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Jobs 12-16 and 18 of JOBS.md: settings, editor panel, language, back key, ads and the spin panel, driven from
+// the main menu as the typed commands do.
+public class Job12_22_MenuTests
+{
+	static bool Active (string name)
+	{
+		GameObject go = Show.FindActive (name);
+		return go != null && go.activeInHierarchy;
+	}
+
+	static string TextOf (string name)
+	{
+		return Show.FindActive (name).GetComponent<Text> ().text;
+	}
+
+	static void Back ()
+	{
+		Input.PressKey (KeyCode.Escape);
+		Engine.Frame ();
+	}
+
+	static void Reload ()
+	{
+		SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
+		Play.Wait (1);
+	}
+
+	// Job 12: a settings toggle is saved, the music mutes, and the next load of the ground keeps it muted.
+	[Fact]
+	public void Job12_MusicToggleIsSavedAndMutesTheMusic ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Go_SelectPanel");
+		Play.Click ("Toggle_Music");
+		Assert.Equal (-1, PlayerPrefs.GetInt (StaticValue.GameSelect_Music, 1));
+		Assert.True (AudioManager.instance.Bgm.myAudio.mute);
+		Assert.False (AudioManager.instance.soundFX.myAudio.mute);
+		Assert.Equal ("Off", Show.FindActive ("Toggle_Music").GetComponent<Image> ().sprite.name);
+		Reload ();
+		Assert.True (AudioManager.instance.Bgm.myAudio.mute);
+	}
+
+	// Job 13: the editor panel's buttons: +1000 gold, language cycle, real-time switch, unlocks, clear data.
+	[Fact]
+	public void Job13_EditorPanelButtonsChangeTheSavedData ()
+	{
+		Play.Start ();
+		Play.Click ("GoEditor");
+		Play.Click ("AddCoin");
+		Assert.Equal ("1000", TextOf ("Gold"));
+		Play.Click ("ChangeLanguage");
+		Assert.True (MonoBehaviorSingletonCarrier.instance.ChineseMode);
+		Play.Click ("ChangeRealTimeLanguageCheck");
+		Assert.True (MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage);
+		Play.Click ("UnLockAllLevel");
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticValue.LevelState + (LevelData.instance.levelDatas.Count - 1), 0));
+		Play.Click ("UnLockIterm");
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticValue.GameShop + "2_7", 0));
+		Play.Click ("ClearData");
+		Assert.Equal ("0", TextOf ("Gold"));
+		Assert.Equal (0, GameDataManager.instance.GetGold ());
+		Assert.False (PlayerPrefs.HasKey (StaticValue.LevelState + "1"));
+		Assert.False (MonoBehaviorSingletonCarrier.instance.ChineseMode);
+	}
+
+	// Job 14: in Chinese mode the menu's title sprite, and the game panel's texts and their font, are swapped.
+	[Fact]
+	public void Job14_ChineseModeSwapsSpritesTextsAndFonts ()
+	{
+		Play.Start ();
+		PlayerPrefs.SetInt ("GameLanguage", 1);
+		Reload ();
+		Assert.Equal ("MainPanel.changeSrpite 0", Show.FindActive ("Title").GetComponent<Image> ().sprite.name);
+		Play.Click ("Btn_Play");
+		Text label = Show.FindActive ("Label_Jump").GetComponent<Text> ();
+		Assert.Equal ("跳跃", label.text);
+		Assert.Same (UIManager.instance.fontC, label.font);
+	}
+
+	// Job 15: Escape clicks the top-most active exit button; ESCControll runs only its newest delegate.
+	[Fact]
+	public void Job15_EscapeClicksTheTopExitButtonAndRunsTheNewestDelegate ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Go_SelectPanel");
+		Back ();
+		Assert.True (Active ("MainPanel") && !Active ("SelectPanel"));
+		string ran = "";
+		ESCControll.instance.dels.addDelegate (() => ran += "old");
+		ESCControll.instance.dels.addDelegate (() => ran += "new");
+		Back ();
+		Assert.True (Active ("ExitPanel"));
+		Assert.Equal ("new", ran);
+		Back ();
+		Assert.False (Active ("ExitPanel"));
+		Assert.Equal ("newold", ran);
+	}
+
+	// Job 16: the third watched video brings up the rate prompt; once rated, it never shows again.
+	[Fact]
+	public void Job16_RatePromptShowsAtTheThirdRewardAndOnlyOnce ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Go_Shop_GroundPanel");
+		Play.Click ("ShowGold");
+		Play.Click ("ShowGold");
+		Assert.False (Active ("Tip_Rate"));
+		Play.Click ("ShowGold");
+		Assert.True (Active ("Tip_Rate"));
+		Play.Click ("Btn_ShowRate");
+		for (int i = 4; i <= 11; i++)
+			Play.Click ("ShowGold");
+		Assert.False (Active ("Tip_Rate"));
+		Assert.Equal (1100, GameDataManager.instance.GetGold ());
+	}
+
+	// Job 18: each spin is paid for, every third spin paid for steps the cost up, and one not paid for is not counted.
+	[Fact]
+	public void Job18_SpinCostStepsUpWithTheSpinsPaidFor ()
+	{
+		Play.Start ();
+		GameDataManager.instance.AddGold (100);
+		Play.Click ("Btn_Go_SpinPanel");
+		Assert.Equal ("20", TextOf ("CostGold"));
+		for (int i = 0; i < 3; i++)
+			Play.Click ("Btn_Spin");
+		Assert.Equal (40, GameDataManager.instance.GetGold ());
+		Assert.Equal ("30", TextOf ("CostGold"));
+		Play.Click ("Btn_Spin");
+		Play.Click ("Btn_Spin"); // 30 asked of 10: refused, not counted
+		Assert.Equal (10, GameDataManager.instance.GetGold ());
+		Assert.Equal (4, PlayerPrefs.GetInt (StaticValue.GameData_SpinTimes, 0));
+	}
+}

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Jobs 17 and 19-22 of JOBS.md: the loading scene, scene helpers, camera, water and effects, editor helpers.
+public class Job12_22_SceneTests
+{
+	static int SceneIndex ()
+	{
+		return SceneManager.GetActiveScene ().buildIndex;
+	}
+
+	// Job 17: the interim scene holds the switch until its waves are full, flickers its dots, scrolls its waves.
+	[Fact]
+	public void Job17_LoadingHoldsTheSwitchUntilTheWavesAreFull ()
+	{
+		Play.Start ();
+		GameSceneManager.instance.OpenScene (2);
+		Assert.Equal (1, SceneIndex ());
+		Engine.Frame ();
+		UILoadingWavesMoveY waves = Object.FindObjectOfType<UILoadingWavesMoveY> ();
+		RectTransform scroll = GameObject.Find ("Wave").GetComponent<RectTransform> ();
+		float scrollX = scroll.anchoredPosition.x, playerY = 0;
+		HashSet<int> dotsShown = new HashSet<int> ();
+		int frames = 0;
+		for (; SceneIndex () == 1 && frames < 500; frames++) {
+			playerY = waves.player.anchoredPosition.y;
+			int dots = 0;
+			foreach (Image dot in Object.FindObjectOfType<UI_LoadingControll> ().GetComponentsInChildren<Image> ())
+				if (dot.name != "mainImage" && dot.enabled)
+					dots++;
+			dotsShown.Add (dots);
+			if (frames == 10)
+				Assert.NotEqual (scrollX, scroll.anchoredPosition.x);
+			Engine.Frame ();
+		}
+		Assert.Equal (4, SceneIndex ());
+		Assert.True (frames > 90, "switched after " + frames + " frames");
+		Assert.Equal (waves.targetY, playerY, 3);
+		Assert.Equal (new HashSet<int> { 0, 1, 2, 3 }, dotsShown);
+	}
+
+	// Job 19: open a ground by name without the interim scene, reload it, and InterimSceneOpenScene's load.
+	[Fact]
+	public void Job19_SceneHelpersOpenAndReloadGrounds ()
+	{
+		Play.Start ();
+		GameSceneManager.instance.OpenScene ("GameScene_Desert", false);
+		Assert.Equal (3, SceneIndex ());
+		GameControll before = GameControll.instance;
+		GameSceneManager.instance.ReloadScene ();
+		Assert.Equal (3, SceneIndex ());
+		Assert.NotSame (before, GameControll.instance);
+		new GameObject ("Interim").AddComponent<InterimSceneOpenScene> ().LoadNextScene ("GameScene_SeaPort");
+		Play.Wait (0.5f);
+		Assert.Equal (6, SceneIndex ());
+	}
+
+	// Job 20: the menu pose, the spot's pose on Play, then following the diver's body in the air.
+	[Fact]
+	public void Job20_CameraTakesTheMenuAndSpotPosesThenFollowsTheDiver ()
+	{
+		Play.Start ();
+		CameraFollow cam = CameraFollow.instance;
+		Assert.Equal (cam.Datas [2].pos, cam.transform.position);
+		Play.Click ("Btn_Play");
+		Play.Wait (1);
+		Assert.Equal (cam.Datas [0].pos, cam.transform.position);
+		Play.Touch (true);
+		Play.Wait (0.6f);
+		Play.Touch (false);
+		Play.Wait (0.5f);
+		Assert.True (cam.followTarget);
+		Assert.Equal ("CenterOfBody", cam.target.name);
+		Assert.NotEqual (cam.Datas [0].pos, cam.transform.position);
+	}
+
+	// Job 21: floating items stay up in the water, tumblers swing, the Play button beats.
+	[Fact]
+	public void Job21_FloatingItemsAndEffectsMove ()
+	{
+		Play.Start ();
+		Transform item = GameObject.Find ("FloatItem 0").transform;
+		Transform tumbler = GameObject.Find ("Tumbler 0").transform;
+		Transform play = Show.FindActive ("Btn_Play").transform;
+		item.position += new Vector3 (0f, 2f, 0f);
+		Quaternion swing = tumbler.rotation;
+		Vector3 beat = play.localScale;
+		Play.Wait (0.25f);
+		Assert.NotEqual (swing, tumbler.rotation);
+		Assert.NotEqual (beat, play.localScale);
+		Play.Wait (5);
+		Assert.InRange (item.position.y, -1.5f, 2.5f);
+	}
+
+	// Job 22: Space pauses and resumes; CreatPos makes a spot with its four feet at the play position.
+	[Fact]
+	public void Job22_EditorHelpersPauseAndMakeASpot ()
+	{
+		Play.Start ();
+		Input.PressKey (KeyCode.Space);
+		Engine.Frame ();
+		Assert.Equal (0f, Time.timeScale);
+		Input.PressKey (KeyCode.Space);
+		Engine.Frame ();
+		Assert.Equal (1f, Time.timeScale);
+		CreatPos creat = Object.FindObjectOfType<CreatPos> ();
+		creat.creatPos ();
+		Transform spot = creat.transform.GetChild (creat.transform.childCount - 1);
+		Assert.Equal (creat.playPos.position, spot.position);
+		foreach (string foot in new[] { "FLFoot", "FRFoot", "BLFoot", "BRFoot" })
+			Assert.NotNull (spot.Find (foot));
+		Play.Click ("GoEditor");
+		Assert.Equal ("ScreeWidth:750 \n ScreenHeigth:1334", Show.FindActive ("ScreenTest").GetComponent<Text> ().text);
+	}
+}
