@@ -97,7 +97,7 @@ public static partial class GroundScene
 
 		// Spin panel.
 		spin.costGoldTxt = UiTxt ("CostGold", spin.transform);
-		UiBtn ("Btn_Spin", spin.transform, spin.Btn_Spin).onClick.AddListener (spin.Spin);
+		UiBtn ("Btn_Spin", spin.transform, spin.Btn_Spin);
 		UiBtn ("Btn_Back", spin.transform, spin.Btn_Back, true);
 
 		// Gold counter and tips sit above the panels.

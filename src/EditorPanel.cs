@@ -93,7 +93,7 @@ public class EditorPanel : BasePanel {
     public void UnLockAllLevel()
     {
         // Marks levels 0 to activeLevelCount-1 as unlocked.
-        for(int i = 0 ; i < LevelData.instance.activeLevelCount; i++)
+        for(int i = 0 ; i < LevelData.instance.levelDatas.Count; i++)
         {
             PlayerPrefs.SetInt(StaticValue.LevelState + i, 1);
         }

@@ -20,12 +20,12 @@ public class Job01_11_DiveTests
 		Assert.True (done (), "timed out");
 	}
 
-	// One dive from the spot the diver stands on, as a player would: tucked and opened, or only leapt.
-	internal static void DiveAndEnter (bool tuck = true)
+	// One dive from the spot the diver stands on, as a player would: leap, then tuck for tuck seconds (0: no tuck).
+	internal static void DiveAndEnter (float tuck = 0.4f)
 	{
 		Until (In<OnGroundState>);
-		if (tuck)
-			Play.Dive ();
+		if (tuck > 0)
+			Play.Dive (0.6f, 0.7f, tuck);
 		else {
 			Play.Touch (true);
 			Play.Wait (0.6f);
@@ -36,24 +36,35 @@ public class Job01_11_DiveTests
 
 	static GamePanel Game { get { return (GamePanel)UIManager.instance.GetPanelByType<GamePanel> (); } }
 
+	static float Ledges ()
+	{
+		return EdgeControll.instance.rightEdge.position.x - EdgeControll.instance.leftEdge.position.x;
+	}
+
 	[Fact]
-	public void Job02_NormalDiveIsJudgedAndGoesOnFromTheNextSpot ()
+	public void Job02_NormalDivesAreJudgedGoOnFromTheNextSpotAndCloseTheLedgesEachRound ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
-		DiveAndEnter ();
-		JumpResult result = JumpJudger.instance.jumpResult;
-		Assert.True (result >= JumpResult.S_Ok, result.ToString ());
-		Assert.Equal ((int)result, JumpJudger.instance.grad);
-		Assert.True (JumpJudger.instance.flips >= 0.5f);
-		Assert.True (Game.jumpResultGroup_Success.activeSelf);
-		Assert.Same (Game.resultSprites [(int)result], Game.jumpResult_Success.sprite);
-		Assert.Equal (JumpJudger.instance.flips + "", Game.jumpSult_jumpScore_Flips.text);
-		AnnouncePlayer announcer = AudioManager.instance.announcer;
-		Assert.Contains (announcer.myAudio.clip, announcer.newAnnouceClips.GetRange (0, 4));
 		Until (In<OnGroundState>);
-		Assert.Equal (1, GameControll.instance._posIndex);
-		Assert.Equal (PosManager.instance.getPos (true, 1).y, Diver.transform.position.y, 2);
+		float ledges = Ledges ();
+		for (int spot = 1; spot <= 4; spot++) {
+			DiveAndEnter (0.2f);
+			JumpResult result = JumpJudger.instance.jumpResult;
+			Assert.True (result >= JumpResult.S_Ok, result.ToString ());
+			Assert.Equal ((int)result, JumpJudger.instance.grad);
+			Assert.True (JumpJudger.instance.flips >= 0.5f);
+			Assert.True (Game.jumpResultGroup_Success.activeSelf);
+			Assert.Same (Game.resultSprites [(int)result], Game.jumpResult_Success.sprite);
+			Assert.Equal (JumpJudger.instance.flips + "", Game.jumpSult_jumpScore_Flips.text);
+			AnnouncePlayer announcer = AudioManager.instance.announcer;
+			Assert.Contains (announcer.myAudio.clip, announcer.newAnnouceClips.GetRange (0, 4));
+			Assert.Equal (ledges, Ledges ());
+			Until (In<OnGroundState>);
+			Assert.Equal (spot, GameControll.instance._posIndex);
+			Assert.Equal (PosManager.instance.getPos (true, spot % 4).y, Diver.transform.position.y, 2);
+		}
+		Assert.True (Ledges () < ledges);
 	}
 
 	[Fact]
@@ -61,7 +72,7 @@ public class Job01_11_DiveTests
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
-		DiveAndEnter (false);
+		DiveAndEnter (0);
 		Assert.Equal (JumpResult.F_DidNotTuck, JumpJudger.instance.jumpResult);
 		Assert.True (Game.jumpResultGroup_Faile.activeSelf);
 		Assert.False (Game.jumpResultGroup_Success.activeSelf);
@@ -92,7 +103,7 @@ public class Job01_11_DiveTests
 		Play.Start ();
 		Play.Click ("Btn_Play");
 		DiveAndEnter ();
-		DiveAndEnter (false);
+		DiveAndEnter (0);
 		Play.Wait (2.5f);
 		Assert.NotNull (Show.FindActive ("Tip_Save"));
 		Play.Click ("Btn_Save");
@@ -101,7 +112,7 @@ public class Job01_11_DiveTests
 		Assert.IsType<GamePanel> (UIManager.instance.currentPanel);
 		Assert.Equal (1, GameControll.instance._posIndex);
 		Assert.Equal (PosManager.instance.getPos (true, 1).y, Diver.transform.position.y, 2);
-		DiveAndEnter (false);
+		DiveAndEnter (0);
 		Play.Wait (2.5f);
 		Assert.Null (Show.FindActive ("Tip_Save"));
 		Assert.IsType<SettlePanel> (UIManager.instance.currentPanel);
@@ -113,7 +124,7 @@ public class Job01_11_DiveTests
 		Play.Start ();
 		Play.Click ("Btn_Play");
 		DiveAndEnter ();
-		DiveAndEnter (false);
+		DiveAndEnter (0);
 		Play.Wait (2.5f);
 		Play.Click ("SaveCancle");
 		int coins = GameControll.instance.getCoins, flipCoins = GameControll.instance.entryGolds;

@@ -58,13 +58,12 @@ public class Job12_22_SceneTests
 		Assert.Equal (6, SceneIndex ());
 	}
 
-	// Job 20: the menu pose, the spot's pose on Play, then following the diver's body in the air.
+	// Job 20: the spot's pose on Play, following the diver's body in the air, the menu pose on leaving.
 	[Fact]
-	public void Job20_CameraTakesTheMenuAndSpotPosesThenFollowsTheDiver ()
+	public void Job20_CameraTakesTheSpotPoseFollowsTheDiverThenTakesTheMenuPose ()
 	{
 		Play.Start ();
 		CameraFollow cam = CameraFollow.instance;
-		Assert.Equal (cam.Datas [2].pos, cam.transform.position);
 		Play.Click ("Btn_Play");
 		Play.Wait (1);
 		Assert.Equal (cam.Datas [0].pos, cam.transform.position);
@@ -75,6 +74,10 @@ public class Job12_22_SceneTests
 		Assert.True (cam.followTarget);
 		Assert.Equal ("CenterOfBody", cam.target.name);
 		Assert.NotEqual (cam.Datas [0].pos, cam.transform.position);
+		Play.Click ("Btn_Exit");
+		Play.Click ("Btn_Exit_Sure");
+		Play.Wait (1);
+		Assert.Equal (cam.Datas [2].pos, cam.transform.position);
 	}
 
 	// Job 21: floating items stay up in the water, tumblers swing, the Play button beats.
