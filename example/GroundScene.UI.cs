@@ -93,6 +93,15 @@ public static partial class GroundScene
 		editor.UnLockIterm_Text = UiTxt ("Text", UiBtn ("UnLockIterm", editor.transform, editor.UnLockIterm).transform, "Unlock items");
 		Text screenInfo = global::Build.Add<ScreenTest> ("ScreenTest", editor.transform, true).GetComponent<Text> ();
 		screenInfo.gameObject.AddComponent<UI_JudgeInShowRect> ().enabled = false; // logs every frame: enabled by hand
+		// The scene helpers and the editor scripts, as the Inspector's buttons call them with their arguments.
+		UiBtn ("OpenScene GameScene_Desert", editor.transform, () => GameSceneManager.instance.OpenScene ("GameScene_Desert"));
+		UiBtn ("OpenScene 1 false", editor.transform, () => GameSceneManager.instance.OpenScene (1, false));
+		UiBtn ("ReloadScene", editor.transform, GameSceneManager.instance.ReloadScene);
+		InterimSceneOpenScene interim = UiBtn ("LoadNextScene GameScene_SeaPort", editor.transform, null).gameObject.AddComponent<InterimSceneOpenScene> ();
+		interim.GetComponent<Button> ().onClick.AddListener (() => interim.LoadNextScene ("GameScene_SeaPort"));
+		UiBtn ("ClearV", editor.transform, UnityEngine.Object.FindObjectOfType<GameControllEditor> ().ClearV);
+		UiBtn ("creatPos", editor.transform, UnityEngine.Object.FindObjectOfType<CreatPos> ().creatPos);
+		UiBtn ("DataControll.ClearData", editor.transform, UnityEngine.Object.FindObjectOfType<DataControll> ().ClearData);
 		UiBtn ("Btn_Back", editor.transform, editor.Btn_Back, true);
 
 		// Spin panel.

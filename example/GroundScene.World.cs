@@ -130,7 +130,7 @@ public static partial class GroundScene
 			t.frontOrBack = trickFront [i];
 			t.squatIndex = i % 2;
 			t.jumpIndex = i % 3;
-			t.tuckIndex = i % 4;
+			t.tuckIndex = 1 + i % 4; // 1-based: the shop previews unLockPreviewSprites [tuckIndex - 1]
 			t.jumpTime = 0.3f;
 			t.TuckDistance_Back = false;
 			t.TightenMin = 0.2f + 0.05f * i;

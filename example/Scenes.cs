@@ -20,8 +20,7 @@ public static class Scenes
 	}
 
 	// The interim scene: a canvas with the loading picture and flickering dots, the waves rising with the
-	// progress (UILoadingWavesMoveY), a row of waves scrolling sideways, a spinning mark, and InterimSceneOpenScene
-	// to load a scene by name.
+	// progress (UILoadingWavesMoveY), a row of waves scrolling sideways and a spinning mark.
 	static void BuildLoading ()
 	{
 		GameObject canvas = Build.Go ("Canvas", null, true);
@@ -67,6 +66,5 @@ public static class Scenes
 
 		UILoadingAsync async = Build.Add<UILoadingAsync> ("UILoadingAsync");
 		async.effect = effect;
-		Build.Add<InterimSceneOpenScene> ("InterimSceneOpenScene");
 	}
 }

@@ -43,6 +43,14 @@ public static class Show
 			sb.Append ("tips: ").AppendLine (open.Count == 0 ? "none" : string.Join (", ", open));
 		}
 		sb.Append ("gold: ").Append (GameDataManager.instance.GetGold ()).AppendLine ();
+		// The last clip each player was given, and its mute.
+		AudioManager audio = UnityEngine.Object.FindObjectOfType<AudioManager> ();
+		if (audio != null) {
+			sb.Append ("audio:");
+			foreach (AudioPlayer p in new AudioPlayer[] { audio.Bgm, audio.soundFX, audio.announcer })
+				sb.Append (' ').Append (p.name).Append (" [").Append (p.myAudio.clip != null ? p.myAudio.clip.name : "").Append (p.myAudio.mute ? "] muted" : "]");
+			sb.AppendLine ();
+		}
 		BasePlayerContext diver = UnityEngine.Object.FindObjectOfType<BasePlayerContext> ();
 		if (diver != null) {
 			// The enabled state component (states stay disabled until entered), else the context's current state.

@@ -11,8 +11,6 @@ namespace UnityEngine
 	[AttributeUsage (AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute (float min, float max) { } }
 	[AttributeUsage (AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute () { } public SpaceAttribute (float height) { } }
-	[AttributeUsage (AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage (AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute (string tooltip) { } }
 	[AttributeUsage (AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage (AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
@@ -21,9 +19,6 @@ namespace UnityEngine
 		public Type m_Type0;
 		public RequireComponent (Type type) { m_Type0 = type; }
 	}
-
-	public enum Space { World, Self }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Object
 	{
@@ -43,9 +38,7 @@ namespace UnityEngine
 		public override int GetHashCode () { return base.GetHashCode (); }
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
 
-		public static void Destroy (Object obj, float t = 0) { Engine.Destroy (obj, t); }
-		public static void DestroyObject (Object obj, float t = 0) { Engine.Destroy (obj, t); }
-		public static void DestroyImmediate (Object obj) { Engine.DestroyNow (obj); }
+		public static void DestroyObject (Object obj) { Engine.Destroy (obj, 0); }
 		public static void DontDestroyOnLoad (Object obj)
 		{
 			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
@@ -54,17 +47,13 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T> (T original) where T : Object { return (T)Cloner.Clone (original, null); }
-		public static T Instantiate<T> (T original, Transform parent) where T : Object { return (T)Cloner.Clone (original, parent); }
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return Instantiate (original, position, rotation, null); }
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return (T)Cloner.Clone (original, parent, t => {
+			return (T)Cloner.Clone (original, null, t => {
 				t.position = position;
 				t.rotation = rotation;
 			});
 		}
-		public static Object Instantiate (Object original) { return Cloner.Clone (original, null); }
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object> (original, position, rotation, null); }
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
@@ -109,7 +98,6 @@ namespace UnityEngine
 
 		internal bool isPrefab { get { return transform.root.gameObject.prefabRoot; } }
 		public Transform transform { get { return (Transform)components [0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -122,8 +110,6 @@ namespace UnityEngine
 			if (was != activeInHierarchy)
 				Engine.ActiveChanged (this, !was);
 		}
-
-		public bool CompareTag (string t) { return tag == t; }
 
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof(T)); }
 		public Component AddComponent (Type type)
@@ -143,10 +129,10 @@ namespace UnityEngine
 		public T GetComponent<T> () { return transform.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return transform.GetComponent (type); }
 		public T[] GetComponents<T> () { return transform.GetComponents<T> (); }
-		public T GetComponentInChildren<T> (bool includeInactive = false) { return transform.GetComponentInChildren<T> (includeInactive); }
+		public T GetComponentInChildren<T> () { return transform.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return transform.GetComponentsInChildren<T> (includeInactive); }
 		public T GetComponentInParent<T> () { return transform.GetComponentInParent<T> (); }
-		public void SendMessage (string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage (string method, object value)
 		{
 			if (activeInHierarchy)
 				Engine.SendEvent (this, method, value);
@@ -159,15 +145,6 @@ namespace UnityEngine
 					return go;
 			return null;
 		}
-
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
-		public static GameObject FindGameObjectWithTag (string tag)
-		{
-			foreach (GameObject go in Engine.objects)
-				if (go.activeInHierarchy && !go.isPrefab && go.tag == tag)
-					return go;
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -175,7 +152,6 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T> ()
@@ -200,9 +176,9 @@ namespace UnityEngine
 					list.Add ((T)(object)c);
 			return list.ToArray ();
 		}
-		public T GetComponentInChildren<T> (bool includeInactive = false)
+		public T GetComponentInChildren<T> ()
 		{
-			T[] all = GetComponentsInChildren<T> (includeInactive);
+			T[] all = GetComponentsInChildren<T> ();
 			return all.Length > 0 ? all [0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
@@ -229,8 +205,6 @@ namespace UnityEngine
 				}
 			return default(T);
 		}
-		public bool CompareTag (string t) { return go.tag == t; }
-		public void SendMessage (string method, object value = null) { go.SendMessage (method, value); }
 	}
 
 	public class Behaviour : Component
@@ -256,14 +230,13 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
+	public class WaitForEndOfFrame { }
+	public class WaitForFixedUpdate { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -278,7 +251,6 @@ namespace UnityEngine
 			Engine.Step (c, null);
 			return c;
 		}
-		public void StopCoroutine (Coroutine c) { if (c != null) c.done = true; }
 		public void StopAllCoroutines ()
 		{
 			foreach (Coroutine c in routines)
@@ -286,9 +258,6 @@ namespace UnityEngine
 			routines.Clear ();
 		}
 		public void Invoke (string method, float time) { Engine.invokes.Add (new Engine.Call { target = this, method = method, at = Time.time + time }); }
-		public void CancelInvoke () { Engine.invokes.RemoveAll (c => c.target == this); }
-		public void CancelInvoke (string method) { Engine.invokes.RemoveAll (c => c.target == this && c.method == method); }
-		public bool IsInvoking (string method) { return Engine.invokes.Exists (c => c.target == this && c.method == method); }
 		public static void print (object message) { Debug.Log (message); }
 	}
 
@@ -305,10 +274,8 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int i) { return children [i]; }
 		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
-		public int GetSiblingIndex () { return parentT == null ? 0 : parentT.children.IndexOf (this); }
 		public void SetSiblingIndex (int i) { if (parentT != null) { parentT.children.Remove (this); parentT.children.Insert (Math.Min (i, parentT.children.Count), this); } }
 		public void SetAsLastSibling () { SetSiblingIndex (int.MaxValue); }
-		public void SetAsFirstSibling () { SetSiblingIndex (0); }
 
 		public void SetParent (Transform p) { SetParent (p, true); }
 		public void SetParent (Transform p, bool worldPositionStays)
@@ -359,10 +326,8 @@ namespace UnityEngine
 			set { localPosition = parentT == null ? value : parentT.InverseTransformPoint (value); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
 		public Vector3 InverseTransformPoint (Vector3 p)
@@ -370,39 +335,14 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse (rotation) * (p - position), s = lossyScale;
 			return new Vector3 (l.x / s.x, l.y / s.y, l.z / s.z);
 		}
-		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
 
-		public void Rotate (Vector3 eulers, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler (eulers);
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * q;
-			else
-				rotation = q * rotation;
-		}
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
-		public void Rotate (Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * Quaternion.AngleAxis (angle, axis);
-			else
-				rotation = Quaternion.AngleAxis (angle, axis) * rotation;
-		}
+		public void Rotate (Vector3 eulers) { localRotation = localRotation * Quaternion.Euler (eulers); }
 		public void RotateAround (Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis (angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void Translate (Vector3 v) { position += rotation * v; }
-		public void LookAt (Vector3 target)
-		{
-			Vector3 d = (target - position).normalized;
-			float yaw = (float)Math.Atan2 (d.x, d.z) * Mathf.Rad2Deg;
-			float pitch = -(float)Math.Asin (Mathf.Clamp (d.y, -1, 1)) * Mathf.Rad2Deg;
-			rotation = Quaternion.Euler (pitch, yaw, 0);
-		}
-		public void LookAt (Transform target) { LookAt (target.position); }
 	}
 
 	public class RectTransform : Transform
@@ -420,8 +360,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, timeSinceLevelLoad;
-		public static float fixedDeltaTime = 0.02f;
+		public static float time, deltaTime, realtimeSinceStartup, timeSinceLevelLoad;
 		public static float timeScale = 1;
 		public static int frameCount;
 	}
@@ -429,7 +368,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random (1);
-		public static float value { get { return (float)rng.NextDouble (); } }
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
 		public static float Range (float min, float max) { return min + (float)rng.NextDouble () * (max - min); }
 	}
@@ -448,7 +386,7 @@ namespace UnityEngine
 	{
 		static bool Serialized (FieldInfo f)
 		{
-			return !f.IsStatic && !f.IsNotSerialized && (f.IsPublic || f.IsDefined (typeof(SerializeField), false));
+			return !f.IsStatic && !f.IsNotSerialized && f.IsPublic;
 		}
 
 		internal static void FillSerialized (object o)
@@ -601,7 +539,7 @@ namespace UnityEngine
 			pendingDestroy.Clear ();
 			loading = 0;
 			inFrame = false;
-			Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;
 			Random.rng = new System.Random (1);
@@ -827,12 +765,6 @@ namespace UnityEngine
 				else if (w is NextFrame) {
 					if (Time.frameCount <= ((NextFrame)w).frame)
 						return;
-				} else if (w is Coroutine) {
-					if (!((Coroutine)w).done)
-						return;
-				} else if (w is AsyncOperation) {
-					if (!((AsyncOperation)w).isDone)
-						return;
 				}
 				IEnumerator e = c.stack.Peek ();
 				bool more;
@@ -852,11 +784,6 @@ namespace UnityEngine
 					continue;
 				}
 				object y = e.Current;
-				if (y is IEnumerator) {
-					c.stack.Push ((IEnumerator)y);
-					c.waiting = null;
-					continue;
-				}
 				if (y is WaitForSeconds)
 					y = new WaitForSeconds (Time.time + ((WaitForSeconds)y).seconds);
 				c.waiting = y ?? new NextFrame { frame = Time.frameCount };
@@ -882,7 +809,6 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.time += dt;
 			Time.deltaTime = dt;
-			Time.unscaledDeltaTime = FixedStep;
 			Time.realtimeSinceStartup += FixedStep;
 			Time.timeSinceLevelLoad += dt;
 			foreach (MonoBehaviour mb in Running ())
@@ -921,12 +847,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal int sceneIndex;
 		public bool allowSceneActivation = true;
 		public float progress;
-		public bool isDone;
 	}
 
 	static class TransformExtensions
@@ -1014,7 +939,6 @@ namespace UnityEngine.SceneManagement
 					loads.Remove (op);
 					Open (op.sceneIndex);
 					op.progress = 1;
-					op.isDone = true;
 				}
 			}
 			if (pending >= 0) {

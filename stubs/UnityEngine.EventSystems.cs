@@ -1,14 +1,12 @@
 // Stand-in for Unity's UnityEngine.EventSystems (EventSystem, PointerEventData, pointer handlers): plain replacement written from the calls in src/.
-using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
 
     // Base of the UI components.
     public abstract class UIBehaviour : MonoBehaviour
@@ -18,16 +16,14 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData
     {
-        public EventSystem eventSystem { get; private set; }
         // Screen position of the pointer, in pixels.
         public Vector2 position { get; set; }
 
-        public PointerEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
+        public PointerEventData(EventSystem eventSystem) { }
     }
 
     public struct RaycastResult
     {
-        public GameObject gameObject;
     }
 
     public class EventSystem : UIBehaviour
@@ -53,7 +49,7 @@ namespace UnityEngine.EventSystems
                 Canvas canvas = g.GetComponentInParent<Canvas>();
                 if (canvas == null || !canvas.enabled) continue;
                 if (g.ScreenContains(eventData.position))
-                    raycastResults.Add(new RaycastResult { gameObject = g.gameObject });
+                    raycastResults.Add(new RaycastResult());
             }
         }
     }

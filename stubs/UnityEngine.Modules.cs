@@ -14,7 +14,7 @@ namespace UnityEngine
 {
 	// ---------------- Animator ----------------
 
-	public enum AnimatorControllerParameterType { Float, Int, Bool, Trigger }
+	public enum AnimatorControllerParameterType { Float, Int, Bool }
 
 	public class AnimatorControllerParameter
 	{
@@ -153,8 +153,8 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public AudioClip () { }
-		// Seconds; the host gives it (a blank placeholder is 0 s long).
-		public float length { get; set; }
+		// Seconds; a blank placeholder is 0 s long.
+		public float length { get; }
 	}
 
 	public class AudioSource : Behaviour
@@ -202,15 +202,13 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
+		public void Play () { }
+		public void Stop () { }
 	}
 
 	// ---------------- Camera, rendering ----------------
 
-	[Flags]
-	public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+	public enum DepthTextureMode { Depth = 1 }
 
 	public class Camera : Behaviour
 	{
@@ -282,16 +280,13 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4> ();
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color> ();
-		public Material () { }
-		public void SetVector (string name, Vector4 value) { vectors [name] = value; }
-		public void SetColor (string name, Color value) { colors [name] = value; }
+		public void SetVector (string name, Vector4 value) { }
+		public void SetColor (string name, Color value) { }
 	}
 
 	public class Renderer : Component
 	{
-		public Material sharedMaterial { get; set; }
+		public Material sharedMaterial { get; }
 
 		// World box of a unit cube mesh under this transform's rotation and scale.
 		public Bounds bounds {
@@ -313,31 +308,24 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public Color color { get; set; } = Color.white;
+		public Color color { get; } = Color.white;
 	}
 
 	// ---------------- Screen, Application ----------------
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 750;
-		public static int height { get; private set; } = 1334;
+		public static int width { get; } = 750;
+		public static int height { get; } = 1334;
 		public static float dpi { get { return 326f; } }
-
-		public static void SetResolution (int width, int height, bool fullscreen)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
 	}
 
-	public enum SystemLanguage { English, Chinese, ChineseSimplified, ChineseTraditional, Unknown }
+	public enum SystemLanguage { English, Chinese, ChineseSimplified, ChineseTraditional }
 
 	public static class Application
 	{
 		public static bool isPlaying { get { return true; } }
-		// Set by the host to choose the device language.
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
 		// Read by the host: the game asked to quit.
 		public static bool quitRequested { get; set; }
 		public static void Quit () { quitRequested = true; }
@@ -345,14 +333,14 @@ namespace UnityEngine
 
 	// ---------------- Input ----------------
 
-	public enum KeyCode { None, Escape, Space }
+	public enum KeyCode { Escape, Space }
 
 	public static class Input
 	{
 		static bool held, down, up;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode> ();
 
-		public static Vector3 mousePosition { get; private set; }
+		public static Vector3 mousePosition { get; }
 		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static bool GetMouseButtonDown (int button) { return button == 0 && down; }
@@ -371,7 +359,6 @@ namespace UnityEngine
 		}
 
 		public static void PressKey (KeyCode key) { keysDown.Add (key); }
-		public static void SetMousePosition (Vector3 p) { mousePosition = p; }
 
 		internal static void EndFrame ()
 		{
@@ -383,8 +370,6 @@ namespace UnityEngine
 		{
 			EndFrame ();
 			held = false;
-			mousePosition = Vector3.zero;
-			multiTouchEnabled = true;
 		}
 	}
 

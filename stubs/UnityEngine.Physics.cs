@@ -134,13 +134,11 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Vector3 normal;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[0];
 	}
 
@@ -151,11 +149,6 @@ namespace UnityEngine
 		public static int NameToLayer (string layerName)
 		{
 			return string.IsNullOrEmpty (layerName) ? -1 : Array.IndexOf (names, layerName);
-		}
-
-		public static string LayerToName (int layer)
-		{
-			return layer >= 0 && layer < names.Length ? names [layer] : "";
 		}
 	}
 
@@ -206,30 +199,17 @@ namespace UnityEngine
 					Bounds ba = a.bounds, bb = b.bounds;
 					Vector3 min = Vector3.Max (ba.min, bb.min), max = Vector3.Min (ba.max, bb.max);
 					Vector3 point = (min + max) * 0.5f;
-					Vector3 normal = ContactNormal (ba, bb, max - min);
-					Send (a, ra, "OnCollisionEnter", MakeCollision (b, rb, point, normal));
-					Send (b, rb, "OnCollisionEnter", MakeCollision (a, ra, point, -normal));
+					Send (a, ra, "OnCollisionEnter", MakeCollision (b, rb, point));
+					Send (b, rb, "OnCollisionEnter", MakeCollision (a, ra, point));
 				}
 			}
 		}
 
-		// Along the axis of least overlap, pointing from b towards a.
-		static Vector3 ContactNormal (Bounds a, Bounds b, Vector3 overlap)
-		{
-			Vector3 d = a.center - b.center;
-			if (overlap.x <= overlap.y && overlap.x <= overlap.z)
-				return new Vector3 (d.x >= 0 ? 1 : -1, 0, 0);
-			if (overlap.y <= overlap.z)
-				return new Vector3 (0, d.y >= 0 ? 1 : -1, 0);
-			return new Vector3 (0, 0, d.z >= 0 ? 1 : -1);
-		}
-
-		static Collision MakeCollision (Collider other, Rigidbody otherBody, Vector3 point, Vector3 normal)
+		static Collision MakeCollision (Collider other, Rigidbody otherBody, Vector3 point)
 		{
 			Collision c = new Collision ();
-			c.collider = other;
 			c.gameObject = otherBody != null ? otherBody.gameObject : other.gameObject;
-			c.contacts = new ContactPoint[] { new ContactPoint { point = point, normal = normal } };
+			c.contacts = new ContactPoint[] { new ContactPoint { point = point } };
 			return c;
 		}
 

@@ -10,12 +10,12 @@ namespace UnityEngine
 
     public class CanvasGroup : Behaviour { }
 
-    // An image asset; the host makes them with new Sprite { name = ..., rect = ... }.
+    // An image asset; the host makes them with new Sprite { name = ... }.
     public class Sprite : Object
     {
         public Sprite() { }
         // Size in pixels, what Image.SetNativeSize gives the image.
-        public Rect rect { get; set; }
+        public Rect rect { get; }
     }
 
     public class Font : Object
@@ -52,9 +52,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
 
@@ -66,7 +64,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
         public Font font;

@@ -1,5 +1,4 @@
 // Stand-in for the water asset's FluidVolume and BuoyancyForce: plain replacement written from the calls in src/.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -47,13 +47,16 @@ public class Job12_22_SceneTests
 	public void Job19_SceneHelpersOpenAndReloadGrounds ()
 	{
 		Play.Start ();
-		GameSceneManager.instance.OpenScene ("GameScene_Desert", false);
+		Play.Click ("GoEditor");
+		Play.Click ("OpenScene 1 false");
 		Assert.Equal (3, SceneIndex ());
 		GameControll before = GameControll.instance;
-		GameSceneManager.instance.ReloadScene ();
+		Play.Click ("GoEditor");
+		Play.Click ("ReloadScene");
 		Assert.Equal (3, SceneIndex ());
 		Assert.NotSame (before, GameControll.instance);
-		new GameObject ("Interim").AddComponent<InterimSceneOpenScene> ().LoadNextScene ("GameScene_SeaPort");
+		Play.Click ("GoEditor");
+		Play.Click ("LoadNextScene GameScene_SeaPort");
 		Play.Wait (0.5f);
 		Assert.Equal (6, SceneIndex ());
 	}
@@ -110,12 +113,12 @@ public class Job12_22_SceneTests
 		Engine.Frame ();
 		Assert.Equal (1f, Time.timeScale);
 		CreatPos creat = Object.FindObjectOfType<CreatPos> ();
-		creat.creatPos ();
+		Play.Click ("GoEditor");
+		Play.Click ("creatPos");
 		Transform spot = creat.transform.GetChild (creat.transform.childCount - 1);
 		Assert.Equal (creat.playPos.position, spot.position);
 		foreach (string foot in new[] { "FLFoot", "FRFoot", "BLFoot", "BRFoot" })
 			Assert.NotNull (spot.Find (foot));
-		Play.Click ("GoEditor");
 		Assert.Equal ("ScreeWidth:750 \n ScreenHeigth:1334", Show.FindActive ("ScreenTest").GetComponent<Text> ().text);
 	}
 }
