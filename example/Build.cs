@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,30 +18,24 @@ public static class Build
 		return Go (name, parent, ui).AddComponent<T> ();
 	}
 
+	public static Image Img (string name, Transform parent, Sprite sprite = null)
+	{
+		Image image = Add<Image> (name, parent, true);
+		image.sprite = sprite;
+		return image;
+	}
+
 	public static Sprite Sprite (string name)
 	{
 		return new Sprite { name = name };
 	}
 
 	// Blank placeholders named after the field and index they fill: "resultSprites 7".
-	public static Sprite[] Sprites (string field, int count)
+	public static T[] Blanks<T> (string field, int count) where T : Object, new ()
 	{
-		Sprite[] sprites = new Sprite[count];
+		T[] blanks = new T[count];
 		for (int i = 0; i < count; i++)
-			sprites [i] = Sprite (field + " " + i);
-		return sprites;
-	}
-
-	public static AudioClip Clip (string name)
-	{
-		return new AudioClip { name = name };
-	}
-
-	public static AudioClip[] Clips (string field, int count)
-	{
-		AudioClip[] clips = new AudioClip[count];
-		for (int i = 0; i < count; i++)
-			clips [i] = Clip (field + " " + i);
-		return clips;
+			blanks [i] = new T { name = field + " " + i };
+		return blanks;
 	}
 }

@@ -1,8 +1,8 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using B = Build;
 
 // The ground scene's UI: the canvas with UIManager and every panel, the tip panel and the gold counter, wired as the
 // Inspector would. Buttons are named after the method they call; panel switches are named Btn_Go_<panel>.
@@ -12,7 +12,7 @@ public static partial class GroundScene
 
 	static void BuildUI ()
 	{
-		GameObject canvas = global::Build.Go ("Canvas", null, true);
+		GameObject canvas = B.Go ("Canvas", null, true);
 		((RectTransform)canvas.transform).sizeDelta = new Vector2 (750, 1334);
 		uiCanvas = canvas.transform;
 		canvas.AddComponent<Canvas> ();
@@ -40,17 +40,16 @@ public static partial class GroundScene
 
 		// Main menu.
 		main.gameObject.AddComponent<Animator> ().AddState ("fadeIn", "", 0.3f);
-		main.GetComponent<Animator> ().AddState ("fadeOut", "", 0.3f);
 		main.gameObject.AddComponent<PanelAnimatorControll> ();
-		UiLang (main, UiImg ("Title", main.transform, global::Build.Sprite ("Title")));
+		// The image that Chinese mode swaps.
+		main.changeImages.Add (B.Img ("Title", main.transform, B.Sprite ("Title")));
+		main.changeSrpite.Add (B.Sprite ("MainPanel.changeSrpite 0"));
 		Button play = UiBtn ("Btn_Play", main.transform, main.Btn_Play);
 		UIHeartBeat beat = play.gameObject.AddComponent<UIHeartBeat> ();
 		beat.scale = 1.1f;
 		beat.circleTime = 0.5f;
-		UiLang (main, play.GetComponent<Image> ());
 		Button challenge = UiBtn ("Btn_PlaySeconModel", main.transform, main.Btn_PlaySeconModel);
 		challenge.gameObject.AddComponent<UIFXCtrl> ().FX = UIFXCtrl.FXType.zoom;
-		UiLang (main, challenge.GetComponent<Image> ());
 		Transform bar = UiGo ("BottomBar", main.transform).transform;
 		bar.gameObject.AddComponent<UI_ViewFit_AmobBar> ();
 		UiBtn ("Btn_Go_Shop_GroundPanel", bar, go (shopGround)).onClick.AddListener (main.Btn_SelectGround);
@@ -60,39 +59,35 @@ public static partial class GroundScene
 		UiBtn ("GoEditor", bar, main.GoEditor);
 		UiBtn ("ShowExit", main.transform, main.ShowExit, true);
 		main.exitPanel = UiGo ("ExitPanel", main.transform);
-		UiTxt ("ExitText", main.exitPanel.transform, "Quit the game?");
 		UiBtn ("GameExit", main.exitPanel.transform, main.GameExit);
 		UiBtn ("HideExit", main.exitPanel.transform, main.HideExit, true);
 		main.exitPanel.SetActive (false);
 
 		UiGamePanel (game, gold, go (shopPlayer), go (shopTrick));
 		UiLevelPanel (level);
-		UiSettlePanel (settle, go (shopPlayer));
+		UiSettlePanel (settle);
 
 		// Settings.
 		select.gold = gold.gameObject;
-		select.On = global::Build.Sprite ("On");
-		select.Off = global::Build.Sprite ("Off");
-		select.On_C = global::Build.Sprite ("On_C");
-		select.Off_C = global::Build.Sprite ("Off_C");
-		UiLang (select, UiImg ("Title", select.transform, global::Build.Sprite ("Title")));
+		select.On = B.Sprite ("On");
+		select.Off = B.Sprite ("Off");
+		select.On_C = B.Sprite ("On_C");
+		select.Off_C = B.Sprite ("Off_C");
 		foreach (SelectName n in new[] { SelectName.Music, SelectName.SoundFx, SelectName.Announcer, SelectName.JumpResult, SelectName.HighDetail, SelectName.Continue })
 			UiToggle<SelectIterm> ("Toggle_" + n, select.transform, n);
-		select.transform.Find ("Toggle_Music").gameObject.AddComponent<ClickAndPlayMusic> ().clickclip = global::Build.Clip ("clickclip");
 		UiBtn ("Btn_Back", select.transform, select.Btn_Back, true);
 
-		UiShops (shopGround, shopPlayer, shopTrick, canvas.GetComponent<Canvas> ());
+		UiShops (shopGround, shopPlayer, shopTrick);
 
 		// Editor panel (debug).
 		editor.Gold = gold;
 		editor.CleatData_Text = UiTxt ("Text", UiBtn ("ClearData", editor.transform, editor.ClearData).transform);
-		UiTxt ("Text", UiBtn ("AddCoin", editor.transform, editor.AddCoin).transform, "+1000");
+		UiBtn ("AddCoin", editor.transform, editor.AddCoin);
 		editor.GameLanguage_Text = UiTxt ("Text", UiBtn ("ChangeLanguage", editor.transform, editor.ChangeLanguage).transform);
 		editor.RealTimeLanguageCheck_Text = UiTxt ("Text", UiBtn ("ChangeRealTimeLanguageCheck", editor.transform, editor.ChangeRealTimeLanguageCheck).transform);
-		editor.UnLocklevel_Text = UiTxt ("Text", UiBtn ("UnLockAllLevel", editor.transform, editor.UnLockAllLevel).transform, "Unlock levels");
-		editor.UnLockIterm_Text = UiTxt ("Text", UiBtn ("UnLockIterm", editor.transform, editor.UnLockIterm).transform, "Unlock items");
-		Text screenInfo = global::Build.Add<ScreenTest> ("ScreenTest", editor.transform, true).GetComponent<Text> ();
-		screenInfo.gameObject.AddComponent<UI_JudgeInShowRect> ().enabled = false; // logs every frame: enabled by hand
+		editor.UnLocklevel_Text = UiTxt ("Text", UiBtn ("UnLockAllLevel", editor.transform, editor.UnLockAllLevel).transform);
+		editor.UnLockIterm_Text = UiTxt ("Text", UiBtn ("UnLockIterm", editor.transform, editor.UnLockIterm).transform);
+		B.Add<ScreenTest> ("ScreenTest", editor.transform, true).gameObject.AddComponent<UI_JudgeInShowRect> ().enabled = false; // logs every frame: enabled by hand
 		// The scene helpers and the editor scripts, as the Inspector's buttons call them with their arguments.
 		UiBtn ("OpenScene GameScene_Desert", editor.transform, () => GameSceneManager.instance.OpenScene ("GameScene_Desert"));
 		UiBtn ("OpenScene 1 false", editor.transform, () => GameSceneManager.instance.OpenScene (1, false));
@@ -120,31 +115,29 @@ public static partial class GroundScene
 	{
 		Transform t = game.transform;
 		game.Gold = gold.gameObject;
-		game.resultSprites = new List<Sprite> (global::Build.Sprites ("resultSprites", 11));
-		game.resultSprites_C = new List<Sprite> (global::Build.Sprites ("resultSprites_C", 11));
+		game.resultSprites = new List<Sprite> (B.Blanks<Sprite> ("resultSprites", 11));
+		game.resultSprites_C = new List<Sprite> (B.Blanks<Sprite> ("resultSprites_C", 11));
 
 		// Result banners.
-		UI_DoTween_JumpResulte_Succeess ok = global::Build.Add<UI_DoTween_JumpResulte_Succeess> ("JumpResult_Success", t, true);
+		UI_DoTween_JumpResulte_Succeess ok = B.Add<UI_DoTween_JumpResulte_Succeess> ("JumpResult_Success", t, true);
 		game.jumpResultGroup_Success = ok.gameObject;
-		game.jumpResult_Success = UiImg ("JumpResult_Img", ok.transform);
+		game.jumpResult_Success = B.Img ("JumpResult_Img", ok.transform);
 		ok.JumpResult_Img = game.jumpResult_Success.rectTransform;
 		ok.JumpResult_Score = (RectTransform)UiGo ("JumpResult_Score", ok.transform).transform;
-		UiTxt ("Label_Entry", ok.JumpResult_Score, "Entry");
 		game.jumpSult_jumpScore_Entry = UiTxt ("Score_Entry", ok.JumpResult_Score);
-		UiTxt ("Label_Flips", ok.JumpResult_Score, "Flips");
 		game.jumpSult_jumpScore_Flips = UiTxt ("Score_Flips", ok.JumpResult_Score);
 		ok.gameObject.SetActive (false);
 
-		UI_DoTween_JumpResulte_Faile bad = global::Build.Add<UI_DoTween_JumpResulte_Faile> ("JumpResult_Faile", t, true);
+		UI_DoTween_JumpResulte_Faile bad = B.Add<UI_DoTween_JumpResulte_Faile> ("JumpResult_Faile", t, true);
 		game.jumpResultGroup_Faile = bad.gameObject;
-		game.jumpResult_Faile = UiImg ("JumpResult_Faile_Img", bad.transform);
+		game.jumpResult_Faile = B.Img ("JumpResult_Faile_Img", bad.transform);
 		bad.jumpResult_Faile_Img = game.jumpResult_Faile.rectTransform;
-		bad.jumpResult_Success_Top = UiImg ("JumpResult_Top", bad.transform, global::Build.Sprite ("JumpResult_Top")).rectTransform;
+		bad.jumpResult_Success_Top = B.Img ("JumpResult_Top", bad.transform, B.Sprite ("JumpResult_Top")).rectTransform;
 		game.helpTip = UiTxt ("HelpTip", bad.transform);
 		bad.gameObject.SetActive (false);
 
 		// Normal mode: the jump summary shown between jumps, with the shops for diver and trick.
-		UI_NormalMode normal = global::Build.Add<UI_NormalMode> ("NormalMode", t, true);
+		UI_NormalMode normal = B.Add<UI_NormalMode> ("NormalMode", t, true);
 		game.NormalMode = normal.gameObject;
 		string[] labels = { "Jump", "Height", "Flips", "Coins" }, labelsC = { "跳跃", "高度", "翻转", "金币" };
 		for (int i = 0; i < labels.Length; i++) {
@@ -159,32 +152,32 @@ public static partial class GroundScene
 		UiBtn ("Btn_Go_Shop_TrickPanel", normal.transform, goShopTrick);
 
 		// Challenge mode: the level's targets.
-		UI_ChallengeControll challenge = global::Build.Add<UI_ChallengeControll> ("ChallengeMode", t, true);
+		UI_ChallengeControll challenge = B.Add<UI_ChallengeControll> ("ChallengeMode", t, true);
 		game.ChallengeMode = challenge.gameObject;
-		challenge.SelectObj.Add (UiImg ("Challenge_Prepare", challenge.transform, global::Build.Sprite ("Challenge_Prepare")).gameObject);
-		challenge.PlayObjt.Add (UiImg ("Challenge_Play", challenge.transform, global::Build.Sprite ("Challenge_Play")).gameObject);
-		UI_LevelTargets targets = global::Build.Add<UI_LevelTargets> ("LevelTargets", challenge.transform, true);
-		targets.finishSprite = global::Build.Sprite ("finishSprite");
-		targets.unFinishSprite = global::Build.Sprite ("unFinishSprite");
+		challenge.SelectObj.Add (B.Img ("Challenge_Prepare", challenge.transform, B.Sprite ("Challenge_Prepare")).gameObject);
+		challenge.PlayObjt.Add (B.Img ("Challenge_Play", challenge.transform, B.Sprite ("Challenge_Play")).gameObject);
+		UI_LevelTargets targets = B.Add<UI_LevelTargets> ("LevelTargets", challenge.transform, true);
+		targets.finishSprite = B.Sprite ("finishSprite");
+		targets.unFinishSprite = B.Sprite ("unFinishSprite");
 		for (int i = 0; i < 3; i++) {
-			UI_Target row = global::Build.Add<UI_Target> ("Target_" + i, targets.transform, true);
-			row.star = UiImg ("Star", row.transform);
+			UI_Target row = B.Add<UI_Target> ("Target_" + i, targets.transform, true);
+			row.star = B.Img ("Star", row.transform);
 			row.targetText = UiTxt ("TargetText", row.transform);
 		}
 		challenge.gameObject.SetActive (false);
 
 		// First-play help: six tips in order.
-		UI_Help help = global::Build.Add<UI_Help> ("Help", t, true);
+		UI_Help help = B.Add<UI_Help> ("Help", t, true);
 		game.help = help;
 		UI_HelpIterm[] tips = {
-			global::Build.Add<UI_Help_One> ("UI_Help_One", help.transform, true),
-			global::Build.Add<UI_HelpIterm_TipTow> ("UI_HelpIterm_TipTow", help.transform, true),
-			global::Build.Add<UI_HelpIterm_TipTree> ("UI_HelpIterm_TipTree", help.transform, true),
-			global::Build.Add<UI_HelpIterm_Four> ("UI_HelpIterm_Four", help.transform, true),
-			global::Build.Add<UI_HelpIterm_Five> ("UI_HelpIterm_Five", help.transform, true),
-			global::Build.Add<UI_HelpIterm_Six> ("UI_HelpIterm_Six", help.transform, true),
+			B.Add<UI_Help_One> ("UI_Help_One", help.transform, true),
+			B.Add<UI_HelpIterm_TipTow> ("UI_HelpIterm_TipTow", help.transform, true),
+			B.Add<UI_HelpIterm_TipTree> ("UI_HelpIterm_TipTree", help.transform, true),
+			B.Add<UI_HelpIterm_Four> ("UI_HelpIterm_Four", help.transform, true),
+			B.Add<UI_HelpIterm_Five> ("UI_HelpIterm_Five", help.transform, true),
+			B.Add<UI_HelpIterm_Six> ("UI_HelpIterm_Six", help.transform, true),
 		};
-		Sprite[] english = global::Build.Sprites ("UI_E", tips.Length), chinese = global::Build.Sprites ("UI_C", tips.Length);
+		Sprite[] english = B.Blanks<Sprite> ("UI_E", tips.Length), chinese = B.Blanks<Sprite> ("UI_C", tips.Length);
 		for (int i = 0; i < tips.Length; i++) {
 			Image img = tips [i].GetComponent<Image> ();
 			img.sprite = chinese [i];
@@ -200,15 +193,14 @@ public static partial class GroundScene
 		game.exitButton = UiBtn ("Btn_Exit", t, game.Btn_Exit, true);
 		game.Exit = UiGo ("Exit", t);
 		Transform exit = game.Exit.transform;
-		UiLang (game, UiImg ("Title", exit, global::Build.Sprite ("Title")));
 		game.musicButton1 = UiToggle<GameMusicEffect> ("Toggle_Music", exit, SelectName.Music);
 		game.musicButton2 = UiToggle<GameMusicEffect> ("Toggle_SoundFx", exit, SelectName.SoundFx);
 		foreach (GameMusicEffect m in new[] { game.musicButton1, game.musicButton2 }) {
-			m.on = global::Build.Sprite ("on");
-			m.off = global::Build.Sprite ("off");
+			m.on = B.Sprite ("on");
+			m.off = B.Sprite ("off");
 		}
 		game.helpBtn = UiBtn ("Btn_Exit_Help", exit, game.Btn_Exit_Help).gameObject;
-		game.helpBtn.GetComponent<Image> ().sprite = global::Build.Sprite ("helpBtn");
+		game.helpBtn.GetComponent<Image> ().sprite = B.Sprite ("helpBtn");
 		UiBtn ("Btn_Exit_Sure", exit, game.Btn_Exit_Sure);
 		UiBtn ("Btn_Exit_Cancel", exit, game.Btn_Exit_Cancel, true);
 		game.Exit.SetActive (false);
@@ -224,134 +216,113 @@ public static partial class GroundScene
 		layout.spacing = new Vector2 (20, 20);
 		layout.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
 		UI_Level_ItermCreater creater = grid.AddComponent<UI_Level_ItermCreater> ();
-		creater.itermComingSoon = global::Build.Sprite ("itermComingSoon");
-		creater.itermComingSoon_C = global::Build.Sprite ("itermComingSoon_C");
+		creater.itermComingSoon = B.Sprite ("itermComingSoon");
+		creater.itermComingSoon_C = B.Sprite ("itermComingSoon_C");
 
 		// The cell prefab: a UI root kept under a prefab holder, so copies are UI objects.
 		Transform holder = GameObject.CreatePrefab ("UI Prefabs").transform;
-		UI_LevelIterm cell = global::Build.Add<UI_LevelIterm> ("UI_LevelIterm", holder, true);
+		UI_LevelIterm cell = B.Add<UI_LevelIterm> ("UI_LevelIterm", holder, true);
 		cell.Bg = cell.gameObject.AddComponent<Image> ();
 		cell.levelIndex_Text = UiTxt ("LevelIndex", cell.transform);
-		cell.NBG_Sprites = new List<Sprite> (global::Build.Sprites ("NBG_Sprites", 5));
-		cell.GBG_Sprites = new List<Sprite> (global::Build.Sprites ("GBG_Sprites", 5));
+		cell.NBG_Sprites = new List<Sprite> (B.Blanks<Sprite> ("NBG_Sprites", 5));
+		cell.GBG_Sprites = new List<Sprite> (B.Blanks<Sprite> ("GBG_Sprites", 5));
 		cell.textColor = new Color (1f, 0.85f, 0.2f, 1f);
 		creater.itermPrefab = cell.gameObject;
 	}
 
-	static void UiSettlePanel (SettlePanel settle, UnityAction goShopPlayer)
+	static void UiSettlePanel (SettlePanel settle)
 	{
 		Transform t = settle.transform;
-		UiLang (settle, UiImg ("Title", t, global::Build.Sprite ("Title")));
-
 		settle.normalScorePanel = UiGo ("NormalScore", t);
 		Transform n = settle.normalScorePanel.transform;
 		settle.text_JumpTimes = UiTxt ("JumpTimes", n);
 		settle.text_BestJumpTimes = UiTxt ("BestJumpTimes", n);
 		settle.text_TotalFlips = UiTxt ("TotalFlips", n);
 		settle.text_BestTotalFlips = UiTxt ("BestTotalFlips", n);
-		settle.text_CoinFromCollision_E = UiCoinRow ("CoinFromCollision_E", n, "Coins");
-		settle.text_CoinFromFlips_E = UiCoinRow ("CoinFromFlips_E", n, "Flip coins");
-		settle.text_CoinFromCollision_C = UiCoinRow ("CoinFromCollision_C", n, "金币");
-		settle.text_CoinFromFlips_C = UiCoinRow ("CoinFromFlips_C", n, "翻转金币");
+		settle.text_CoinFromCollision_E = UiCoinRow ("CoinFromCollision_E", n);
+		settle.text_CoinFromFlips_E = UiCoinRow ("CoinFromFlips_E", n);
+		settle.text_CoinFromCollision_C = UiCoinRow ("CoinFromCollision_C", n);
+		settle.text_CoinFromFlips_C = UiCoinRow ("CoinFromFlips_C", n);
 		settle.normalDoubleBtn = UiBtn ("Btn_Double", n, settle.Btn_Double).gameObject;
 		settle.normalDoubleBtn.AddComponent<UIFXCtrl> ().FX = UIFXCtrl.FXType.rock;
 		settle.normalScorePanel.SetActive (false);
 
 		settle.chanllengeScorePanel = UiGo ("ChallengeScore", t);
 		Transform c = settle.chanllengeScorePanel.transform;
-		settle.tittle = UiImg ("Tittle", c);
-		settle.tittleSprites = new List<Sprite> (global::Build.Sprites ("tittleSprites", 4));
-		UI_Settle_ChallengeScore_ShowTarget show = global::Build.Add<UI_Settle_ChallengeScore_ShowTarget> ("ShowTarget", c, true);
-		show.finishStar = global::Build.Sprite ("finishStar");
-		show.unFinishStar = global::Build.Sprite ("unFinishStar");
+		settle.tittle = B.Img ("Tittle", c);
+		settle.tittleSprites = new List<Sprite> (B.Blanks<Sprite> ("tittleSprites", 4));
+		UI_Settle_ChallengeScore_ShowTarget show = B.Add<UI_Settle_ChallengeScore_ShowTarget> ("ShowTarget", c, true);
+		show.finishStar = B.Sprite ("finishStar");
+		show.unFinishStar = B.Sprite ("unFinishStar");
 		show.starPosX_E = -200;
 		show.starPosX_C = -150;
 		show.Pos_E = 40;
 		show.Pos_C = 20;
 		for (int i = 0; i < 3; i++) {
 			Transform row = UiGo ("Target_" + i, show.transform).transform;
-			show.starUI.Add (UiImg ("Star", row));
+			show.starUI.Add (B.Img ("Star", row));
 			show.targetText.Add (UiTxt ("TargetText", row));
 		}
-		settle.text_Ctextllenge_CoinFromCollision_E = UiCoinRow ("CoinFromCollision_E", c, "Coins");
-		settle.text_Ctextllenge_CoinFromFlips_E = UiCoinRow ("CoinFromFlips_E", c, "Flip coins");
-		settle.text_Ctextllenge_CoinFromCollision_C = UiCoinRow ("CoinFromCollision_C", c, "金币");
-		settle.text_Ctextllenge_CoinFromFlips_C = UiCoinRow ("CoinFromFlips_C", c, "翻转金币");
+		settle.text_Ctextllenge_CoinFromCollision_E = UiCoinRow ("CoinFromCollision_E", c);
+		settle.text_Ctextllenge_CoinFromFlips_E = UiCoinRow ("CoinFromFlips_E", c);
+		settle.text_Ctextllenge_CoinFromCollision_C = UiCoinRow ("CoinFromCollision_C", c);
+		settle.text_Ctextllenge_CoinFromFlips_C = UiCoinRow ("CoinFromFlips_C", c);
 		settle.challengeDoubleBtn = UiBtn ("Btn_Double", c, settle.Btn_Double).gameObject;
 		settle.NextButton = UiBtn ("Btn_NextClick", c, settle.Btn_NextClick).gameObject;
 		UiBtn ("Btn_GoLevel", c, settle.Btn_GoLevel);
 		settle.chanllengeScorePanel.SetActive (false);
 
 		UiBtn ("Btn_Restart", t, settle.Btn_Restart);
-		UiBtn ("Btn_Go_Shop_PlayerPanel", t, goShopPlayer);
 		UiBtn ("Btn_GoMain", t, settle.Btn_GoMain, true);
 	}
 
 	// A coin line: the text's parent is the row that the settle panel shows or hides by language.
-	static Text UiCoinRow (string name, Transform parent, string label)
+	static Text UiCoinRow (string name, Transform parent)
 	{
-		Transform row = UiGo (name, parent).transform;
-		UI_Settle_TextFit fit = row.gameObject.AddComponent<UI_Settle_TextFit> ();
-		fit.chineseContext = label;
-		fit.fitChild = (RectTransform)UiTxt ("Label", row, label).transform;
-		fit.targetX = -60;
-		return UiTxt ("Value", row);
+		return UiTxt ("Value", UiGo (name, parent).transform);
 	}
 
-	static void UiShops (Shop_GroundPanel ground, Shop_PlayerPanel player, Shop_TrickPanel trick, Canvas canvas)
+	static void UiShops (Shop_GroundPanel ground, Shop_PlayerPanel player, Shop_TrickPanel trick)
 	{
 		ItermData data = ItermData.instance;
 
-		// Grounds: five pages side by side, swiped a page (628) at a time.
-		ground.NameBarSprite_E = new List<Sprite> (global::Build.Sprites ("NameBarSprite_E", 5));
-		ground.NameBarSprite_C = new List<Sprite> (global::Build.Sprites ("NameBarSprite_C", 5));
-		UI_ViewFit fit;
-		Transform content = UiPages ("Scroll", ground.transform, 628, out fit);
-		fit.myCanvas = canvas;
-		GridLayoutGroup grid = content.GetComponent<GridLayoutGroup> ();
-		grid.cellSize = new Vector2 (507, 900);
-		grid.spacing = new Vector2 (121, 0);
-		fit.layoutGroup = grid;
-		List<Sprite> bgs = new List<Sprite> (global::Build.Sprites ("BGSprites", 5));
+		// Grounds: five pages.
+		ground.NameBarSprite_E = new List<Sprite> (B.Blanks<Sprite> ("NameBarSprite_E", 5));
+		ground.NameBarSprite_C = new List<Sprite> (B.Blanks<Sprite> ("NameBarSprite_C", 5));
+		Transform content = UiPages (ground.transform);
+		List<Sprite> bgs = new List<Sprite> (B.Blanks<Sprite> ("BGSprites", 5));
 		for (int i = 0; i < 5; i++) {
-			Shop_Iterm_Ground item = global::Build.Add<Shop_Iterm_Ground> ("Shop_Iterm_Ground_" + i, content, true);
-			item.type = ItermType.Ground;
+			Shop_Iterm_Ground item = B.Add<Shop_Iterm_Ground> ("Shop_Iterm_Ground_" + i, content, true);
 			item.itermID = i;
 			item.defultIterm = i == 0;
 			item.price = data.Ground_Price [i];
 			item.BGSprites = bgs;
-			item.barLock = global::Build.Sprite ("barLock");
-			item.barUnLock = global::Build.Sprite ("barUnLock");
-			item.selectImg_Sprite = global::Build.Sprite ("selectImg_Sprite");
-			item.unSelectImg_Sprite = global::Build.Sprite ("unSelectImg_Sprite");
+			item.selectImg_Sprite = B.Sprite ("selectImg_Sprite");
+			item.unSelectImg_Sprite = B.Sprite ("unSelectImg_Sprite");
 			item.Bg = UiBtn ("Btn_Choose_" + i, item.transform, () => ground.Btn_Choose (item)).GetComponent<Image> ();
-			item.goldbar = UiImg ("GoldBar", item.transform, global::Build.Sprite ("goldbar"));
+			item.goldbar = B.Img ("GoldBar", item.transform, B.Sprite ("goldbar"));
 			item.goldBarText = UiTxt ("GoldBarText", item.goldbar.transform);
-			item.nameBar = UiImg ("NameBar", item.transform);
+			item.nameBar = B.Img ("NameBar", item.transform);
 			item.nameBarText = UiTxt ("NameBarText", item.nameBar.transform);
-			item.lockMask = UiImg ("LockMask", item.transform, global::Build.Sprite ("lockMask")).gameObject;
-			item.selectImg = UiImg ("SelectImg", item.transform);
+			item.lockMask = B.Img ("LockMask", item.transform, B.Sprite ("lockMask")).gameObject;
+			item.selectImg = B.Img ("SelectImg", item.transform);
 			item.recored = UiTxt ("Recored", item.transform);
 		}
 		UiBtn ("Btn_Back", ground.transform, ground.Btn_Back, true);
 
 		// Divers: three pages, each with its model (animated when it comes into view).
-		Transform divers = UiPages ("Scroll", player.transform, 628, out fit);
-		fit.myCanvas = canvas;
-		fit.layoutGroup = divers.GetComponent<GridLayoutGroup> ();
-		fit.layoutGroup.cellSize = new Vector2 (507, 900);
-		fit.layoutGroup.spacing = new Vector2 (121, 0);
+		Transform divers = UiPages (player.transform);
 		for (int i = 0; i < 3; i++) {
-			Shop_Iterm_Player item = global::Build.Add<Shop_Iterm_Player> ("Shop_Iterm_Player_" + i, divers, true);
+			Shop_Iterm_Player item = B.Add<Shop_Iterm_Player> ("Shop_Iterm_Player_" + i, divers, true);
 			item.itermID = i;
 			item.defultIterm = i == 0;
-			item.lockSprite = global::Build.Sprite ("lockSprite");
-			item.unLockSprite = global::Build.Sprite ("unLockSprite");
-			item.unLockSprite_C = global::Build.Sprite ("unLockSprite_C");
-			item.chooseSprite = global::Build.Sprite ("chooseSprite");
-			item.chooseSprite_C = global::Build.Sprite ("chooseSprite_C");
-			item.introductionImg = UiImg ("Introduction", item.transform, global::Build.Sprite ("introduction " + i));
-			item.introductionSprite_C = global::Build.Sprite ("introductionSprite_C " + i);
+			item.lockSprite = B.Sprite ("lockSprite");
+			item.unLockSprite = B.Sprite ("unLockSprite");
+			item.unLockSprite_C = B.Sprite ("unLockSprite_C");
+			item.chooseSprite = B.Sprite ("chooseSprite");
+			item.chooseSprite_C = B.Sprite ("chooseSprite_C");
+			item.introductionImg = B.Img ("Introduction", item.transform, B.Sprite ("introduction " + i));
+			item.introductionSprite_C = B.Sprite ("introductionSprite_C " + i);
 			item.Btn = UiBtn ("Btn_ItermClick_" + i, item.transform, () => player.Btn_ItermClick (item)).GetComponent<Image> ();
 			item.priceText = UiTxt ("PriceText", item.Btn.transform);
 			GameObject model = UiGo ("Model", item.transform);
@@ -361,58 +332,58 @@ public static partial class GroundScene
 		UiBtn ("Btn_Back", player.transform, player.Btn_Back, true);
 
 		// Tricks: eight in a grid.
-		trick.unLockPreviewSprites_Player1 = new List<Sprite> (global::Build.Sprites ("unLockPreviewSprites_Player1", 8));
-		trick.lockPreviewSprites_Player1 = new List<Sprite> (global::Build.Sprites ("lockPreviewSprites_Player1", 8));
-		UiLang (trick, UiImg ("Title", trick.transform, global::Build.Sprite ("Title")));
+		trick.unLockPreviewSprites_Player1 = new List<Sprite> (B.Blanks<Sprite> ("unLockPreviewSprites_Player1", 8));
+		trick.lockPreviewSprites_Player1 = new List<Sprite> (B.Blanks<Sprite> ("lockPreviewSprites_Player1", 8));
 		GameObject tricks = UiGo ("Grid", trick.transform);
 		((RectTransform)tricks.transform).sizeDelta = new Vector2 (640, 1000);
-		tricks.AddComponent<AutoLayout> ();
 		GridLayoutGroup tgrid = tricks.AddComponent<GridLayoutGroup> ();
 		tgrid.cellSize = new Vector2 (300, 220);
 		tgrid.spacing = new Vector2 (20, 20);
 		tgrid.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
 		tricks.AddComponent<UI_ViewFit_V> ().layoutGroup = tgrid;
 		for (int i = 0; i < 8; i++) {
-			Shop_Iterm_Trick item = global::Build.Add<Shop_Iterm_Trick> ("Shop_Iterm_Trick_" + i, tricks.transform, true);
+			Shop_Iterm_Trick item = B.Add<Shop_Iterm_Trick> ("Shop_Iterm_Trick_" + i, tricks.transform, true);
 			item.type = ItermType.Trick;
 			item.itermID = i;
 			item.defultIterm = i == 0;
-			item.didSelectBtnSprite = global::Build.Sprite ("didSelectBtnSprite");
-			item.didSelectBtnSprite_C = global::Build.Sprite ("didSelectBtnSprite_C");
-			item.didBuyBtnSprite = global::Build.Sprite ("didBuyBtnSprite");
-			item.didBuyBTnSprite_C = global::Build.Sprite ("didBuyBTnSprite_C");
-			item.buyBtnSprite = global::Build.Sprite ("buyBtnSprite");
-			item.previewImg = UiImg ("Preview", item.transform);
+			item.didSelectBtnSprite = B.Sprite ("didSelectBtnSprite");
+			item.didSelectBtnSprite_C = B.Sprite ("didSelectBtnSprite_C");
+			item.didBuyBtnSprite = B.Sprite ("didBuyBtnSprite");
+			item.didBuyBTnSprite_C = B.Sprite ("didBuyBTnSprite_C");
+			item.buyBtnSprite = B.Sprite ("buyBtnSprite");
+			item.previewImg = B.Img ("Preview", item.transform);
 			item.btn = UiBtn ("BtnClick_" + i, item.transform, item.BtnClick).GetComponent<Image> ();
 			item.priceText = UiTxt ("PriceText", item.btn.transform);
 		}
 		UiBtn ("Btn_Back", trick.transform, trick.Btn_Back, true);
 	}
 
-	// A horizontal ScrollRect with page swipes; returns its content (a one-row grid with UI_ViewFit).
-	static Transform UiPages (string name, Transform parent, float page, out UI_ViewFit fit)
+	// A horizontal ScrollRect swiped a page (628) at a time; returns its content, a one-row grid of pages with UI_ViewFit.
+	static Transform UiPages (Transform parent)
 	{
-		GameObject scroll = UiGo (name, parent);
+		GameObject scroll = UiGo ("Scroll", parent);
 		UI_PageChangeEffect paging = scroll.AddComponent<UI_PageChangeEffect> ();
 		paging.dirction = UI_PageChangDirction.horizontal;
-		paging.pageWeihgtOrHigth = page;
+		paging.pageWeihgtOrHigth = 628;
 		GameObject content = UiGo ("Content", scroll.transform);
 		scroll.GetComponent<ScrollRect> ().content = (RectTransform)content.transform;
 		GridLayoutGroup grid = content.AddComponent<GridLayoutGroup> ();
 		grid.constraint = GridLayoutGroup.Constraint.FixedRowCount;
 		grid.constraintCount = 1;
-		fit = content.AddComponent<UI_ViewFit> ();
+		grid.cellSize = new Vector2 (507, 900);
+		grid.spacing = new Vector2 (121, 0);
+		content.AddComponent<UI_ViewFit> ().layoutGroup = grid;
 		return content.transform;
 	}
 
 	static ShowGold UiGold ()
 	{
 		GameObject go = UiGo ("ShowGold", uiCanvas);
-		go.AddComponent<Image> ().sprite = global::Build.Sprite ("coin");
+		go.AddComponent<Image> ().sprite = B.Sprite ("coin");
 		go.AddComponent<Button> ();
 		ShowGold gold = go.AddComponent<ShowGold> ();
 		gold.gold = UiTxt ("Gold", go.transform);
-		gold.plusBtn = UiImg ("PlusBtn", go.transform, global::Build.Sprite ("plusBtn"));
+		gold.plusBtn = B.Img ("PlusBtn", go.transform, B.Sprite ("plusBtn"));
 		go.GetComponent<Button> ().onClick.AddListener (gold.GetCoin);
 		return gold;
 	}
@@ -431,7 +402,6 @@ public static partial class GroundScene
 		UiBtn ("Btn_No", tip.tip_Buy, () => tip.PopDown (tip.tip_Buy), true);
 
 		tip.tip_GetCoin = UiTip (tip, "Tip_GetCoin");
-		UiTxt ("Text", tip.tip_GetCoin, "Not enough coins. Watch a video for coins?");
 		UiBtn ("Btn_ShowVideo", tip.tip_GetCoin, tip.Btn_ShowVideo);
 		UiBtn ("Btn_Close_GetCoin", tip.tip_GetCoin, () => tip.PopDown (tip.tip_GetCoin), true);
 
@@ -439,11 +409,7 @@ public static partial class GroundScene
 		UiBtn ("Btn_ShowRate", tip.tip_Rate, tip.Btn_ShowRate);
 		UiBtn ("Btn_Close_Rate", tip.tip_Rate, () => tip.PopDown (tip.tip_Rate), true);
 
-		tip.tip_BuySuccess = UiTip (tip, "Tip_BuySuccess");
-		UiBtn ("Btn_Close_BuySuccess", tip.tip_BuySuccess, () => tip.PopDown (tip.tip_BuySuccess), true);
-
 		tip.tip_Save = UiTip (tip, "Tip_Save");
-		UiTxt ("Text", tip.tip_Save, "Watch a video to continue?");
 		UiBtn ("Btn_Save", tip.tip_Save, tip.Btn_Save);
 		UiBtn ("SaveCancle", tip.tip_Save, tip.SaveCancle, true);
 		return tip;
@@ -457,15 +423,15 @@ public static partial class GroundScene
 		go.AddComponent<UI_ViewFit_Image> ();
 		RectTransform rt = (RectTransform)go.transform;
 		rt.anchoredPosition = new Vector2 (0, -1500);
-		tip.changeUIs.Add (UiImg ("Title", rt, global::Build.Sprite (name + " title")));
-		tip.changeSprites.Add (global::Build.Sprite ("changeSprites " + tip.changeSprites.Count));
+		tip.changeUIs.Add (B.Img ("Title", rt, B.Sprite (name + " title")));
+		tip.changeSprites.Add (B.Sprite ("changeSprites " + tip.changeSprites.Count));
 		go.SetActive (false);
 		return rt;
 	}
 
 	static T UiPanel<T> (string name) where T : BasePanel
 	{
-		T panel = global::Build.Add<T> (name, uiCanvas, true);
+		T panel = B.Add<T> (name, uiCanvas, true);
 		panel.gameObject.SetActive (false);
 		return panel;
 	}
@@ -480,28 +446,14 @@ public static partial class GroundScene
 		return item;
 	}
 
-	// An image of the panel that Chinese mode swaps, with its placeholder "<panel>.changeSrpite i".
-	static void UiLang (BasePanel panel, Image image)
-	{
-		panel.changeImages.Add (image);
-		panel.changeSrpite.Add (global::Build.Sprite (panel.name + ".changeSrpite " + panel.changeSrpite.Count));
-	}
-
 	static GameObject UiGo (string name, Transform parent)
 	{
-		return global::Build.Go (name, parent, true);
-	}
-
-	static Image UiImg (string name, Transform parent, Sprite sprite = null)
-	{
-		Image image = global::Build.Add<Image> (name, parent, true);
-		image.sprite = sprite;
-		return image;
+		return B.Go (name, parent, true);
 	}
 
 	static Text UiTxt (string name, Transform parent, string text = "")
 	{
-		Text t = global::Build.Add<Text> (name, parent, true);
+		Text t = B.Add<Text> (name, parent, true);
 		t.text = text;
 		return t;
 	}

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using RootMotion.Dynamics;
 using RootMotion.FinalIK;
 // Inside GroundScene the name Build means the method GroundScene.Build, so the helpers are reached by this alias.
@@ -24,9 +22,7 @@ public static partial class GroundScene
 
 	static void BuildWorld ()
 	{
-		int ground = Math.Max (0, SceneManager.GetActiveScene ().buildIndex - 2);
 		GameObject root = B.Go ("Ground");
-		root.AddComponent<GroundGame> ().index = ground;
 
 		Camera ();
 		Audio ();
@@ -34,24 +30,17 @@ public static partial class GroundScene
 		GameControll game = B.Add<GameControll> ("GameControll");
 		game.gameObject.AddComponent<GameControllEditor> ();
 		game.gameObject.AddComponent<DataControll> ();
-		JumpJudger judger = B.Add<JumpJudger> ("JumpJudger");
-		judger.success_ThresholdValue = 60f;
-		judger.grads = 5f;
+		B.Add<JumpJudger> ("JumpJudger");
 		Tricks ();
 		Players ();
 
-		PosManager pos = Spots (root.transform);
-		WaterCollision water = Water (root.transform);
-		GroundControll gc = root.AddComponent<GroundControll> ();
-		gc.waterCollision = water;
-		gc.posManger = pos;
+		Spots (root.transform);
+		Water (root.transform);
 		Edges ();
 		Grounds (root.transform);
 		Coins ();
 		Floats (root.transform);
 	}
-
-	// ---------------- helpers ----------------
 
 	static GameObject At (string name, Transform parent, Vector3 localPos)
 	{
@@ -60,13 +49,12 @@ public static partial class GroundScene
 		return go;
 	}
 
-	static BoxCollider Box (GameObject go, Vector3 center, Vector3 size, bool trigger = false)
+	static void Box (GameObject go, Vector3 center, Vector3 size, bool trigger = false)
 	{
 		BoxCollider box = go.AddComponent<BoxCollider> ();
 		box.center = center;
 		box.size = size;
 		box.isTrigger = trigger;
-		return box;
 	}
 
 	static ParticleSystem Effect (string name)
@@ -74,16 +62,12 @@ public static partial class GroundScene
 		return GameObject.CreatePrefab (name).AddComponent<ParticleSystem> ();
 	}
 
-	// ---------------- camera ----------------
-
 	static void Camera ()
 	{
 		GameObject cam = B.Go ("Main Camera");
 		cam.tag = "MainCamera";
-		cam.AddComponent<Camera> ().fieldOfView = 60f;
 		CameraFollow follow = cam.AddComponent<CameraFollow> ();
 		cam.AddComponent<CameDepth> ();
-		follow.followSpeed = 0.5f;
 		// Datas[k] frames a diver at spot k's height; following blends Datas[spot + 1] toward Datas[0] by height.
 		GameObject poses = B.Go ("CameraPoses");
 		for (int k = 0; k < spotY.Length; k++) {
@@ -97,28 +81,19 @@ public static partial class GroundScene
 		cam.transform.eulerAngles = follow.Datas [2].ratotion;
 	}
 
-	// ---------------- audio ----------------
-
 	static void Audio ()
 	{
 		AudioManager audio = B.Add<AudioManager> ("AudioManager");
 		audio.Bgm = B.Add<BGMPlayer> ("BGMPlayer", audio.transform);
-		audio.Bgm.gameObject.AddComponent<AudioSource> ();
-		audio.Bgm.clips.AddRange (B.Clips ("Bgm clips", 2));
+		audio.Bgm.clips.AddRange (B.Blanks<AudioClip> ("Bgm clips", 2));
 		audio.soundFX = B.Add<SoundFxPlayer> ("SoundFxPlayer", audio.transform);
-		audio.soundFX.gameObject.AddComponent<AudioSource> ();
-		audio.soundFX.clips.AddRange (B.Clips ("soundFX clips", 25));
+		audio.soundFX.clips.AddRange (B.Blanks<AudioClip> ("soundFX clips", 25));
 		audio.announcer = B.Add<AnnouncePlayer> ("AnnouncePlayer", audio.transform);
-		audio.announcer.gameObject.AddComponent<AudioSource> ();
-		audio.announcer.clips.AddRange (B.Clips ("announcer clips", 12));
-		audio.announcer.AnnouceClips.AddRange (B.Clips ("AnnouceClips", 4));
-		audio.announcer.newAnnouceClips.AddRange (B.Clips ("newAnnouceClips", 8));
+		audio.announcer.clips.AddRange (B.Blanks<AudioClip> ("announcer clips", 12));
+		audio.announcer.newAnnouceClips.AddRange (B.Blanks<AudioClip> ("newAnnouceClips", 8));
 	}
 
-	// ---------------- tricks ----------------
-
 	// Eight tricks, cheapest first (ItermData.Trick_Price): four front and four back, each spinning harder.
-	static readonly string[] trickNames = { "Front Dive", "Front Tuck", "Back Dive", "Front Pike", "Back Tuck", "Front Twist", "Back Pike", "Back Twist" };
 	static readonly bool[] trickFront = { true, true, false, true, false, true, false, false };
 
 	static void Tricks ()
@@ -126,22 +101,17 @@ public static partial class GroundScene
 		TrickManger tricks = B.Add<TrickManger> ("TrickManger");
 		for (int i = 0; i < 8; i++) {
 			TrickData t = B.Add<TrickData> ("Trick " + i, tricks.transform);
-			t.TrickName = trickNames [i];
 			t.frontOrBack = trickFront [i];
 			t.squatIndex = i % 2;
 			t.jumpIndex = i % 3;
 			t.tuckIndex = 1 + i % 4; // 1-based: the shop previews unLockPreviewSprites [tuckIndex - 1]
 			t.jumpTime = 0.3f;
-			t.TuckDistance_Back = false;
 			t.TightenMin = 0.2f + 0.05f * i;
 			t.goldP = 15 + 5 * i;
 			t.rotateEffect = 1.5f + 0.1f * i;
 			t.actMaxAngularVelocity = 7f + 0.5f * i;
-			t.TightenEffect = 2f;
 		}
 	}
-
-	// ---------------- divers ----------------
 
 	static void Players ()
 	{
@@ -157,7 +127,6 @@ public static partial class GroundScene
 	{
 		GameObject d = GameObject.CreatePrefab ("Diver " + name);
 		d.layer = LayerMask.NameToLayer ("Player");
-		d.tag = "Player";
 
 		PlayerProperty prop = d.AddComponent<PlayerProperty> ();
 		prop.playerId = id;
@@ -166,7 +135,6 @@ public static partial class GroundScene
 		prop.rotateUpSkill = rotateUpSkill;
 
 		Rigidbody body = d.AddComponent<Rigidbody> ();
-		body.mass = 1f;
 		body.useGravity = false;
 		// Feet at the root, body 1.8 high; on the Player layer, splashing the water.
 		Box (d, new Vector3 (0f, 0.9f, 0f), new Vector3 (0.5f, 1.8f, 0.5f));
@@ -184,7 +152,6 @@ public static partial class GroundScene
 		aim.transform.localRotation = Quaternion.Euler (0f, -90f, 0f);
 		GameObject pivot = At ("JumpPivot", aim.transform, new Vector3 (0f, 0.9f, 0f));
 		Transform jumpDir = At ("JumpDirection", pivot.transform, Vector3.zero).transform;
-		Transform jumpBottom = At ("JumpDirectionBottom", pivot.transform, new Vector3 (0f, -0.9f, 0f)).transform;
 		jumpDir.gameObject.SetActive (false);
 
 		PuppetMaster puppet = Puppet (d.transform);
@@ -193,14 +160,12 @@ public static partial class GroundScene
 		OnPrepareState prepare = d.AddComponent<OnPrepareState> ();
 		prepare.bipedIk = ik;
 		prepare.jumpDirection = jumpDir;
-		prepare.jumpDirectionBottom = jumpBottom;
 		prepare.puppetMaster = puppet;
 		OnGroundState onGround = d.AddComponent<OnGroundState> ();
 		onGround.jumpDirection = jumpDir;
 		onGround.bipedIK = ik;
 		OnSkyState onSky = d.AddComponent<OnSkyState> ();
 		onSky.centerOfBody = center;
-		onSky.buttom = d.transform;
 		OnWaterState onWater = d.AddComponent<OnWaterState> ();
 		// No test collider or buoyancy: the scripted settle in the water (RestPlayer), not physics floating.
 		BuoyancyForce buoyancy = d.AddComponent<BuoyancyForce> ();
@@ -258,9 +223,7 @@ public static partial class GroundScene
 		return puppet;
 	}
 
-	// ---------------- spots ----------------
-
-	static PosManager Spots (Transform root)
+	static void Spots (Transform root)
 	{
 		PosManager pm = B.Add<PosManager> ("PosManager", root);
 		for (int i = 0; i < spotY.Length; i++) {
@@ -283,53 +246,47 @@ public static partial class GroundScene
 		creat.pos = GameObject.CreatePrefab ("Pos");
 		creat.lFoot = At ("LFoot", creat.playPos, new Vector3 (0f, 0f, 0.12f));
 		creat.rFoot = At ("RFoot", creat.playPos, new Vector3 (0f, 0f, -0.12f));
-		return pm;
 	}
 
-	// ---------------- water ----------------
-
-	static WaterCollision Water (Transform root)
+	static void Water (Transform root)
 	{
 		WaterCollision water = B.Add<WaterCollision> ("Water", root);
-		water.transform.position = Vector3.zero;
 		// The surface is the object's height; the trigger box lies under it.
 		Box (water.gameObject, new Vector3 (0f, -5f, 0f), new Vector3 (200f, 10f, 40f), true);
 		water.gameObject.AddComponent<FluidVolume> ();
-		water.gameObject.layer = LayerMask.NameToLayer ("Water");
 		water.count = 3;
 		water.interval = 1;
 		water.particle = Effect ("Splash");
-		return water;
 	}
 
-	// ---------------- ledges, centre buoy, highlight plane ----------------
-
-	static Rigidbody Floater (string name, Transform parent, Vector3 pos, Vector3 size)
+	// A floating body that slows down when hit (ItermCollision).
+	static GameObject Body (string name, Transform parent, Vector3 pos, Vector3 size, float mass)
 	{
 		GameObject go = At (name, parent, pos);
-		Rigidbody body = go.AddComponent<Rigidbody> ();
-		body.mass = 2f;
+		go.AddComponent<Rigidbody> ().mass = mass;
 		Box (go, Vector3.zero, size);
-		go.AddComponent<MeshRenderer> ();
-		// Floats half under, damped.
-		BuoyancyForce b = go.AddComponent<BuoyancyForce> ();
+		go.AddComponent<ItermCollision> ();
+		return go;
+	}
+
+	// Floats half under, damped.
+	static Transform Floater (string name, Transform parent, Vector3 pos, Vector3 size)
+	{
+		BuoyancyForce b = Body (name, parent, pos, size, 2f).AddComponent<BuoyancyForce> ();
 		b.DragScalar = 2f;
 		b.AngularDragScalar = 2f;
-		go.AddComponent<ItermCollision> ();
-		return body;
+		return b.transform;
 	}
 
 	static void Edges ()
 	{
 		EdgeControll edge = B.Add<EdgeControll> ("EdgeControll");
-		edge.leftEdge = Floater ("Ledge Left", edge.transform, new Vector3 (2.5f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
-		edge.rightEdge = Floater ("Ledge Right", edge.transform, new Vector3 (12.5f, 0f, 0f), new Vector3 (0.6f, 1f, 6f)).transform;
+		edge.leftEdge = Floater ("Ledge Left", edge.transform, new Vector3 (2.5f, 0f, 0f), new Vector3 (0.6f, 1f, 6f));
+		edge.rightEdge = Floater ("Ledge Right", edge.transform, new Vector3 (12.5f, 0f, 0f), new Vector3 (0.6f, 1f, 6f));
 		edge.startDis = 10f;
-		edge.getCloseValue = 1f;
 		edge.viewEdge = At ("ViewEdge", edge.transform, new Vector3 (0.8f, 0f, 0f)).transform;
-		Rigidbody buoy = Floater ("CenterBuoy", edge.transform, new Vector3 (7.5f, 0f, 0f), new Vector3 (1.2f, 1.2f, 1.2f));
-		buoy.gameObject.AddComponent<CenterItermCollision> ();
-		edge.centerObj = buoy.transform;
+		edge.centerObj = Floater ("CenterBuoy", edge.transform, new Vector3 (7.5f, 0f, 0f), new Vector3 (1.2f, 1.2f, 1.2f));
+		edge.centerObj.gameObject.AddComponent<CenterItermCollision> ();
 
 		// The landing area's highlight, with the camera pose the first-play help flies to.
 		GameObject plane = At ("HighLightPlane", edge.transform, new Vector3 (7.5f, 0.1f, 0f));
@@ -342,8 +299,6 @@ public static partial class GroundScene
 		edge.hightLightPlane = plane;
 	}
 
-	// ---------------- ground ----------------
-
 	// The cliff's steps: each spot stands on a block from under the water up to just below its feet.
 	static void Grounds (Transform root)
 	{
@@ -353,9 +308,7 @@ public static partial class GroundScene
 			float left = spotX [i] - 0.9f, right = spotX [i] + 0.6f, top = spotY [i] - 0.05f, bottom = -5f;
 			GameObject step = At ("Ground " + i, cliff.transform, new Vector3 ((left + right) / 2f, (top + bottom) / 2f, 0f));
 			Box (step, Vector3.zero, new Vector3 (right - left, top - bottom, 6f));
-			GrounCollison g = step.AddComponent<GrounCollison> ();
-			g.groundId = i;
-			g.hitEffect = hit;
+			step.AddComponent<GrounCollison> ().hitEffect = hit;
 		}
 		// The rest of the cliff behind the steps.
 		GameObject back = At ("Ground back", cliff.transform, new Vector3 (-12f, 5f, 0f));
@@ -363,12 +316,9 @@ public static partial class GroundScene
 		back.AddComponent<GrounCollison> ().hitEffect = hit;
 	}
 
-	// ---------------- coins ----------------
-
 	static void Coins ()
 	{
 		CoinControll coins = B.Add<CoinControll> ("CoinControll");
-		coins.transform.position = Vector3.zero;
 		coins.coinPrefab = GameObject.CreatePrefab ("Coin");
 		Coin (coins.coinPrefab);
 		// Gold levels' planes of coins along the flight of a usual leap (2.6 m/s out, 9.7 m/s up) from spots 1 and 2.
@@ -386,27 +336,19 @@ public static partial class GroundScene
 	static void Coin (GameObject c)
 	{
 		Box (c, Vector3.zero, new Vector3 (0.8f, 0.8f, 2f), true);
-		c.AddComponent<MeshRenderer> ();
 		CoinCollision cc = c.AddComponent<CoinCollision> ();
 		cc.WaveSpeed = 2f;
 		cc.WaveHigh = 0.2f;
 	}
 
-	// ---------------- floating items and decorations ----------------
-
 	static void Floats (Transform root)
 	{
 		for (int i = 0; i < 2; i++) {
-			GameObject item = At ("FloatItem " + i, root, new Vector3 (14f + 3f * i, 0f, 3f));
-			Rigidbody body = item.AddComponent<Rigidbody> ();
-			body.mass = 1f;
-			Box (item, Vector3.zero, Vector3.one);
+			GameObject item = Body ("FloatItem " + i, root, new Vector3 (14f + 3f * i, 0f, 3f), Vector3.one, 1f);
 			item.AddComponent<MeshRenderer> ();
 			FloatInWater f = item.AddComponent<FloatInWater> ();
 			f.bottomObj = At ("Bottom", item.transform, new Vector3 (0f, -0.5f, 0f));
 			f.floatCoefficient = 2f;
-			f.blendPos = 0f;
-			item.AddComponent<ItermCollision> ();
 		}
 		for (int i = 0; i < 2; i++) {
 			TumblerEffect t = B.Add<TumblerEffect> ("Tumbler " + i, root);

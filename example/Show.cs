@@ -73,8 +73,6 @@ public static class Show
 		int hash = name.LastIndexOf ('#');
 		if (hash > 0 && int.TryParse (name.Substring (hash + 1), out nth))
 			name = name.Substring (0, hash);
-		else
-			nth = 0;
 		GameObject found = null;
 		int n = 0;
 		Transform canvas = Canvas ();
@@ -242,7 +240,7 @@ public static class Show
 		foreach (Component c in t.GetComponents<Component> ()) {
 			if (c is Button)
 				sb.Append (((Button)c).enabled ? " (button)" : " (button, off)");
-			else if (c is IPointerClickHandler && c is Behaviour && ((Behaviour)c).enabled && !(c is ClickAndPlayAudioClip) && !(c is ClickAndPlayMusic))
+			else if (c is IPointerClickHandler && c is Behaviour && ((Behaviour)c).enabled && !(c is ClickAndPlayAudioClip))
 				sb.Append (" (click)");
 		}
 		return sb.ToString ();

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // GSAdvertisement: the rate prompt at the 3rd, 11th and 22nd rewarded video until rated; a video's reward goes to the
-// latest listener only, and the music comes back as the settings have it.
+// latest listener only, and the music comes back as the settings have it; the settle's interstitial at most once in 50 s.
 public class AdvertisementTests
 {
 	[Fact]
@@ -43,5 +44,20 @@ public class AdvertisementTests
 		ads.ShowRewardedVideoWithOutRate ();
 		Assert.Single (paid);
 		Assert.True (music.mute);
+	}
+
+	[Fact]
+	public void SettleInterstitialAtMostOnceInFiftySeconds ()
+	{
+		Engine.Reset ();
+		FieldInfo last = typeof(Advertisement).GetField ("_lastFullScreenADPlayTime", BindingFlags.NonPublic | BindingFlags.Instance);
+		foreach (float now in new[] { 30f, 60f, 100f, 110f }) {
+			Time.realtimeSinceStartup = now;
+			GSAdvertisement.instance.ShowAdmobIntertitial ();
+		}
+		Assert.Equal (110, last.GetValue (Advertisement.Instance));
+		Time.realtimeSinceStartup = 150;
+		GSAdvertisement.instance.ShowAdmobIntertitial ();
+		Assert.Equal (110, last.GetValue (Advertisement.Instance));
 	}
 }
