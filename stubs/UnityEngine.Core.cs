@@ -224,7 +224,7 @@ namespace UnityEngine
 
 	public class Coroutine
 	{
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator> ();
+		internal IEnumerator routine;
 		internal MonoBehaviour owner;
 		internal object waiting;
 		internal bool done;
@@ -246,7 +246,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			Coroutine c = new Coroutine { owner = this };
-			c.stack.Push (routine);
+			c.routine = routine;
 			routines.Add (c);
 			Engine.Step (c, null);
 			return c;
@@ -754,36 +754,27 @@ namespace UnityEngine
 					break;
 				}
 				object w = c.waiting;
-				if (w is WaitForSeconds) {
-					if (Time.time < ((WaitForSeconds)w).seconds)
-						return;
-				} else if (w is WaitForFixedUpdate || w is WaitForEndOfFrame) {
+				if (w is WaitForFixedUpdate || w is WaitForEndOfFrame) {
 					if (moment == null || moment.GetType () != w.GetType ())
 						return;
 				} else if (w != null && moment != null)
 					return;
-				else if (w is NextFrame) {
-					if (Time.frameCount <= ((NextFrame)w).frame)
-						return;
-				}
-				IEnumerator e = c.stack.Peek ();
+				else if (w is WaitForSeconds && Time.time < ((WaitForSeconds)w).seconds)
+					return;
+				else if (w is NextFrame && Time.frameCount <= ((NextFrame)w).frame)
+					return;
 				bool more;
 				try {
-					more = e.MoveNext ();
+					more = c.routine.MoveNext ();
 				} catch (Exception ex) {
 					Debug.LogError (ex);
 					more = false;
-					c.stack.Clear ();
-					c.stack.Push (e);
 				}
 				if (!more) {
-					c.stack.Pop ();
-					c.waiting = null;
-					if (c.stack.Count == 0)
-						c.done = true;
-					continue;
+					c.done = true;
+					break;
 				}
-				object y = e.Current;
+				object y = c.routine.Current;
 				if (y is WaitForSeconds)
 					y = new WaitForSeconds (Time.time + ((WaitForSeconds)y).seconds);
 				c.waiting = y ?? new NextFrame { frame = Time.frameCount };
