@@ -57,7 +57,7 @@ public static partial class GroundScene
 		UiBtn ("Btn_Go_SelectPanel", bar, go (select)).onClick.AddListener (main.Btn_Select);
 		UiBtn ("Btn_Go_SpinPanel", bar, go (spin));
 		UiBtn ("GoEditor", bar, main.GoEditor);
-		UiBtn ("ShowExit", main.transform, main.ShowExit, true);
+		UiNotch (main, UiBtn ("ShowExit", main.transform, main.ShowExit, true));
 		main.exitPanel = UiGo ("ExitPanel", main.transform);
 		UiBtn ("GameExit", main.exitPanel.transform, main.GameExit);
 		UiBtn ("HideExit", main.exitPanel.transform, main.HideExit, true);
@@ -75,7 +75,7 @@ public static partial class GroundScene
 		select.Off_C = B.Sprite ("Off_C");
 		foreach (SelectName n in new[] { SelectName.Music, SelectName.SoundFx, SelectName.Announcer, SelectName.JumpResult, SelectName.HighDetail, SelectName.Continue })
 			UiToggle<SelectIterm> ("Toggle_" + n, select.transform, n);
-		UiBtn ("Btn_Back", select.transform, select.Btn_Back, true);
+		UiNotch (select, UiBtn ("Btn_Back", select.transform, select.Btn_Back, true));
 
 		UiShops (shopGround, shopPlayer, shopTrick);
 
@@ -87,7 +87,7 @@ public static partial class GroundScene
 		editor.RealTimeLanguageCheck_Text = UiTxt ("Text", UiBtn ("ChangeRealTimeLanguageCheck", editor.transform, editor.ChangeRealTimeLanguageCheck).transform);
 		editor.UnLocklevel_Text = UiTxt ("Text", UiBtn ("UnLockAllLevel", editor.transform, editor.UnLockAllLevel).transform);
 		editor.UnLockIterm_Text = UiTxt ("Text", UiBtn ("UnLockIterm", editor.transform, editor.UnLockIterm).transform);
-		B.Add<ScreenTest> ("ScreenTest", editor.transform, true).gameObject.AddComponent<UI_JudgeInShowRect> ().enabled = false; // logs every frame: enabled by hand
+		B.Add<ScreenTest> ("ScreenTest", editor.transform, true).gameObject.AddComponent<UI_JudgeInShowRect> (); // logs every frame while the editor panel is open
 		// The scene helpers and the editor scripts, as the Inspector's buttons call them with their arguments.
 		UiBtn ("OpenScene GameScene_Desert", editor.transform, () => GameSceneManager.instance.OpenScene ("GameScene_Desert"));
 		UiBtn ("OpenScene 1 false", editor.transform, () => GameSceneManager.instance.OpenScene (1, false));
@@ -191,6 +191,7 @@ public static partial class GroundScene
 
 		// Pause button and the exit dialog.
 		game.exitButton = UiBtn ("Btn_Exit", t, game.Btn_Exit, true);
+		UiNotch (game, game.exitButton);
 		game.Exit = UiGo ("Exit", t);
 		Transform exit = game.Exit.transform;
 		game.musicButton1 = UiToggle<GameMusicEffect> ("Toggle_Music", exit, SelectName.Music);
@@ -208,7 +209,7 @@ public static partial class GroundScene
 
 	static void UiLevelPanel (LevelPanel level)
 	{
-		UiBtn ("Btn_Back", level.transform, level.Btn_Back, true);
+		UiNotch (level, UiBtn ("Btn_Back", level.transform, level.Btn_Back, true));
 		GameObject grid = UiGo ("Grid", level.transform);
 		((RectTransform)grid.transform).sizeDelta = new Vector2 (640, 1000);
 		GridLayoutGroup layout = grid.AddComponent<GridLayoutGroup> ();
@@ -273,7 +274,7 @@ public static partial class GroundScene
 		settle.chanllengeScorePanel.SetActive (false);
 
 		UiBtn ("Btn_Restart", t, settle.Btn_Restart);
-		UiBtn ("Btn_GoMain", t, settle.Btn_GoMain, true);
+		UiNotch (settle, UiBtn ("Btn_GoMain", t, settle.Btn_GoMain, true));
 	}
 
 	// A coin line: the text's parent is the row that the settle panel shows or hides by language.
@@ -308,7 +309,7 @@ public static partial class GroundScene
 			item.selectImg = B.Img ("SelectImg", item.transform);
 			item.recored = UiTxt ("Recored", item.transform);
 		}
-		UiBtn ("Btn_Back", ground.transform, ground.Btn_Back, true);
+		UiNotch (ground, UiBtn ("Btn_Back", ground.transform, ground.Btn_Back, true));
 
 		// Divers: three pages, each with its model (animated when it comes into view).
 		Transform divers = UiPages (player.transform);
@@ -329,7 +330,7 @@ public static partial class GroundScene
 			model.AddComponent<Animator> ().AddState ("ShopMove", "", 1f);
 			model.AddComponent<SkinnedMeshRenderer> ();
 		}
-		UiBtn ("Btn_Back", player.transform, player.Btn_Back, true);
+		UiNotch (player, UiBtn ("Btn_Back", player.transform, player.Btn_Back, true));
 
 		// Tricks: eight in a grid.
 		trick.unLockPreviewSprites_Player1 = new List<Sprite> (B.Blanks<Sprite> ("unLockPreviewSprites_Player1", 8));
@@ -355,7 +356,7 @@ public static partial class GroundScene
 			item.btn = UiBtn ("BtnClick_" + i, item.transform, item.BtnClick).GetComponent<Image> ();
 			item.priceText = UiTxt ("PriceText", item.btn.transform);
 		}
-		UiBtn ("Btn_Back", trick.transform, trick.Btn_Back, true);
+		UiNotch (trick, UiBtn ("Btn_Back", trick.transform, trick.Btn_Back, true));
 	}
 
 	// A horizontal ScrollRect swiped a page (628) at a time; returns its content, a one-row grid of pages with UI_ViewFit.
@@ -427,6 +428,18 @@ public static partial class GroundScene
 		tip.changeSprites.Add (B.Sprite ("changeSprites " + tip.changeSprites.Count));
 		go.SetActive (false);
 		return rt;
+	}
+
+	// The notch fit, paired as the Inspector does: the control at the panel's top edge, and a hidden target placed
+	// lower that it moves to on a screen taller than 2.04:1.
+	static void UiNotch (BasePanel panel, Button control)
+	{
+		RectTransform rt = (RectTransform)control.transform, target = (RectTransform)UiGo (control.name + "_Target", panel.transform).transform;
+		rt.anchoredPosition = new Vector2 (0, 620);
+		target.anchoredPosition = new Vector2 (0, 540);
+		target.gameObject.SetActive (false);
+		panel.Fit_ExternScree_Rect.Add (rt);
+		panel.Fit_ExternScree_Rect_Target.Add (target);
 	}
 
 	static T UiPanel<T> (string name) where T : BasePanel

@@ -9,6 +9,12 @@ public static class Program
 	public static void Main (string[] args)
 	{
 		PlayerPrefs.UseFile (args.Length > 0 ? args [0] : "prefs.txt");
+		// The device's screen size, WIDTHxHEIGHT (a notched phone: 1080x2340).
+		if (args.Length > 1) {
+			string[] size = args [1].Split ('x');
+			Screen.width = int.Parse (size [0]);
+			Screen.height = int.Parse (size [1]);
+		}
 		Scenes.RegisterAll ();
 		SceneManager.LoadScene (0);
 		// Scene 0's LoadingArFirst opens the chosen ground in its first frame; the ground starts in the next.

@@ -92,10 +92,10 @@ public class EditorPanel : BasePanel {
 
     public void UnLockAllLevel()
     {
-        // Marks levels 0 to activeLevelCount-1 as unlocked.
+        // Unlocks every level of the table through ChangeData, which keeps earned stars and marks the grid's changes.
         for(int i = 0 ; i < LevelData.instance.levelDatas.Count; i++)
         {
-            PlayerPrefs.SetInt(StaticValue.LevelState + i, 1);
+            LevelData.instance.ChangeData(i, 1);
         }
         UnLocklevel_Text.text = "已解锁";
     }

@@ -16,6 +16,7 @@ public class OnWaterState : BasePlayerState
     float testV;
     float entryV;
     float b= 0.0f;
+    Tween settleRotate, settleMove;
     [Header("人物转正的参数 X:最小旋转阻力 Y:最大旋转阻力 Z:开始加大阻力的分解值")]
     public Vector3 turnUpParameter = new Vector3(1, 5, 0);
     // Use this for initialization
@@ -64,6 +65,15 @@ public class OnWaterState : BasePlayerState
         myRigidbody.drag = 0;
         // Restores drag values so the next state starts with plain physics.
         myRigidbody.angularDrag = 0.05f;
+        // The settle stops with the state, and the parents stand as ShowReslt leaves them.
+        StopAllCoroutines();
+        settleRotate.Kill();
+        settleMove.Kill();
+        if (transform.parent == playerContext.centerOfBody)
+        {
+            transform.parent = playerContext.centerOfBody.parent;
+            playerContext.centerOfBody.parent = this.transform;
+        }
     }
 
     public override void MouseButtonUp()
@@ -101,9 +111,9 @@ public class OnWaterState : BasePlayerState
         // swaps it back after upTime.
         playerContext.centerOfBody.parent = this.transform.parent;
         this.transform.parent = playerContext.centerOfBody;
-        playerContext.centerOfBody.DORotate(new Vector3(0, 0, 0), 0.5f);
+        settleRotate = playerContext.centerOfBody.DORotate(new Vector3(0, 0, 0), 0.5f);
         // Settles 0.8 units below the water collider's height.
-        playerContext.centerOfBody.DOMoveY(BaseMonoBehaviorSceneSingleton<WaterCollision>.instance.transform.position.y - 0.8f, 0.5f)
+        settleMove = playerContext.centerOfBody.DOMoveY(BaseMonoBehaviorSceneSingleton<WaterCollision>.instance.transform.position.y - 0.8f, 0.5f)
             .SetEase(Ease.InCirc);
 
         StartCoroutine(ShowReslt(upTime));

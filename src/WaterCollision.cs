@@ -29,7 +29,7 @@ public class WaterCollision : BaseMonoBehaviorSceneSingleton<WaterCollision>
 	void Start ()
 	{
 		particles = new List<ParticleSystem> ();
-		index = -1;	
+		index = 0;	
 	}
 
 
@@ -54,7 +54,7 @@ public class WaterCollision : BaseMonoBehaviorSceneSingleton<WaterCollision>
 		if (other.GetComponent<WaterEffectTrigger> () == null) {
 			return;
 		}
-		// The index starts at -1, so the first splash reads past the end of the list and creates a
+		// The index starts at 0, so a splash before any Prepare, with the list still empty, creates a
 		// new effect.
 		if (index > count) {
 			return;

@@ -547,6 +547,8 @@ namespace UnityEngine
 			DG.Tweening.DOTween.Clear ();
 			PlayerPrefs.UseFile (null);
 			Input.Reset ();
+			Screen.width = 750;
+			Screen.height = 1334;
 		}
 
 		internal static IEnumerable<T> Live<T> () where T : Component

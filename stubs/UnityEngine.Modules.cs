@@ -315,8 +315,9 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; } = 750;
-		public static int height { get; } = 1334;
+		// The device's screen: set by the host, 750 x 1334 unless it names another.
+		public static int width { get; set; } = 750;
+		public static int height { get; set; } = 1334;
 		public static float dpi { get { return 326f; } }
 	}
 
@@ -325,7 +326,20 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isPlaying { get { return true; } }
-		public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
+		// The device's language: the process's UI culture (zh-Hans, zh-Hant, zh), else English.
+		public static SystemLanguage systemLanguage {
+			get {
+				for (CultureInfo c = CultureInfo.CurrentUICulture; c.Name != ""; c = c.Parent) {
+					if (c.Name == "zh-Hans")
+						return SystemLanguage.ChineseSimplified;
+					if (c.Name == "zh-Hant")
+						return SystemLanguage.ChineseTraditional;
+					if (c.Name == "zh")
+						return SystemLanguage.Chinese;
+				}
+				return SystemLanguage.English;
+			}
+		}
 		// Read by the host: the game asked to quit.
 		public static bool quitRequested { get; set; }
 		public static void Quit () { quitRequested = true; }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -30,7 +31,8 @@ public class Job12_22_MenuTests
 		Play.Wait (1);
 	}
 
-	// Job 12: a settings toggle is saved, the music mutes, and the next load of the ground keeps it muted.
+	// Job 12: a settings toggle is saved, the music mutes, and the next load of the ground keeps it muted; with the
+	// result banner off, the next dive starts from the next spot.
 	[Fact]
 	public void Job12_MusicToggleIsSavedAndMutesTheMusic ()
 	{
@@ -43,6 +45,13 @@ public class Job12_22_MenuTests
 		Assert.Equal ("Off", Show.FindActive ("Toggle_Music").GetComponent<Image> ().sprite.name);
 		Reload ();
 		Assert.True (AudioManager.instance.Bgm.myAudio.mute);
+		Play.Click ("Btn_Go_SelectPanel");
+		Play.Click ("Toggle_JumpResult");
+		Play.Click ("Btn_Back");
+		Play.Click ("Btn_Play");
+		Job01_11_DiveTests.DiveAndEnter (0.2f);
+		Job01_11_DiveTests.Until (() => PlayerControll.instance.player.GetComponent<OnGroundState> ().enabled);
+		Assert.Equal (PosManager.instance.getPos (true, 1).y, PlayerControll.instance.player.transform.position.y, 2);
 	}
 
 	// Job 13: the editor panel's buttons: +1000 gold, language cycle, real-time switch, unlocks, clear data.
@@ -57,8 +66,16 @@ public class Job12_22_MenuTests
 		Assert.True (MonoBehaviorSingletonCarrier.instance.ChineseMode);
 		Play.Click ("ChangeRealTimeLanguageCheck");
 		Assert.True (MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage);
+		LevelData.instance.ChangeData (0, 3); // the first level passed with stars
 		Play.Click ("UnLockAllLevel");
-		Assert.Equal (1, PlayerPrefs.GetInt (StaticValue.LevelState + (LevelData.instance.levelDatas.Count - 1), 0));
+		Play.Click ("Btn_Back");
+		Play.Click ("Btn_PlaySeconModel");
+		UI_LevelIterm[] cells = Show.FindActive ("Grid").GetComponentsInChildren<UI_LevelIterm> ();
+		Assert.Equal ((LevelState)3, cells [0].state);
+		for (int i = 1; i < LevelData.instance.levelDatas.Count; i++)
+			Assert.Equal (LevelState.UnLock, cells [i].state);
+		Play.Click ("Btn_Back");
+		Play.Click ("GoEditor");
 		Play.Click ("UnLockIterm");
 		Assert.Equal (1, PlayerPrefs.GetInt (StaticValue.GameShop + "2_7", 0));
 		Play.Click ("ClearData");
@@ -68,18 +85,24 @@ public class Job12_22_MenuTests
 		Assert.False (MonoBehaviorSingletonCarrier.instance.ChineseMode);
 	}
 
-	// Job 14: in Chinese mode the menu's title sprite, and the game panel's texts and their font, are swapped.
+	// Job 14: in Chinese mode, here from the system language, the menu's title sprite, and the game panel's texts and
+	// their font, are swapped.
 	[Fact]
 	public void Job14_ChineseModeSwapsSpritesTextsAndFonts ()
 	{
 		Play.Start ();
-		PlayerPrefs.SetInt ("GameLanguage", 1);
-		Reload ();
-		Assert.Equal ("MainPanel.changeSrpite 0", Show.FindActive ("Title").GetComponent<Image> ().sprite.name);
-		Play.Click ("Btn_Play");
-		Text label = Show.FindActive ("Label_Jump").GetComponent<Text> ();
-		Assert.Equal ("跳跃", label.text);
-		Assert.Same (UIManager.instance.fontC, label.font);
+		CultureInfo culture = CultureInfo.CurrentUICulture;
+		CultureInfo.CurrentUICulture = new CultureInfo ("zh-TW");
+		try {
+			Reload ();
+			Assert.Equal ("MainPanel.changeSrpite 0", Show.FindActive ("Title").GetComponent<Image> ().sprite.name);
+			Play.Click ("Btn_Play");
+			Text label = Show.FindActive ("Label_Jump").GetComponent<Text> ();
+			Assert.Equal ("跳跃", label.text);
+			Assert.Same (UIManager.instance.fontC, label.font);
+		} finally {
+			CultureInfo.CurrentUICulture = culture;
+		}
 	}
 
 	// Job 15: Escape clicks the top-most active exit button; ESCControll runs only its newest delegate.

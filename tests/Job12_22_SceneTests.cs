@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -83,7 +84,8 @@ public class Job12_22_SceneTests
 		Assert.Equal (cam.Datas [2].pos, cam.transform.position);
 	}
 
-	// Job 21: floating items stay up in the water, tumblers swing, the Play button beats.
+	// Job 21: floating items stay up in the water, tumblers swing, the Play button beats; the notch fit moves the exit
+	// button to its target on a screen taller than 2.04:1 only.
 	[Fact]
 	public void Job21_FloatingItemsAndEffectsMove ()
 	{
@@ -99,9 +101,17 @@ public class Job12_22_SceneTests
 		Assert.NotEqual (beat, play.localScale);
 		Play.Wait (5);
 		Assert.InRange (item.position.y, -1.5f, 2.5f);
+		MainPanel main = (MainPanel)UIManager.instance.GetPanelByType<MainPanel> ();
+		Assert.NotEqual (main.Fit_ExternScree_Rect_Target [0].anchoredPosition, main.Fit_ExternScree_Rect [0].anchoredPosition);
+		Screen.width = 1080;
+		Screen.height = 2340;
+		Play.Click ("Btn_Play");
+		GamePanel game = (GamePanel)UIManager.instance.GetPanelByType<GamePanel> ();
+		Assert.Equal (game.Fit_ExternScree_Rect_Target [0].anchoredPosition, ((RectTransform)game.exitButton.transform).anchoredPosition);
 	}
 
-	// Job 22: Space pauses and resumes; CreatPos makes a spot with its four feet at the play position.
+	// Job 22: Space pauses and resumes; CreatPos makes a spot with its four feet at the play position; the editor
+	// panel's rect check logs; ClearV's diver falls into the water with a splash.
 	[Fact]
 	public void Job22_EditorHelpersPauseAndMakeASpot ()
 	{
@@ -120,5 +130,17 @@ public class Job12_22_SceneTests
 		foreach (string foot in new[] { "FLFoot", "FRFoot", "BLFoot", "BRFoot" })
 			Assert.NotNull (spot.Find (foot));
 		Assert.Equal ("ScreeWidth:750 \n ScreenHeigth:1334", Show.FindActive ("ScreenTest").GetComponent<Text> ().text);
+		TextWriter console = System.Console.Out;
+		StringWriter log = new StringWriter ();
+		System.Console.SetOut (log);
+		try {
+			Play.Click ("ClearV");
+			Play.Wait (2);
+		} finally {
+			System.Console.SetOut (console);
+		}
+		Assert.Contains ("ScreenTest在画布中", log.ToString ());
+		Assert.DoesNotContain ("Error", log.ToString ());
+		Assert.Single (WaterCollision.instance.particles);
 	}
 }
