@@ -176,6 +176,7 @@ public static partial class GroundScene
 			s.enabled = false;
 
 		ctx.startState = prepare;
+		ctx.currentState = prepare;
 		ctx.myAnimator = anim;
 		ctx.Rigidbody = body;
 		ctx.puppetMaster = puppet;

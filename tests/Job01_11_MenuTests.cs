@@ -52,9 +52,10 @@ public class Job01_11_MenuTests
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
-		Play.Wait (3);
+		Play.Wait (0.1f); // the first camera move: the diver is still in its start state
 		Play.Click ("Btn_Exit");
 		Assert.NotNull (Show.FindActive ("Exit"));
+		Assert.False (Show.FindActive ("Btn_Exit_Help").GetComponent<Image> ().enabled);
 		Assert.Equal (0f, Time.timeScale);
 		Assert.Equal (GameState.Pause, GameControll.instance.gameState);
 		Play.Click ("Btn_Exit_Cancel");
