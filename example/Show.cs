@@ -54,7 +54,7 @@ public static class Show
 		BasePlayerContext diver = UnityEngine.Object.FindObjectOfType<BasePlayerContext> ();
 		if (diver != null) {
 			// The enabled state component (states stay disabled until entered), else the context's current state.
-			string state = diver.currentState != null ? diver.currentState.GetType ().Name : "none";
+			string state = diver.currentState.GetType ().Name;
 			foreach (BaseState s in diver.GetComponents<BaseState> ())
 				if (s.enabled)
 					state = s.GetType ().Name;
