@@ -107,7 +107,7 @@ public class CameraFollow : BaseMonoBehaviorSceneSingleton<CameraFollow>
     {
         transform.position = Vector3.Lerp(oldTargtData.pos, targetData.pos, lerpValue);
 
-        transform.eulerAngles = Vector3.Lerp(oldTargtData.ratotion, targetData.ratotion, lerpValue);
+        transform.rotation = Quaternion.Lerp(Quaternion.Euler(oldTargtData.ratotion), Quaternion.Euler(targetData.ratotion), lerpValue);
 
         cameraObj.fieldOfView = Mathf.Lerp(oldTargtData.feildOfView, targetData.feildOfView, lerpValue);
     }

@@ -370,9 +370,8 @@ public class GamePanel : BasePanel {
         GameControll.instance.Game2UI_Handler_PrepareJump += ShowPrepare_JumpPrepare;
         JumpJudger.instance.Game2UI_JudgeOver_Event += ShowJumpResult;
 
-        // Parsed as (!didChange && ChineseMode) || RealTimeCheckLanguage, so realtime mode always
-        // swaps in the Chinese assets.
-        if (!didChange && ChineseMode||MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage)
+        // Chinese mode swaps in the Chinese assets once, or on every open with realtime checking.
+        if ((!didChange || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage) && ChineseMode)
         {
             ChangeImg();
 

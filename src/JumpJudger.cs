@@ -203,7 +203,7 @@ public class JumpJudger : BaseMonoBehaviorSceneSingleton<JumpJudger>
 
     bool Judge_PlayerInRange()
     {
-        float p = player.GetComponentInChildren<JudgePart>().transform.position.x;
+        float p = judgePart.position.x;
         float right = EdgeControll.instance.rightEdge.position.x;
         float left = EdgeControll.instance.leftEdge.position.x;
         float max = Mathf.Max(left, right);

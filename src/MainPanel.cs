@@ -16,8 +16,8 @@ public class MainPanel : BasePanel {
             Debug.Log(22222);
         }
         AudioManager.instance.Bgm.Play_MuneBgm();
-        // Same precedence as elsewhere: realtime language checking always forces ChangeImg.
-        if(!didChange&&ChineseMode || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage)
+        // Same rule as elsewhere: in Chinese mode, once, or on every open with realtime checking.
+        if((!didChange || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage) && ChineseMode)
         {
             ChangeImg();
         }

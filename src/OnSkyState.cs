@@ -14,7 +14,7 @@ public class OnSkyState : BasePlayerState
     public Transform buttom;
     public bool hitAble;
     private bool onTuck = false;
-    private float _safeActRange;
+    private float _safeActRange = 0.1f;
     private bool firstTouchDown = false;
     PuppetMaster _puppetMaster;
     List<Muscle> muscles;

@@ -32,9 +32,9 @@ public class OnWaterState : BasePlayerState
     {
         base.Enter();
         BaseMonoBehaviorSceneSingleton<GameControll>.instance.OnGame2UI_Help(new HelpMsg(true, 2));
-        // With no test collider or buoyancy assigned, the scripted reset runs instead of physics
-        // floating.
-        if (testCollider == null && testBuoyancyForce == null)
+        // Unless both the test collider and buoyancy are assigned, the scripted reset runs instead
+        // of physics floating.
+        if (testCollider == null || testBuoyancyForce == null)
         {
             StartCoroutine(RestPlayer(0.7f, 0.6f));
         }
@@ -161,13 +161,13 @@ public class OnWaterState : BasePlayerState
 
     void LateUpdate()
     {
-        if (OnTurnUp)
+        if (OnTurnUp && myBuoyancyForce != null)
         {
             testV = Vector3.Dot(Vector3.up, transform.up);
 
             // No added drag until the body is more upright than at entry and past
             // turnUpParameter.z.
-            if (testV < turnUpParameter.z||testV<entryV)
+            if (testV < turnUpParameter.z||testV<=entryV)
             {
                 b = 0;
             }

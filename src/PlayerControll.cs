@@ -90,7 +90,8 @@ public class PlayerControll : BaseMonoBehaviorSceneSingleton<PlayerControll>
     GameObject players_Instantiate_ContainsTarget(int id)
     {
         GameObject result = null;
-        // Shows only the matching character and hides all the others.
+        // Shows only the matching character and hides all the others; destroyed ones are dropped.
+        players_Instantiate.RemoveAll(p => p == null);
         for (int i = 0; i < players_Instantiate.Count; i++)
         {
             if (players_Instantiate[i].GetComponent<PlayerProperty>().playerId == id)

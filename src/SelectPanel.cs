@@ -14,7 +14,7 @@ public class SelectPanel : BasePanel {
     {
         base.Open();
         // The swap is made before Check so the items read the Chinese sprites.
-        if(!didChange && ChineseMode||MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage)
+        if((!didChange || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage) && ChineseMode)
         {
             ChangeImg();
             ChangeButtonSprite();

@@ -81,9 +81,9 @@ public class SettlePanel : BasePanel
 
         AudioManager.instance.Bgm.Play_MuneBgm();
 
-        // Swap images when Chinese is on and not yet swapped, or whenever the carrier asks for a
-        // language check on every open.
-        if ((!didChange && ChineseMode) || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage)
+        // Swap images when Chinese is on and not yet swapped, or on every open while the carrier
+        // asks for a language check.
+        if ((!didChange || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage) && ChineseMode)
         {
             ChangeImg();
         }

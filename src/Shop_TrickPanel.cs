@@ -13,7 +13,7 @@ public class Shop_TrickPanel : ShopPanel
         AudioManager.instance.Bgm.Play_MuneBgm();
 
         CheckIterm();
-        if ((!didChange && ChineseMode) || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage)
+        if ((!didChange || MonoBehaviorSingletonCarrier.instance.RealTimeCheckLanguage) && ChineseMode)
         {
             ChangeImg();
         }

@@ -19,6 +19,6 @@ public class TumblerEffect : MonoBehaviour
     {
         // Starts at +Zoffest so the yoyo is centred on the original rotation.
         transform.Rotate(new Vector3(0, 0, Zoffest));
-        transform.DORotate(new Vector3(0, 0, -Zoffest), time).SetLoops(-1,LoopType.Yoyo);
+        transform.DORotate(transform.eulerAngles + new Vector3(0, 0, -2 * Zoffest), time).SetLoops(-1,LoopType.Yoyo);
     }
 }

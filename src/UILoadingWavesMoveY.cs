@@ -99,13 +99,13 @@ public class UILoadingWavesMoveY : MonoBehaviour
             
 
             // The bar gains 1 per frame while behind the real progress (0.4 gives 40), and 0.5 per
-            // frame once level or ahead.
+            // frame once level or ahead, up to 100.
             if (currentProgress < targetProgress)
             {
                 currentProgress += 1;
             }
             else {
-                currentProgress += 0.5f;
+                currentProgress = Mathf.Min(currentProgress + 0.5f, 100);
             }
 
             MoveToTarget(currentProgress/100);

@@ -70,12 +70,15 @@ public class UI_HelpIterm : MonoBehaviour
     public virtual void Call_NextTip()
     {
         Hide();
-        // Always moves the parent UI_Help to the next tip, so a null nextTip ends the chain of
-        // tips.
+        // Always moves the parent UI_Help to the next tip, so a null nextTip ends the help.
         GetComponentInParent<UI_Help>().currentTip = nextTip;
         if (nextTip != null)
         {
             nextTip.Show();
+        }
+        else
+        {
+            GetComponentInParent<UI_Help>().FiniShow();
         }
     }
 

@@ -182,7 +182,7 @@ public class UI_HelpIterm_TipTree : UI_HelpIterm
     {
         Debug.Log("Move Camera");
         cameraObj.transform.position = Vector3.Lerp(oldTargtData.pos, targetData.pos, lerpValue);
-        cameraObj.transform.eulerAngles = Vector3.Lerp(oldTargtData.ratotion, targetData.ratotion, lerpValue);
+        cameraObj.transform.rotation = Quaternion.Lerp(Quaternion.Euler(oldTargtData.ratotion), Quaternion.Euler(targetData.ratotion), lerpValue);
         cameraObj.fieldOfView = Mathf.Lerp(oldTargtData.feildOfView, targetData.feildOfView, lerpValue);
 
         // lerpValue is only 1 or more if a frame lands exactly on moveTime; the loop exits before

@@ -18,8 +18,11 @@ public class UI_JudgeInShowRect : MonoBehaviour
 
 	public void Judge(RectTransform target, Canvas canvas)
 	{
-		// Both rects are in their own local space, so the test ignores position.
+		// The target's rect is moved into the canvas's local space, where the canvas rect lies.
 		Rect rt = target.rect;
+		Vector3 p = canvas.transform.InverseTransformPoint(target.position);
+		rt.x += p.x;
+		rt.y += p.y;
 		Rect rt2 =canvas.GetComponent<RectTransform>().rect;
 
 		if(rt.Overlaps(rt2))

@@ -67,6 +67,23 @@ public class Job01_11_DiveTests
 		Assert.True (Ledges () < ledges);
 	}
 
+	// A held tuck freezes just before the clip's end, so the body stays closed.
+	[Fact]
+	public void Job02_AHeldTuckStaysClosed ()
+	{
+		Play.Start ();
+		Play.Click ("Btn_Play");
+		Until (In<OnGroundState>);
+		Play.Touch (true);
+		Play.Wait (0.6f);
+		Play.Touch (false);
+		Play.Wait (0.7f);
+		Play.Touch (true);
+		Play.Wait (1f);
+		AnimatorStateInfo held = Diver.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0);
+		Assert.True (held.IsTag ("Tuck") && held.normalizedTime < 1f, held.normalizedTime + "");
+	}
+
 	[Fact]
 	public void Job03_DiveWithoutTuckFailsWithItsRetryHint ()
 	{

@@ -100,6 +100,15 @@ public class Job12_22_MenuTests
 			Text label = Show.FindActive ("Label_Jump").GetComponent<Text> ();
 			Assert.Equal ("跳跃", label.text);
 			Assert.Same (UIManager.instance.fontC, label.font);
+			// English set in the editor, with real-time checking on, keeps the English sprites and texts.
+			PlayerPrefs.SetInt ("GameLanguage", 2);
+			PlayerPrefs.SetInt ("RealTimeCheckLanguage", 1);
+			Reload ();
+			Play.Click ("Btn_Go_SelectPanel");
+			Assert.Equal ("On", Show.FindActive ("Toggle_Music").GetComponent<Image> ().sprite.name);
+			Play.Click ("Btn_Back");
+			Play.Click ("Btn_Play");
+			Assert.NotEqual ("跳跃", TextOf ("Label_Jump"));
 		} finally {
 			CultureInfo.CurrentUICulture = culture;
 		}

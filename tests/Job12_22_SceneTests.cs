@@ -43,6 +43,20 @@ public class Job12_22_SceneTests
 		Assert.Equal (new HashSet<int> { 0, 1, 2, 3 }, dotsShown);
 	}
 
+	// A load slower than the waves: the bar stops at full, with the diver on its target.
+	[Fact]
+	public void Job17_ASlowLoadStopsTheWavesAtTheTarget ()
+	{
+		Play.Start ();
+		GameSceneManager.instance.OpenScene (2);
+		Engine.Frame ();
+		UILoadingWavesMoveY waves = Object.FindObjectOfType<UILoadingWavesMoveY> ();
+		waves.StopAllCoroutines ();
+		waves.StartMove (new AsyncOperation { progress = 0.5f });
+		Play.Wait (6);
+		Assert.Equal (waves.targetY, waves.player.anchoredPosition.y, 3);
+	}
+
 	// Job 19: open a ground by name without the interim scene, reload it, and InterimSceneOpenScene's load.
 	[Fact]
 	public void Job19_SceneHelpersOpenAndReloadGrounds ()

@@ -74,6 +74,18 @@ public class JumpJudgerTests
 		Assert.Equal (JumpResult.F_Belly, judger.jumpResult);
 	}
 
+	// A diver without a JudgePart is judged by its body, as JudgePerPare falls back to it.
+	[Fact]
+	public void WithoutAJudgePartTheBodyIsJudged ()
+	{
+		JumpJudger judger = Airborne ();
+		Object.DestroyObject (PlayerControll.instance.player.GetComponentInChildren<JudgePart> ());
+		Engine.Frame ();
+		Rearm (judger, true);
+		Assert.Same (PlayerControll.instance.player.transform, judger.judgePart);
+		Assert.Equal (JumpResult.Perfect, Enter (judger, 7f, 0f));
+	}
+
 	[Theory]
 	[InlineData (0f, 10)]
 	[InlineData (12f, 9)]
