@@ -99,11 +99,11 @@ public class CoinControll : BaseMonoBehaviorSceneSingleton<CoinControll>
         // center. At t = 0.5 the point is 0.25 player + 0.5 corner + 0.25 center.
         Vector3 playerPos = BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.transform.position;
         Vector3 center = BaseMonoBehaviorSceneSingleton<EdgeControll>.instance.centerPos;
-        Vector3 cameraPos = new Vector3(center.x, playerPos.y, 0);
+        Vector3 corner = new Vector3(center.x, playerPos.y, 0);
 
-        Vector3 colider1 = Vector3.Lerp(playerPos, cameraPos, t);
-        Vector3 colider2 = Vector3.Lerp(cameraPos, center, t);
-        Vector3 pos = Vector3.Lerp(colider1, colider2, t);
+        Vector3 playerToCorner = Vector3.Lerp(playerPos, corner, t);
+        Vector3 cornerToCenter = Vector3.Lerp(corner, center, t);
+        Vector3 pos = Vector3.Lerp(playerToCorner, cornerToCenter, t);
         // EdgeControll may adjust pos in place through ref.
         BaseMonoBehaviorSceneSingleton<EdgeControll>.instance.CoinEdge(ref pos);
         return pos;

@@ -101,14 +101,14 @@ public class EditorPanel : BasePanel {
     }
     public void UnLockIterm()
     {
-        string actName = string.Empty;
+        string itermKey = string.Empty;
         // Unlocks 3 groups of 8 shop items, with keys of the form GameShop + group + "_" + index.
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 8; j++)
             {
-                actName = StaticValue.GameShop + i + "_" + j;
-                PlayerPrefs.SetInt(actName, 1);
+                itermKey = StaticValue.GameShop + i + "_" + j;
+                PlayerPrefs.SetInt(itermKey, 1);
             }
         }
         UnLockIterm_Text.text = "已解锁";

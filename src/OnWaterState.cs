@@ -15,7 +15,7 @@ public class OnWaterState : BasePlayerState
     public BuoyancyForce myBuoyancyForce;
     float testV;
     float entryV;
-    float b= 0.0f;
+    float turnUpBlend= 0.0f;
     Tween settleRotate, settleMove;
     [Header("人物转正的参数 X:最小旋转阻力 Y:最大旋转阻力 Z:开始加大阻力的分解值")]
     public Vector3 turnUpParameter = new Vector3(1, 5, 0);
@@ -169,17 +169,17 @@ public class OnWaterState : BasePlayerState
             // turnUpParameter.z.
             if (testV < turnUpParameter.z||testV<=entryV)
             {
-                b = 0;
+                turnUpBlend = 0;
             }
             else
             {
                 // Maps uprightness from entryV to 1 onto 0 to 1; e.g. entryV 0 and testV 0.5 give
                 // 0.5.
-                b = (testV - entryV)/(1-entryV);
+                turnUpBlend = (testV - entryV)/(1-entryV);
             }
-            // Angular drag runs from X at b = 0 to Y at b = 1, damping wobble as the body comes
-            // upright.
-            myBuoyancyForce.AngularDragScalar = b * (turnUpParameter.y - turnUpParameter.x)+turnUpParameter.x;
+            // Angular drag runs from X at turnUpBlend = 0 to Y at turnUpBlend = 1, damping wobble as
+            // the body comes upright.
+            myBuoyancyForce.AngularDragScalar = turnUpBlend * (turnUpParameter.y - turnUpParameter.x)+turnUpParameter.x;
 
 
             if (myRigidbody.velocity.y > 0)

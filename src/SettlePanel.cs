@@ -34,7 +34,7 @@ public class SettlePanel : BasePanel
     public GameObject chanllengeScorePanel;
 
     Text Chanllenge_text_CoinFromCollision;
-    Text Ctextllenge_CoinFromFlips;
+    Text Chanllenge_text_CoinFromFlips;
     public Text text_Ctextllenge_CoinFromCollision_E;
     public Text text_Ctextllenge_CoinFromFlips_E;
     public Text text_Ctextllenge_CoinFromCollision_C;
@@ -222,7 +222,7 @@ public class SettlePanel : BasePanel
         // Shown after the gold-level scaling so the text matches what is paid.
         Chanllenge_text_CoinFromCollision.text = GameControll.instance.getCoins.ToString();
         flipCoins = GameControll.instance.GetEntryGolds();
-        Ctextllenge_CoinFromFlips.text = string.Empty + flipCoins.ToString();
+        Chanllenge_text_CoinFromFlips.text = string.Empty + flipCoins.ToString();
         GameDataManager.instance.AddGold(flipCoins + GameControll.instance.getCoins);
         //next按钮
         if (LevelData.instance.GetLockStateByIndex(LevelData.instance.chooseLevel + 1))
@@ -269,20 +269,20 @@ public class SettlePanel : BasePanel
         if (ChineseMode)
         {
             Chanllenge_text_CoinFromCollision = text_Ctextllenge_CoinFromCollision_C;
-            Ctextllenge_CoinFromFlips = text_Ctextllenge_CoinFromFlips_C;
+            Chanllenge_text_CoinFromFlips = text_Ctextllenge_CoinFromFlips_C;
             text_Ctextllenge_CoinFromCollision_E.transform.parent.gameObject.SetActive(false);
             text_Ctextllenge_CoinFromFlips_E.transform.parent.gameObject.SetActive(false);
         }
         else
         {
             Chanllenge_text_CoinFromCollision = text_Ctextllenge_CoinFromCollision_E;
-            Ctextllenge_CoinFromFlips = text_Ctextllenge_CoinFromFlips_E;
+            Chanllenge_text_CoinFromFlips = text_Ctextllenge_CoinFromFlips_E;
             text_Ctextllenge_CoinFromCollision_C.transform.parent.gameObject.SetActive(false);
             text_Ctextllenge_CoinFromFlips_C.transform.parent.gameObject.SetActive(false);
         }
 
         Chanllenge_text_CoinFromCollision.transform.parent.gameObject.SetActive(true);
-        Ctextllenge_CoinFromFlips.transform.parent.gameObject.SetActive(true);
+        Chanllenge_text_CoinFromFlips.transform.parent.gameObject.SetActive(true);
     }
     /// <summary>
     /// Advances the level index before restarting, so the restart loads the next level.
@@ -313,7 +313,7 @@ public class SettlePanel : BasePanel
         }
         else
         {
-            Ctextllenge_CoinFromFlips.text = string.Empty + (flipCoins * 2).ToString();
+            Chanllenge_text_CoinFromFlips.text = string.Empty + (flipCoins * 2).ToString();
             challengeDoubleBtn.SetActive(false);
         }
     }

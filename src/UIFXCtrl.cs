@@ -84,15 +84,15 @@ public class UIFXCtrl : MonoBehaviour  {
         // Seconds since level load, times speed and truncated, picks the direction. Even grows to
         // 1 + offset/2 and odd shrinks to 1 - offset/2. With speed 2 at 1.3 s, 2.6 truncates to 2,
         // so it grows.
-        float localScale = Time.timeSinceLevelLoad;
-        localScale *= speed;
+        float phase = Time.timeSinceLevelLoad;
+        phase *= speed;
 
 
-        if ((int)(localScale % 2) == 0)
+        if ((int)(phase % 2) == 0)
         {
             trans.DOScale(1 + offset * 0.5f, 1);
         }
-        else if ((int)localScale%2==1)
+        else if ((int)phase%2==1)
         {
             trans.DOScale(1 - offset * 0.5f, 1);
         }

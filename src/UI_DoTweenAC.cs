@@ -25,10 +25,10 @@ public class UI_DoTweenAC : MonoBehaviour
     public void PlayAcOneObj(object obj)
     {
         Debug.Log(obj.ToString());
-        List<Tween> faileAnis = DOTween.TweensByTarget(obj);
-        for (int i = 0; i < faileAnis.Count; i++)
+        List<Tween> tweens = DOTween.TweensByTarget(obj);
+        for (int i = 0; i < tweens.Count; i++)
         {
-            faileAnis[i].Restart();
+            tweens[i].Restart();
         }
     }
     void OnEnable()

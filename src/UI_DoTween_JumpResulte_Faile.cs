@@ -33,12 +33,12 @@ public class UI_DoTween_JumpResulte_Faile : UI_DoTweenAC
         jumpResult_Faile_Img.rotation = Quaternion.Euler(new Vector3(0, 0, 4));
         jumpResult_Faile_Img.DORotate(new Vector3(0, 0, -4), .2f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine);
 
-        // The scale follows the screen's width/height relative to flag. A ratio equal to flag
-        // gives 0.9, and the pulse peaks at 0.99.
+        // The scale follows the screen's width/height relative to designAspect. A ratio equal to
+        // designAspect gives 0.9, and the pulse peaks at 0.99.
         float modScale = Screen.width * 1f / Screen.height;
-        float flag = 0.5622189f;
+        float designAspect = 0.5622189f;
 
-        modScale /= flag;
+        modScale /= designAspect;
         modScale *= 0.9f;
         jumpResult_Faile_Img.localScale = Vector3.one * modScale;
         jumpResult_Faile_Img.DOScale(new Vector3(1.1f, 1.1f, 1) * modScale, .4f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine);

@@ -23,10 +23,10 @@ public class UI_DoTween_JumpResulte_Succeess : UI_DoTweenAC
     {
 
         float modScale = Screen.width * 1f / Screen.height;
-        float flag = 0.5622189f;
+        float designAspect = 0.5622189f;
 
-        // There is no 0.9 factor here, so a width/height equal to flag gives scale 1.
-        modScale /= flag;
+        // There is no 0.9 factor here, so a width/height equal to designAspect gives scale 1.
+        modScale /= designAspect;
         JumpResult_Img.localScale = Vector3.one*modScale;
         // SetAutoKill(false) keeps these tweens alive after they finish, so PlayAcOneObj can
         // Restart them on later enables.

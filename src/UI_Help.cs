@@ -13,10 +13,10 @@ public class HelpMsg
     /// 0, 1 and 2 come from the press, air and water events; -1 is handled by the sixth tip.
     /// </summary>
     public int whitchState;
-    public HelpMsg(bool a, int b)
+    public HelpMsg(bool isButtonUp, int whitchState)
     {
-        isButtonUp = a;
-        whitchState = b;
+        this.isButtonUp = isButtonUp;
+        this.whitchState = whitchState;
     }
 }
 

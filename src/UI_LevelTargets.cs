@@ -69,27 +69,27 @@ public class UI_LevelTargets : MonoBehaviour {
 		int i = 0;
 		UI_Target[] targets = transform.GetComponentsInChildren<UI_Target>();
 		int max = Mathf.Min(targets.Length, targetDatas.Count);
-		TargetData data2 = null;
-		TargetData data1 = null;
+		TargetData buoyTarget = null;
+		TargetData jumpTarget = null;
 		for(;i < max;++i)
 		{
 			if(targets[i].target.type == 1)
 			{
-				data1 = targets[i].target;
+				jumpTarget = targets[i].target;
 			}
 			if(targets[i].target.type == 3)
 			{
-				data2 = targets[i].target;
+				buoyTarget = targets[i].target;
 			}
 		}
 		// Without a buoy goal, type 3, the check always passes.
-		if(data2 == null)
+		if(buoyTarget == null)
 		{
 			return true;
 		}
 		// Passes while the jumps left, type 1, are at least the buoys left; a buoy goal needs a
 		// jump goal present.
-		if((data1.targetCount - data1.finishCount) >= data2.targetCount - data2.finishCount)
+		if((jumpTarget.targetCount - jumpTarget.finishCount) >= buoyTarget.targetCount - buoyTarget.finishCount)
 			return true;
 		return false;
 	}

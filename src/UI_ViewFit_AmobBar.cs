@@ -16,13 +16,13 @@ public class UI_ViewFit_AmobBar : MonoBehaviour
     public void ChooseDp()
     {
         float dp = Screen.height / Screen.dpi *160;
-        float dpi = Fit(50);
+        float offset = Fit(50);
 
-        print(dpi);
+        print(offset);
 
         // y becomes the offset plus 10 and x is kept. z is dropped when the Vector3 becomes a
         // Vector2.
-        GetComponent<RectTransform>().anchoredPosition = new Vector3(GetComponent<RectTransform>().anchoredPosition.x, dpi + 10, 0);
+        GetComponent<RectTransform>().anchoredPosition = new Vector3(GetComponent<RectTransform>().anchoredPosition.x, offset + 10, 0);
     }
     //碰运气方案，想来应该能行
     public float Fit(int dp)
