@@ -14,9 +14,9 @@ public class BaseContext : MonoBehaviour
 	/// </summary>
 	public virtual void changState<T> () where T : BaseState
 	{
-		BaseState state = (BaseState)gameObject.GetComponent<T> ();
+		BaseState state = gameObject.GetComponent<T> ();
 		if (state == null) {
-			state = (BaseState)this.gameObject.AddComponent<T> ();
+			state = this.gameObject.AddComponent<T> ();
 		}
 		if (currentState != null) {
 			currentState.Exit ();

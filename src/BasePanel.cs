@@ -84,7 +84,7 @@ public class BasePanel : MonoBehaviour
 
     public virtual void GO<T>() where T : BasePanel
     {
-        manager.currentPanel = manager.GetComponentInChildren<T>() as BasePanel;
+        manager.currentPanel = manager.GetComponentInChildren<T>();
     }
 
     //刘海屏幕自适应
@@ -98,7 +98,7 @@ public class BasePanel : MonoBehaviour
         {
             // Taller than 2.04:1 counts as a notched full screen. 2340x1080 gives about 2.17,
             // 1920x1080 gives 1.78.
-            return (float)Screen.height / (float)Screen.width > 2.04f ? true : false;
+            return (float)Screen.height / Screen.width > 2.04f;
         }
     }
 

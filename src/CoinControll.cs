@@ -50,7 +50,7 @@ public class CoinControll : BaseMonoBehaviorSceneSingleton<CoinControll>
         // The pool only grows. New coins start inactive and are parented to this object.
         while (coinPool.Count < coinCount)
         {
-            GameObject c = Instantiate(coinPrefab, coinPrefab.transform.position, coinPrefab.transform.rotation) as GameObject;
+            GameObject c = Instantiate(coinPrefab, coinPrefab.transform.position, coinPrefab.transform.rotation);
             coinPool.Add(c);
             c.SetActive(false);
             c.transform.parent = this.transform;

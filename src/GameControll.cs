@@ -347,7 +347,7 @@ public class GameControll : BaseMonoBehaviorSceneSingleton<GameControll>
 	public void UpdataEntryGold (float flips)
 	{
 		// Rounded rather than truncated: goldP 25 with 2.5 flips gives 6.25, which becomes 6.
-		entryGolds = entryGolds + Mathf.RoundToInt ((float)TrickManger.instance.GetTrickData ().goldP * flips / 10);
+		entryGolds = entryGolds + Mathf.RoundToInt (TrickManger.instance.GetTrickData ().goldP * flips / 10);
 	}
 	
 	public int GetEntryGolds ()

@@ -161,7 +161,7 @@ public class GamePanel : BasePanel {
     {
         ResetJumpsult();
         // The yoyo loop runs without end until ResetJumpsult kills the sequence.
-        mySequence.Append(jumpResult_Success.transform.DOScale(new Vector3(1.2f, 1.2f, 1) * JumpResultScale, 0.2f).SetEase(Ease.InOutSine)).SetLoops<Sequence>(-1, LoopType.Yoyo);
+        mySequence.Append(jumpResult_Success.transform.DOScale(new Vector3(1.2f, 1.2f, 1) * JumpResultScale, 0.2f).SetEase(Ease.InOutSine)).SetLoops(-1, LoopType.Yoyo);
         mySequence.Play();
     }
 

@@ -48,7 +48,7 @@ public class GrounCollison : MonoBehaviour
 			Vector3 hitPoint = cp.point;
 			// A single effect instance is created lazily and reused for later hits.
 			if (_hitEffect == null) {
-				_hitEffect = Instantiate (hitEffect) as ParticleSystem;
+				_hitEffect = Instantiate (hitEffect);
 			}
 			_hitEffect.transform.position = hitPoint;
 			_hitEffect.Stop ();

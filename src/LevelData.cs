@@ -124,7 +124,7 @@ public class LevelData : BaseMonoBehaviorSingleton<LevelData>
         if (_levelDatas == null)
             _levelDatas = new List<LevelDataType>();
 
-        LevelDataType level = new LevelDataType();
+        LevelDataType level;
 
         ReadOneTargetData(out level, node.ChildNodes);
         level.levelIndex = levelIndex;
@@ -337,7 +337,6 @@ public class LevelData : BaseMonoBehaviorSingleton<LevelData>
 
     public LevelMode GetChooseLevelMode()
     {
-        int index = chooseLevel;
-        return levelDatas[index].mode;
+        return levelDatas[chooseLevel].mode;
     }
 }

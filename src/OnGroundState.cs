@@ -164,8 +164,6 @@ public class OnGroundState : BasePlayerState
 
         _jumpDirection = jumpDirection.up;
 
-        Vector3 pos = jumpDirection.position;
-
         // Foot IK weights fall from 2 toward 0 over jumpTime; weights above 1 make no difference,
         // so the feet stay pinned through the first half.
         while (jumpActTimeDown > 0f)
@@ -180,8 +178,6 @@ public class OnGroundState : BasePlayerState
         bipedIK.solver.leftFootEffector.target = null;
         bipedIK.solver.rightFootEffector.target = null;
         //End Jump Animation
-
-        pos = jumpDirection.position - pos;
 
         myRigidbody.useGravity = true;
         // Leap speed is jumpSkill along the aim's up axis, captured as the animation begins.

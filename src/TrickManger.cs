@@ -10,13 +10,11 @@ public class TrickManger : BaseMonoBehaviorSceneSingleton<TrickManger>
     /// </summary>
     public TrickData GetTrickData()
     {
-        TrickData result = GetComponentsInChildren<TrickData>()[PlayerPrefs.GetInt(StaticValue.GameChoose_ActID,0)];
-        return result;
+        return GetComponentsInChildren<TrickData>()[PlayerPrefs.GetInt(StaticValue.GameChoose_ActID,0)];
     }
 
     public TrickData GetTrickData(int index)
     {
-        TrickData result = GetComponentsInChildren<TrickData>()[index];
-        return result;
+        return GetComponentsInChildren<TrickData>()[index];
     }
 }

@@ -27,7 +27,7 @@ public class UILoadingWaveMove : MonoBehaviour
         for (int i = 1; i < waveCount; i++)
         {
 
-            RectTransform newWave = (Instantiate(Wave) as GameObject).GetComponent<RectTransform>();
+            RectTransform newWave = Instantiate(Wave).GetComponent<RectTransform>();
 
 
 

@@ -41,7 +41,7 @@ public class UI_Level_ItermCreater : MonoBehaviour {
     void FitGridCount()
     {
         _grouplayout = GetComponent<GridLayoutGroup>();
-        float w = (float)Screen.width / (float)Screen.height;
+        float w = (float)Screen.width / Screen.height;
         float scale = 640f / 750f;
         // On a 750x1334 screen, w is 0.562 and fixScale about 640; with a 150 cell pitch that
         // gives 4 columns.

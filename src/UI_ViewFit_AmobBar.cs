@@ -15,7 +15,6 @@ public class UI_ViewFit_AmobBar : MonoBehaviour
     }
     public void ChooseDp()
     {
-        float dp = Screen.height / Screen.dpi *160;
         float offset = Fit(50);
 
         print(offset);

@@ -17,7 +17,7 @@ public class UI_ViewFit_Image : MonoBehaviour
             return;
         }
         didCheck = true;
-        float wh = (float)Screen.width / (float)Screen.height;
+        float wh = (float)Screen.width / Screen.height;
 
         float wh_Design = 750f / 1334f;
 

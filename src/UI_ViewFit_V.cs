@@ -11,7 +11,7 @@ public class UI_ViewFit_V : MonoBehaviour
     void Start()
     {
         // Runs once at Start, so later screen changes are not reapplied.
-        float wh = (float)Screen.width / (float)Screen.height;
+        float wh = (float)Screen.width / Screen.height;
 
         float design = 750f / 1334f;
 
