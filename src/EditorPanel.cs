@@ -95,7 +95,7 @@ public class EditorPanel : BasePanel {
         // Unlocks every level of the table through ChangeData, which keeps earned stars and marks the grid's changes.
         for(int i = 0 ; i < LevelData.instance.levelDatas.Count; i++)
         {
-            LevelData.instance.ChangeData(i, 1);
+            LevelData.instance.ChangeData(i, (int)LevelState.UnLock);
         }
         UnLocklevel_Text.text = "已解锁";
     }

@@ -49,7 +49,7 @@ public class GamePanel : BasePanel {
             
             jumpResult_Success.SetNativeSize();
             // A success with a grade of 0 is shown with sprite 4 on the failure group.
-            if (jumpResultID >= 6)
+            if (jumpResultID >= (int)JumpResult.S_Ok)
             {
                 if(JumpJudger.instance.grad==0)
                 {
@@ -85,7 +85,7 @@ public class GamePanel : BasePanel {
             Invoke("ShowGameReult", 1);
         }
 
-        if (jumpResultID >= 6)
+        if (jumpResultID >= (int)JumpResult.S_Ok)
         {
             AudioManager.instance.announcer.PlayNewGameResult(true);
         }
@@ -119,10 +119,10 @@ public class GamePanel : BasePanel {
     void ShowHelpTip()
     {
         // Only results 1 and 2 have a retry hint.
-        if (jumpResultID == 1 || jumpResultID == 2)
+        if (jumpResultID == (int)JumpResult.F_DidNotTuck || jumpResultID == (int)JumpResult.F_StillTucking)
         {
             helpTip.enabled = true;
-            if(jumpResultID == 1)
+            if(jumpResultID == (int)JumpResult.F_DidNotTuck)
             {
                 if(ChineseMode)
                 {
@@ -207,7 +207,7 @@ public class GamePanel : BasePanel {
         }
         if (GameControll.instance.gameMode == GameMode.Normal)
         {
-            if (jumpResultID < 6)
+            if (jumpResultID < (int)JumpResult.S_Ok)
             {
                 ShowSettleWihtSave();
                 GameControll.instance.OnGame2UI_GameOver_Event();
@@ -219,7 +219,7 @@ public class GamePanel : BasePanel {
         }
         else
         {
-            if (jumpResultID < 6)
+            if (jumpResultID < (int)JumpResult.S_Ok)
             {
                 ShowSettleWihtSave();
                 GameControll.instance.OnGame2UI_GameOver_Event();

@@ -129,7 +129,7 @@ public class LevelData : BaseMonoBehaviorSingleton<LevelData>
         ReadOneTargetData(out level, node.ChildNodes);
         level.levelIndex = levelIndex;
         //读取存档，判断当前关卡是锁定的还是开的
-        level.state = (LevelState)Mathf.Min(4,PlayerPrefs.GetInt(StaticValue.LevelState + levelIndex, 0));
+        level.state = (LevelState)Mathf.Min((int)LevelState.FullStar,PlayerPrefs.GetInt(StaticValue.LevelState + levelIndex, 0));
         // The first level can never load as locked.
         if (levelIndex == 0 && level.state == LevelState.Lock) //如果是玩家的第一个关卡，那么读取为解锁
             level.state = LevelState.UnLock;
