@@ -4,9 +4,9 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 12-16 and 18 of JOBS.md: settings, editor panel, language, back key, ads and the spin panel, driven from
+// Settings, editor panel, language, back key, ads and the spin panel, driven from
 // the main menu as the typed commands do.
-public class Job12_22_MenuTests
+public class SettingsAndAdsTests
 {
 	static bool Active (string name)
 	{
@@ -31,10 +31,10 @@ public class Job12_22_MenuTests
 		Play.Wait (1);
 	}
 
-	// Job 12: a settings toggle is saved, the music mutes, and the next load of the ground keeps it muted; with the
+	// A settings toggle is saved, the music mutes, and the next load of the ground keeps it muted; with the
 	// result banner off, the next dive starts from the next spot.
 	[Fact]
-	public void Job12_MusicToggleIsSavedAndMutesTheMusic ()
+	public void MusicToggleIsSavedAndMutesTheMusic ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Go_SelectPanel");
@@ -49,14 +49,14 @@ public class Job12_22_MenuTests
 		Play.Click ("Toggle_JumpResult");
 		Play.Click ("Btn_Back");
 		Play.Click ("Btn_Play");
-		Job01_11_DiveTests.DiveAndEnter (0.2f);
-		Job01_11_DiveTests.Until (() => PlayerControll.instance.player.GetComponent<OnGroundState> ().enabled);
+		DiveTests.DiveAndEnter (0.2f);
+		DiveTests.Until (() => PlayerControll.instance.player.GetComponent<OnGroundState> ().enabled);
 		Assert.Equal (PosManager.instance.getPos (true, 1).y, PlayerControll.instance.player.transform.position.y, 2);
 	}
 
-	// Job 13: the editor panel's buttons: +1000 gold, language cycle, real-time switch, unlocks, clear data.
+	// The editor panel's buttons: +1000 gold, language cycle, real-time switch, unlocks, clear data.
 	[Fact]
-	public void Job13_EditorPanelButtonsChangeTheSavedData ()
+	public void EditorPanelButtonsChangeTheSavedData ()
 	{
 		Play.Start ();
 		Play.Click ("GoEditor");
@@ -85,10 +85,10 @@ public class Job12_22_MenuTests
 		Assert.False (MonoBehaviorSingletonCarrier.instance.ChineseMode);
 	}
 
-	// Job 14: in Chinese mode, here from the system language, the menu's title sprite, and the game panel's texts and
+	// In Chinese mode, here from the system language, the menu's title sprite, and the game panel's texts and
 	// their font, are swapped.
 	[Fact]
-	public void Job14_ChineseModeSwapsSpritesTextsAndFonts ()
+	public void ChineseModeSwapsSpritesTextsAndFonts ()
 	{
 		Play.Start ();
 		CultureInfo culture = CultureInfo.CurrentUICulture;
@@ -114,9 +114,9 @@ public class Job12_22_MenuTests
 		}
 	}
 
-	// Job 15: Escape clicks the top-most active exit button; ESCControll runs only its newest delegate.
+	// Escape clicks the top-most active exit button; ESCControll runs only its newest delegate.
 	[Fact]
-	public void Job15_EscapeClicksTheTopExitButtonAndRunsTheNewestDelegate ()
+	public void EscapeClicksTheTopExitButtonAndRunsTheNewestDelegate ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Go_SelectPanel");
@@ -133,9 +133,9 @@ public class Job12_22_MenuTests
 		Assert.Equal ("newold", ran);
 	}
 
-	// Job 16: the third watched video brings up the rate prompt; once rated, it never shows again.
+	// The third watched video brings up the rate prompt; once rated, it never shows again.
 	[Fact]
-	public void Job16_RatePromptShowsAtTheThirdRewardAndOnlyOnce ()
+	public void RatePromptShowsAtTheThirdRewardAndOnlyOnce ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Go_Shop_GroundPanel");
@@ -151,9 +151,9 @@ public class Job12_22_MenuTests
 		Assert.Equal (1100, GameDataManager.instance.GetGold ());
 	}
 
-	// Job 18: each spin is paid for, every third spin paid for steps the cost up, and one not paid for is not counted.
+	// Each spin is paid for, every third spin paid for steps the cost up, and one not paid for is not counted.
 	[Fact]
-	public void Job18_SpinCostStepsUpWithTheSpinsPaidFor ()
+	public void SpinCostStepsUpWithTheSpinsPaidFor ()
 	{
 		Play.Start ();
 		GameDataManager.instance.AddGold (100);

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 to 6 and 9 of JOBS.md: dives in the normal mode, played as the typed commands play them.
-public class Job01_11_DiveTests
+// Dives in the normal mode, played as the typed commands play them.
+public class DiveTests
 {
 	static GameObject Diver { get { return PlayerControll.instance.player; } }
 
@@ -42,7 +42,7 @@ public class Job01_11_DiveTests
 	}
 
 	[Fact]
-	public void Job02_NormalDivesAreJudgedGoOnFromTheNextSpotAndCloseTheLedgesEachRound ()
+	public void NormalDivesAreJudgedGoOnFromTheNextSpotAndCloseTheLedgesEachRound ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -69,7 +69,7 @@ public class Job01_11_DiveTests
 
 	// A held tuck freezes just before the clip's end, so the body stays closed.
 	[Fact]
-	public void Job02_AHeldTuckStaysClosed ()
+	public void AHeldTuckStaysClosed ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -85,7 +85,7 @@ public class Job01_11_DiveTests
 	}
 
 	[Fact]
-	public void Job03_DiveWithoutTuckFailsWithItsRetryHint ()
+	public void DiveWithoutTuckFailsWithItsRetryHint ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -100,7 +100,7 @@ public class Job01_11_DiveTests
 	}
 
 	[Fact]
-	public void Job04_CoinsOnThePathAreCollectedInFlightAndCounted ()
+	public void CoinsOnThePathAreCollectedInFlightAndCounted ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -115,7 +115,7 @@ public class Job01_11_DiveTests
 	}
 
 	[Fact]
-	public void Job05_SaveMeVideoContinuesTheRunOnce ()
+	public void SaveMeVideoContinuesTheRunOnce ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -136,7 +136,7 @@ public class Job01_11_DiveTests
 	}
 
 	[Fact]
-	public void Job06_SettlePaysTheRunIntoGoldAndDoublesFlipCoinsByVideo ()
+	public void SettlePaysTheRunIntoGoldAndDoublesFlipCoinsByVideo ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -157,7 +157,7 @@ public class Job01_11_DiveTests
 	}
 
 	[Fact]
-	public void Job09_FirstPlayHelpShowsItsTipsInOrderAndMakesASafeJump ()
+	public void FirstPlayHelpShowsItsTipsInOrderAndMakesASafeJump ()
 	{
 		Play.Start (false);
 		Play.Click ("Btn_Play");

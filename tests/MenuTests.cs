@@ -4,13 +4,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 7, 8, 10 and 11 of JOBS.md: the start, the challenge, the pause dialog, the shops and the gold counter.
-public class Job01_11_MenuTests
+// The start, the challenge, the pause dialog, the shops and the gold counter.
+public class MenuTests
 {
 	static BasePanel Current { get { return UIManager.instance.currentPanel; } }
 
 	[Fact]
-	public void Job01_StartOpensTheChosenGroundWithMenuMusicAndBanner ()
+	public void StartOpensTheChosenGroundWithMenuMusicAndBanner ()
 	{
 		Engine.Reset ();
 		PlayerPrefs.SetInt (StaticValue.GameChoose_GroundID, 2);
@@ -28,7 +28,7 @@ public class Job01_11_MenuTests
 	}
 
 	[Fact]
-	public void Job07_ChallengeLevelSettlesWithStarsSavedAndTheNextUnlocked ()
+	public void ChallengeLevelSettlesWithStarsSavedAndTheNextUnlocked ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_PlaySeconModel");
@@ -36,9 +36,9 @@ public class Job01_11_MenuTests
 		Assert.Equal (LevelState.Lock, Show.FindActive ("UI_LevelIterm(Clone)#2").GetComponent<UI_LevelIterm> ().state);
 		Play.Click ("UI_LevelIterm(Clone)#1");
 		Assert.Equal (GameMode.Challenge, GameControll.instance.gameMode);
-		Job01_11_DiveTests.DiveAndEnter ();
-		Job01_11_DiveTests.DiveAndEnter ();
-		Job01_11_DiveTests.Until (() => Current is SettlePanel, 5f);
+		DiveTests.DiveAndEnter ();
+		DiveTests.DiveAndEnter ();
+		DiveTests.Until (() => Current is SettlePanel, 5f);
 		Assert.Equal ((int)LevelState.FullStar, PlayerPrefs.GetInt (StaticValue.LevelState + 0));
 		Assert.Equal ((int)LevelState.UnLock, PlayerPrefs.GetInt (StaticValue.LevelState + 1));
 		Assert.NotNull (Show.FindActive ("Btn_NextClick"));
@@ -48,7 +48,7 @@ public class Job01_11_MenuTests
 	}
 
 	[Fact]
-	public void Job08_ExitDialogPausesContinuesAndLeavesToTheMenu ()
+	public void ExitDialogPausesContinuesAndLeavesToTheMenu ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Play");
@@ -70,7 +70,7 @@ public class Job01_11_MenuTests
 	}
 
 	[Fact]
-	public void Job10_DiverShopChecksGoldBuysSelectsAndChangesTheDiver ()
+	public void DiverShopChecksGoldBuysSelectsAndChangesTheDiver ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Go_Shop_PlayerPanel");
@@ -90,7 +90,7 @@ public class Job01_11_MenuTests
 	}
 
 	[Fact]
-	public void Job11_GoldCounterShowsGoldAndPaysAWatchedVideo ()
+	public void GoldCounterShowsGoldAndPaysAWatchedVideo ()
 	{
 		Play.Start ();
 		Play.Click ("Btn_Go_Shop_PlayerPanel");

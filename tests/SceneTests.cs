@@ -5,17 +5,17 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 17 and 19-22 of JOBS.md: the loading scene, scene helpers, camera, water and effects, editor helpers.
-public class Job12_22_SceneTests
+// The loading scene, scene helpers, camera, water and effects, editor helpers.
+public class SceneTests
 {
 	static int SceneIndex ()
 	{
 		return SceneManager.GetActiveScene ().buildIndex;
 	}
 
-	// Job 17: the interim scene holds the switch until its waves are full, flickers its dots, scrolls its waves.
+	// The interim scene holds the switch until its waves are full, flickers its dots, scrolls its waves.
 	[Fact]
-	public void Job17_LoadingHoldsTheSwitchUntilTheWavesAreFull ()
+	public void LoadingHoldsTheSwitchUntilTheWavesAreFull ()
 	{
 		Play.Start ();
 		GameSceneManager.instance.OpenScene (2);
@@ -45,7 +45,7 @@ public class Job12_22_SceneTests
 
 	// A load slower than the waves: the bar stops at full, with the diver on its target.
 	[Fact]
-	public void Job17_ASlowLoadStopsTheWavesAtTheTarget ()
+	public void ASlowLoadStopsTheWavesAtTheTarget ()
 	{
 		Play.Start ();
 		GameSceneManager.instance.OpenScene (2);
@@ -57,9 +57,9 @@ public class Job12_22_SceneTests
 		Assert.Equal (waves.targetY, waves.player.anchoredPosition.y, 3);
 	}
 
-	// Job 19: open a ground by name without the interim scene, reload it, and InterimSceneOpenScene's load.
+	// Open a ground by name without the interim scene, reload it, and InterimSceneOpenScene's load.
 	[Fact]
-	public void Job19_SceneHelpersOpenAndReloadGrounds ()
+	public void SceneHelpersOpenAndReloadGrounds ()
 	{
 		Play.Start ();
 		Play.Click ("GoEditor");
@@ -76,9 +76,9 @@ public class Job12_22_SceneTests
 		Assert.Equal (6, SceneIndex ());
 	}
 
-	// Job 20: the spot's pose on Play, following the diver's body in the air, the menu pose on leaving.
+	// The spot's pose on Play, following the diver's body in the air, the menu pose on leaving.
 	[Fact]
-	public void Job20_CameraTakesTheSpotPoseFollowsTheDiverThenTakesTheMenuPose ()
+	public void CameraTakesTheSpotPoseFollowsTheDiverThenTakesTheMenuPose ()
 	{
 		Play.Start ();
 		CameraFollow cam = CameraFollow.instance;
@@ -98,10 +98,10 @@ public class Job12_22_SceneTests
 		Assert.Equal (cam.Datas [2].pos, cam.transform.position);
 	}
 
-	// Job 21: floating items stay up in the water, tumblers swing, the Play button beats; the notch fit moves the exit
+	// Floating items stay up in the water, tumblers swing, the Play button beats; the notch fit moves the exit
 	// button to its target on a screen taller than 2.04:1 only.
 	[Fact]
-	public void Job21_FloatingItemsAndEffectsMove ()
+	public void FloatingItemsAndEffectsMove ()
 	{
 		Play.Start ();
 		Transform item = GameObject.Find ("FloatItem 0").transform;
@@ -124,10 +124,10 @@ public class Job12_22_SceneTests
 		Assert.Equal (game.Fit_ExternScree_Rect_Target [0].anchoredPosition, ((RectTransform)game.exitButton.transform).anchoredPosition);
 	}
 
-	// Job 22: Space pauses and resumes; CreatPos makes a spot with its four feet at the play position; the editor
+	// Space pauses and resumes; CreatPos makes a spot with its four feet at the play position; the editor
 	// panel's rect check logs; ClearV's diver falls into the water with a splash.
 	[Fact]
-	public void Job22_EditorHelpersPauseAndMakeASpot ()
+	public void EditorHelpersPauseAndMakeASpot ()
 	{
 		Play.Start ();
 		Input.PressKey (KeyCode.Space);
