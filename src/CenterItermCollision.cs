@@ -10,22 +10,22 @@ public class CenterItermCollision : MonoBehaviour
         if (didTouch == false)
         {
             didTouch = true;
-            if (BaseMonoBehaviorSceneSingleton<GameControll>.instance.gameMode == GameMode.Challenge)
+            if (GameControll.instance.gameMode == GameMode.Challenge)
             {
                 // A timestamp of 0 means the water is not touched yet, so the hit is only recorded
                 // in TouchIterm.
-                if (BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.touchWaterTimeStamp == 0)
+                if (JumpJudger.instance.touchWaterTimeStamp == 0)
                 {
-                    BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.TouchIterm = true;
+                    JumpJudger.instance.TouchIterm = true;
                 }
                 else
                 {
-                    float time = Time.time - BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.touchWaterTimeStamp;
+                    float time = Time.time - JumpJudger.instance.touchWaterTimeStamp;
                     // A hit within 0.5 s of touching the water triggers the judger. Later hits do
                     // nothing.
                     if (time < 0.5f)
                     {
-                        BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_TouchIterm_Trigger();
+                        JumpJudger.instance.Judger_ChallengeMode_TouchIterm_Trigger();
                     }
                     else
                     {

@@ -9,11 +9,11 @@ public class ClickAndPlayAudioClip : MonoBehaviour, IPointerClickHandler
         // Falls back to the default button sound when no clip is set.
         if (clip != null)
         {
-            BaseMonoBehaviorSceneSingleton<AudioManager>.instance.soundFX.PlayClip(clip, false);
+            AudioManager.instance.soundFX.PlayClip(clip, false);
         }
         else
         {
-            BaseMonoBehaviorSceneSingleton<AudioManager>.instance.soundFX.PlayButtonClip();
+            AudioManager.instance.soundFX.PlayButtonClip();
         }
     }
 }

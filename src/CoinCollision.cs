@@ -49,12 +49,12 @@ public class CoinCollision : MonoBehaviour
     {
         // Collected only while OnSkyState is enabled. The coin deactivates so the pool can reuse
         // it.
-        if (BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.GetComponent<OnSkyState>().enabled)
+        if (PlayerControll.instance.player.GetComponent<OnSkyState>().enabled)
         {
             gameObject.SetActive(false);
-            BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.getCoin++;
-            BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.GetCoinsByOneJump++;
-            BaseMonoBehaviorSceneSingleton<AudioManager>.instance.soundFX.playCoinClip();
+            JumpJudger.instance.getCoin++;
+            JumpJudger.instance.GetCoinsByOneJump++;
+            AudioManager.instance.soundFX.playCoinClip();
         }
 
     }

@@ -21,15 +21,15 @@ public class CoinControll : BaseMonoBehaviorSceneSingleton<CoinControll>
     public void CreatCoin()
     {
 
-        if (BaseMonoBehaviorSceneSingleton<GameControll>.instance.gameMode == GameMode.Challenge
-            && BaseMonoBehaviorSingleton<LevelData>.instance.GetChooseLevelMode() == LevelMode.gold)
+        if (GameControll.instance.gameMode == GameMode.Challenge
+            && LevelData.instance.GetChooseLevelMode() == LevelMode.gold)
         {
             HideCoins();
             CreatCoinPlane();
         }
         else
         {
-            coinCount = BaseMonoBehaviorSceneSingleton<GameControll>.instance.posIndex + 1;
+            coinCount = GameControll.instance.posIndex + 1;
             CreatCoinGameObj();
         }
     }
@@ -97,15 +97,15 @@ public class CoinControll : BaseMonoBehaviorSceneSingleton<CoinControll>
     {
         // Quadratic Bezier from the player, through a corner at center x and player height, to the
         // center. At t = 0.5 the point is 0.25 player + 0.5 corner + 0.25 center.
-        Vector3 playerPos = BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.transform.position;
-        Vector3 center = BaseMonoBehaviorSceneSingleton<EdgeControll>.instance.centerPos;
+        Vector3 playerPos = PlayerControll.instance.player.transform.position;
+        Vector3 center = EdgeControll.instance.centerPos;
         Vector3 corner = new Vector3(center.x, playerPos.y, 0);
 
         Vector3 playerToCorner = Vector3.Lerp(playerPos, corner, t);
         Vector3 cornerToCenter = Vector3.Lerp(corner, center, t);
         Vector3 pos = Vector3.Lerp(playerToCorner, cornerToCenter, t);
         // EdgeControll may adjust pos in place through ref.
-        BaseMonoBehaviorSceneSingleton<EdgeControll>.instance.CoinEdge(ref pos);
+        EdgeControll.instance.CoinEdge(ref pos);
         return pos;
 
     }
@@ -130,7 +130,7 @@ public class CoinControll : BaseMonoBehaviorSceneSingleton<CoinControll>
        
         // Planes are shown and refilled on the first call or when _posIndex is 0. Otherwise coins
         // already collected stay hidden.
-        if (didCreatCoinPlane == false || BaseMonoBehaviorSceneSingleton<GameControll>.instance._posIndex == 0)
+        if (didCreatCoinPlane == false || GameControll.instance._posIndex == 0)
         {
             didCreatCoinPlane = true;
 

@@ -27,7 +27,7 @@ public class FloatInWater : MonoBehaviour
     }
     void Cal_L()
     {
-        Vector3 p = bottomObj.transform.position - BaseMonoBehaviorSceneSingleton<WaterCollision>.instance.transform.position;
+        Vector3 p = bottomObj.transform.position - WaterCollision.instance.transform.position;
         if (p.y > 0)
         {
             L = 0;

@@ -101,11 +101,11 @@ public class GSAdvertisement : BaseMonoBehaviorSingleton<GSAdvertisement>
         // _bgmOldState is true when music is muted in settings. It is the mute value ResumeBGM
         // restores.
         _bgmOldState = !(PlayerPrefs.GetInt(StaticValue.GameSelect_Music, 1) == 1);
-        BaseMonoBehaviorSceneSingleton<AudioManager>.instance.SetBGM(false);
+        AudioManager.instance.SetBGM(false);
     }
     void ResumeBGM()
     {
-        BaseMonoBehaviorSceneSingleton<AudioManager>.instance.SetBGM(_bgmOldState);
+        AudioManager.instance.SetBGM(_bgmOldState);
     }
     void ShowRewardedVideo(int rewardGold)
     {

@@ -24,7 +24,7 @@ public class GameControllEditor : MonoBehaviour {
     /// </summary>
     public void ClearV()
     {
-        BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.GetComponent<Rigidbody>().velocity = Vector3.zero;
-        BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+        PlayerControll.instance.player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        PlayerControll.instance.player.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
     }
 }

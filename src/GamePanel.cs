@@ -390,7 +390,7 @@ public class GamePanel : BasePanel {
 
         HideJumpResult();
 
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.HideAdmobBar();
+        GSAdvertisement.instance.HideAdmobBar();
     }
 
     public List<Text> changeText;

@@ -31,13 +31,13 @@ public class MainPanel : BasePanel {
             Debug.Log("动画调用出错");
         }
         Fit_ExternScree();
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowAdmobBar();
+        GSAdvertisement.instance.ShowAdmobBar();
     }
 
     public void Btn_Play()
     {
         // Event 100 marks the normal mode start; 200 marks challenge mode.
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.FlurryLogEvent(100);
+        GSAdvertisement.instance.FlurryLogEvent(100);
         GameControll.instance.gameMode = GameMode.Normal;
         manager.currentPanel = manager.GetPanelByType<GamePanel>();
         GameControll.instance.Game_Start();
@@ -45,7 +45,7 @@ public class MainPanel : BasePanel {
 
     public void Btn_PlaySeconModel()
     {
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.FlurryLogEvent(200);
+        GSAdvertisement.instance.FlurryLogEvent(200);
         GameControll.instance.gameMode = GameMode.Challenge;
         // The game does not start yet; a level is chosen first.
         manager.currentPanel = manager.GetPanelByType<LevelPanel>();
@@ -66,17 +66,17 @@ public class MainPanel : BasePanel {
     public void ShowExit()
     {
         exitPanel.SetActive(true);
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.HideAdmobBar();
+        GSAdvertisement.instance.HideAdmobBar();
         // The banner ad is swapped for a rectangle ad while the exit dialog is open, and HideExit
         // reverses the swap.
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowRectAdmob();
+        GSAdvertisement.instance.ShowRectAdmob();
     }
 
     public void HideExit()
     {
         exitPanel.SetActive(false);
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowAdmobBar();
-        BaseMonoBehaviorSingleton<GSAdvertisement>.instance.HideRectAdmob();
+        GSAdvertisement.instance.ShowAdmobBar();
+        GSAdvertisement.instance.HideRectAdmob();
 
     }
 

@@ -37,22 +37,22 @@ public class OnSkyState : BasePlayerState
     {
         base.Enter();
         playerContext.contexIsActive = true;
-        BaseMonoBehaviorSceneSingleton<GameControll>.instance.OnGame2UI_Help(new HelpMsg(true, 1));
+        GameControll.instance.OnGame2UI_Help(new HelpMsg(true, 1));
         // The centre of mass is moved to centerOfBody so the applied torque spins the body around
         // that point rather than the rigidbody origin.
         myRigidbody.centerOfMass = transform.InverseTransformPoint(centerOfBody.position);
         myRigidbody.AddTorque(-Vector3.forward * GetComponent<PlayerProperty>().rotateSkill);
         angleV = -1;
         playerContext.hitAble = false;
-        BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.JudgePerPare();
-        BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.JudgeStart();
+        JumpJudger.instance.JudgePerPare();
+        JumpJudger.instance.JudgeStart();
         playerContext.puppetMaster.mode = PuppetMaster.Mode.Active;
-        BaseMonoBehaviorSceneSingleton<CameraFollow>.instance.ChangeTarget(centerOfBody, 1);
-        BaseMonoBehaviorSceneSingleton<CameraFollow>.instance.StartFollow();
+        CameraFollow.instance.ChangeTarget(centerOfBody, 1);
+        CameraFollow.instance.StartFollow();
         firstTouchDown = true;
         // Spin is capped by the chosen trick, so a faster trick needs a higher
         // actMaxAngularVelocity, not just more torque.
-        GetComponent<Rigidbody>().maxAngularVelocity = BaseMonoBehaviorSceneSingleton<TrickManger>.instance.GetTrickData().actMaxAngularVelocity;
+        GetComponent<Rigidbody>().maxAngularVelocity = TrickManger.instance.GetTrickData().actMaxAngularVelocity;
         _puppetMaster = playerContext.puppetMaster;
         muscles = new List<Muscle>();
         weights = new List<float>();
@@ -82,7 +82,7 @@ public class OnSkyState : BasePlayerState
 
     public override void MouseButtonDown()
     {
-        BaseMonoBehaviorSceneSingleton<GameControll>.instance.OnGame2UI_Help(new HelpMsg(false, 1));
+        GameControll.instance.OnGame2UI_Help(new HelpMsg(false, 1));
         ToggleBool(StaticValue.ParameterName_All2PickUP);
         myAnimator.SetFloat(StaticValue.ParameterName_PickUpSpeed, 1);
         _touchTime = Time.time;
@@ -100,14 +100,14 @@ public class OnSkyState : BasePlayerState
         {
 
             firstTouchDown = false;
-            BaseMonoBehaviorSceneSingleton<GameControll>.instance.OnGame2UI_Help(new HelpMsg(false, 1));
+            GameControll.instance.OnGame2UI_Help(new HelpMsg(false, 1));
         }
 
     }
 
     public override void MouseButtonUp()
     {
-        BaseMonoBehaviorSceneSingleton<GameControll>.instance.OnGame2UI_Help(new HelpMsg(true, 1));
+        GameControll.instance.OnGame2UI_Help(new HelpMsg(true, 1));
         PickOff();
     }
 
@@ -150,7 +150,7 @@ public class OnSkyState : BasePlayerState
         float v = GetComponent<Rigidbody>().angularVelocity.magnitude;
         // Spin is boosted only while below angleV times rotateEffect; e.g. angleV 4 and
         // rotateEffect 1.5 stop boosting at 6.
-        if (v < angleV * BaseMonoBehaviorSceneSingleton<TrickManger>.instance.GetTrickData().rotateEffect)
+        if (v < angleV * TrickManger.instance.GetTrickData().rotateEffect)
         {
             if (myAnimator.GetCurrentAnimatorStateInfo(0).IsTag("Tuck"))
             {

@@ -31,7 +31,7 @@ public class OnWaterState : BasePlayerState
     public override void Enter()
     {
         base.Enter();
-        BaseMonoBehaviorSceneSingleton<GameControll>.instance.OnGame2UI_Help(new HelpMsg(true, 2));
+        GameControll.instance.OnGame2UI_Help(new HelpMsg(true, 2));
         // Unless both the test collider and buoyancy are assigned, the scripted reset runs instead
         // of physics floating.
         if (testCollider == null || testBuoyancyForce == null)
@@ -49,7 +49,7 @@ public class OnWaterState : BasePlayerState
             ToggleBool(StaticValue.ParameterName_All2Sea);
         }
         playerContext.hitAble = false;
-        BaseMonoBehaviorSceneSingleton<CameraFollow>.instance.StopFollow();
+        CameraFollow.instance.StopFollow();
     }
 
     public override void Exit()
@@ -89,7 +89,7 @@ public class OnWaterState : BasePlayerState
     /// <param name="upTime">上升阻力动画时间</param>
     IEnumerator RestPlayer(float downTime, float upTime)
     {
-        GameObject player = BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player;
+        GameObject player = PlayerControll.instance.player;
         Vector3 oVelocity = GetComponent<Rigidbody>().velocity;
         Vector3 oAngularVelocity = GetComponent<Rigidbody>().angularVelocity;
         float countDownTime = downTime;
@@ -113,7 +113,7 @@ public class OnWaterState : BasePlayerState
         this.transform.parent = playerContext.centerOfBody;
         settleRotate = playerContext.centerOfBody.DORotate(new Vector3(0, 0, 0), 0.5f);
         // Settles 0.8 units below the water collider's height.
-        settleMove = playerContext.centerOfBody.DOMoveY(BaseMonoBehaviorSceneSingleton<WaterCollision>.instance.transform.position.y - 0.8f, 0.5f)
+        settleMove = playerContext.centerOfBody.DOMoveY(WaterCollision.instance.transform.position.y - 0.8f, 0.5f)
             .SetEase(Ease.InCirc);
 
         StartCoroutine(ShowReslt(upTime));

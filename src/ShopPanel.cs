@@ -13,20 +13,20 @@ public class ShopPanel : BasePanel
 		{
 			iterms[i].Check();
 		}
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowAdmobBar();
+		GSAdvertisement.instance.ShowAdmobBar();
     }
 
 	public override void Open()
 	{
 		base.Open();
 		// The coin counter is only clickable while the shop is open.
-		BaseMonoBehaviorSceneSingleton<ShowGold>.instance.ActClick();
+		ShowGold.instance.ActClick();
 	}
 
 	public override void Close()
 	{
 		base.Close();
-		BaseMonoBehaviorSceneSingleton<ShowGold>.instance.DisableClick();
+		ShowGold.instance.DisableClick();
 	}
 
 }

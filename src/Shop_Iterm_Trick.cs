@@ -42,7 +42,7 @@ public class Shop_Iterm_Trick : Shop_Iterm {
 			checkData = true;
 			Name_E= "this Trick";
 			Name_C = "该动作";
-			price = BaseMonoBehaviorSingleton<ItermData>.instance.Trick_Price[itermID];
+			price = ItermData.instance.Trick_Price[itermID];
 		}
 
 		// Base check runs first because the branches below read didSelect and didBuy.
@@ -102,7 +102,7 @@ public class Shop_Iterm_Trick : Shop_Iterm {
 
 	void CheckPriwew()
 	{
-		TrickData data = BaseMonoBehaviorSceneSingleton<TrickManger>.instance.GetTrickData(itermID);
+		TrickData data = TrickManger.instance.GetTrickData(itermID);
 		// tuckIndex is 1-based, so a tuckIndex of 1 picks the first sprite; 0 would index out of
 		// range.
 		previewImg.sprite = unLockPreviewSprites[data.tuckIndex-1];
@@ -131,7 +131,7 @@ public class Shop_Iterm_Trick : Shop_Iterm {
 		{
 			PlayerPrefs.SetInt(StaticValue.GameChoose_ActID,itermID);
 			UIManager.instance.currentPanel = UIManager.instance.GetPanelByType<GamePanel>();
-			BaseMonoBehaviorSceneSingleton<GameControll>.instance.Game_ChangeTrick();
+			GameControll.instance.Game_ChangeTrick();
 		}
 		else
 		{

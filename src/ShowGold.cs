@@ -19,7 +19,7 @@ public class ShowGold : BaseMonoBehaviorSceneSingleton<ShowGold>
 	protected override void Awake()
 	{
 		base.Awake();
-		BaseMonoBehaviorSingleton<GameDataManager>.instance.Event_GoldChange += showGolds;
+		GameDataManager.instance.Event_GoldChange += showGolds;
 
 		// Clicks start disabled and are turned on only by the shop opening.
 		DisableClick();
@@ -29,7 +29,7 @@ public class ShowGold : BaseMonoBehaviorSceneSingleton<ShowGold>
 	{
 		base.OnDestroy();
 		// Unsubscribes so the gold event does not call into a destroyed counter.
-		BaseMonoBehaviorSingleton<GameDataManager>.instance.Event_GoldChange -= showGolds;
+		GameDataManager.instance.Event_GoldChange -= showGolds;
 	}
 
 	void OnEnable()
@@ -44,7 +44,7 @@ public class ShowGold : BaseMonoBehaviorSceneSingleton<ShowGold>
 	}
 	public void showGolds()
 	{
-		gold.text = BaseMonoBehaviorSingleton<GameDataManager>.instance.GetGold().ToString();
+		gold.text = GameDataManager.instance.GetGold().ToString();
 		FitPlusBtnToText();
 	}
 
@@ -54,14 +54,14 @@ public class ShowGold : BaseMonoBehaviorSceneSingleton<ShowGold>
 		Debug.Log("添加一个看视频获取金币的事件");
 		// The listener is added before the video starts so the reward callback is in place when it
 		// fires.
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.AddVideoListener(GetReword);
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowRewardedVideo();
+		GSAdvertisement.instance.AddVideoListener(GetReword);
+		GSAdvertisement.instance.ShowRewardedVideo();
 		
 	}
 
 	void GetReword(int gold)
 	{
-		BaseMonoBehaviorSingleton<GameDataManager>.instance.AddGold(gold);
+		GameDataManager.instance.AddGold(gold);
 	}
 
     void FitPlusBtnToText()

@@ -6,22 +6,22 @@ public class SoundFxPlayer : AudioPlayer
     {
         // Default is one of clips 0-3. The checks below override it, and the later ones win.
         int index = Random.Range(0, 4);
-        if (BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.jumpResult == JumpResult.F_Right)
+        if (JumpJudger.instance.jumpResult == JumpResult.F_Right)
         {
             // Range(0, 1) always returns 0.
             index = Random.Range(0, 1);//竖直入场
         }
-        if (BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.jumpResult == JumpResult.F_Belly)
+        if (JumpJudger.instance.jumpResult == JumpResult.F_Belly)
         {
             index = 2;
         }
         // Relies on the JumpResult order: results after S_Right use clip 4, and those after
         // P_Right use clip 3.
-        if (BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.jumpResult > JumpResult.S_Right)
+        if (JumpJudger.instance.jumpResult > JumpResult.S_Right)
         {
             index = 4;
         }
-        else if(BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.jumpResult > JumpResult.P_Right)
+        else if(JumpJudger.instance.jumpResult > JumpResult.P_Right)
         {
             index = 3;
         }

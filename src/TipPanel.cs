@@ -84,7 +84,7 @@ public class TipPanel : MonoBehaviour {
     {
 
 		// tryUesGold only decides which prompt to show; gold is spent later in Btn_Yes.
-		if(BaseMonoBehaviorSingleton<GameDataManager>.instance.tryUesGold(iterm.price))
+		if(GameDataManager.instance.tryUesGold(iterm.price))
 		{
 			ShowBuyTip(iterm);
 		}
@@ -124,7 +124,7 @@ public class TipPanel : MonoBehaviour {
 	{
 
 		// The spend is checked again because gold may have changed while the prompt was open.
-		if(BaseMonoBehaviorSingleton<GameDataManager>.instance.UseGold(currentIterm.price))
+		if(GameDataManager.instance.UseGold(currentIterm.price))
 		{
 			Debug.Log("Buy success");
 			currentIterm.BuySuccess();
@@ -150,29 +150,29 @@ public class TipPanel : MonoBehaviour {
 	public void Btn_ShowRate()
 	{
 		PopDown(tip_Rate);
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowAppRate();
+		GSAdvertisement.instance.ShowAppRate();
 	}
 
 	public void Btn_ShowVideo()
 	{
 		PopDown(tip_GetCoin);
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.AddVideoListener(GetReword);
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowRewardedVideo();
+		GSAdvertisement.instance.AddVideoListener(GetReword);
+		GSAdvertisement.instance.ShowRewardedVideo();
 	}
 
 	void GetReword(int gold)
 	{
-		BaseMonoBehaviorSingleton<GameDataManager>.instance.AddGold(gold);
+		GameDataManager.instance.AddGold(gold);
 	}
 
 	void Awake()
 	{
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.GoRate += ShowRateTip;
+		GSAdvertisement.instance.GoRate += ShowRateTip;
 	}
 
 	void OnDestroy()
 	{
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.GoRate -= ShowRateTip;
+		GSAdvertisement.instance.GoRate -= ShowRateTip;
 	}
 
 	void ShowRateTip()
@@ -187,14 +187,14 @@ public class TipPanel : MonoBehaviour {
 
 	public void Btn_Save()
 	{
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.AddVideoListener(SaveCallBack);
-		BaseMonoBehaviorSingleton<GSAdvertisement>.instance.ShowRewardedVideoWithOutRate();
+		GSAdvertisement.instance.AddVideoListener(SaveCallBack);
+		GSAdvertisement.instance.ShowRewardedVideoWithOutRate();
 	}
 
 	public void SaveCallBack(int n)
 	{
 		PopDown(tip_Save);
-		BaseMonoBehaviorSceneSingleton<GameControll>.instance.GameSave();
+		GameControll.instance.GameSave();
 	}
 	public void SaveCancle()
 	{

@@ -23,12 +23,12 @@ public class UILoadingAsync : MonoBehaviour {
     {
         // On first entry, the scene is picked from the saved ground id in PlayerPrefs, defaulting
         // to index 0. After that, nextSceneName is used.
-        if (BaseMonoBehaviorSingleton<GameSceneManager>.instance.firstCome)
+        if (GameSceneManager.instance.firstCome)
         {
-            StartLoad(BaseMonoBehaviorSingleton<GameSceneManager>.instance.SceneNames[PlayerPrefs.GetInt(StaticValue.GameChoose_GroundID,0)]);
+            StartLoad(GameSceneManager.instance.SceneNames[PlayerPrefs.GetInt(StaticValue.GameChoose_GroundID,0)]);
         }
         else {
-            StartLoad(BaseMonoBehaviorSingleton<GameSceneManager>.instance.nextSceneName);
+            StartLoad(GameSceneManager.instance.nextSceneName);
         }
     }
 

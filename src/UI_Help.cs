@@ -83,7 +83,7 @@ public class UI_Help : MonoBehaviour
         currentTip.Show();
         // The handler is added on each start and removed in FiniShow, which keeps the
         // subscriptions balanced.
-        BaseMonoBehaviorSceneSingleton<GameControll>.instance.Game2UI_Help_Event += Handle_Game2UI_Help;
+        GameControll.instance.Game2UI_Help_Event += Handle_Game2UI_Help;
         isShowing = true;
     }
 
@@ -112,7 +112,7 @@ public class UI_Help : MonoBehaviour
     {
         Debug.Log("结束帮助");
         HideAll();
-        BaseMonoBehaviorSceneSingleton<GameControll>.instance.Game2UI_Help_Event -= Handle_Game2UI_Help;
+        GameControll.instance.Game2UI_Help_Event -= Handle_Game2UI_Help;
         _showHelp = -1;
         isShowing = false;
     }

@@ -10,7 +10,7 @@ public class UI_HelpIterm_TipTow : UI_HelpIterm
     {
         base.Show();
         // Turns off player input while this tip is shown.
-        BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.GetComponent<BasePlayerContext>().contexIsActive = false;
+        PlayerControll.instance.player.GetComponent<BasePlayerContext>().contexIsActive = false;
         StartCoroutine(Stay());
     }
 

@@ -75,10 +75,10 @@ public class UI_LevelIterm : MonoBehaviour, IPointerClickHandler {
 		{
 			Debug.Log("选着关卡:"+levelIndex);
 			// Analytics event ids start at 201, so level 0 logs 201.
-			BaseMonoBehaviorSingleton<GSAdvertisement>.instance.FlurryLogEvent((201+levelIndex));
-			BaseMonoBehaviorSingleton<LevelData>.instance.chooseLevel = levelIndex;
+			GSAdvertisement.instance.FlurryLogEvent((201+levelIndex));
+			LevelData.instance.chooseLevel = levelIndex;
 			UIManager.instance.currentPanel = UIManager.instance.GetPanelByType<GamePanel>();
-			BaseMonoBehaviorSceneSingleton<GameControll>.instance.Game_Start();
+			GameControll.instance.Game_Start();
 		}
 	}
 }

@@ -13,12 +13,12 @@ public class UI_LevelTargets : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		BaseMonoBehaviorSceneSingleton<GameControll>.instance.Game2UI_GameStart_Event += GetTarget;
+		GameControll.instance.Game2UI_GameStart_Event += GetTarget;
 	}
 
 	void OnDisable()
 	{
-		BaseMonoBehaviorSceneSingleton<GameControll>.instance.Game2UI_GameStart_Event -= GetTarget;
+		GameControll.instance.Game2UI_GameStart_Event -= GetTarget;
 	}
 
 	public bool CheckFinish()
@@ -48,7 +48,7 @@ public class UI_LevelTargets : MonoBehaviour {
 
 	public void GetTarget()
 	{
-		targetDatas = BaseMonoBehaviorSingleton<LevelData>.instance.getLevelTargetData();
+		targetDatas = LevelData.instance.getLevelTargetData();
 		CheckTagert();
 	}
 

@@ -23,7 +23,7 @@ public class UI_Level_ItermCreater : MonoBehaviour {
 		
 		else
 		{
-			System.Collections.Generic.List<int> indexs = BaseMonoBehaviorSingleton<LevelData>.instance.ChangeDataIndexs;
+			System.Collections.Generic.List<int> indexs = LevelData.instance.ChangeDataIndexs;
 			Debug.Log(indexs.Count);
 			for(int i=0; i < indexs.Count;i++)
 			{
@@ -58,18 +58,18 @@ public class UI_Level_ItermCreater : MonoBehaviour {
     {
 		// Surplus existing children are reused: one per level, the next as "coming soon", and the
 		// rest hidden.
-		if(transform.childCount > BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas.Count)
+		if(transform.childCount > LevelData.instance.levelDatas.Count)
 		{
 			for(int i =0; i  <transform.childCount; i++)
 			{
 				GameObject obj = transform.GetChild(i).gameObject;
 				UI_LevelIterm iterm = obj.GetComponent<UI_LevelIterm>();
 
-				if(i < BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas.Count)
+				if(i < LevelData.instance.levelDatas.Count)
 				{
-					CheckOneLeveData(iterm,BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas[i]);
+					CheckOneLeveData(iterm,LevelData.instance.levelDatas[i]);
 				}
-				else if(i == BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas.Count)
+				else if(i == LevelData.instance.levelDatas.Count)
 				{
 					CreatlastLevel(iterm);
 				}
@@ -82,7 +82,7 @@ public class UI_Level_ItermCreater : MonoBehaviour {
 		else
 		{
 			// The loop runs to Count inclusive so one extra cell becomes the "coming soon" entry.
-			for(int i =0; i  <= BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas.Count;i++)
+			for(int i =0; i  <= LevelData.instance.levelDatas.Count;i++)
 			{
 
 				GameObject obj;
@@ -100,13 +100,13 @@ public class UI_Level_ItermCreater : MonoBehaviour {
 
             	UI_LevelIterm iterm = obj.GetComponent<UI_LevelIterm>();
 
-				if(i == BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas.Count)
+				if(i == LevelData.instance.levelDatas.Count)
 				{
 					CreatlastLevel(iterm);
 				}
 				else
 				{
-					CheckOneLeveData(iterm,BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas[i]);
+					CheckOneLeveData(iterm,LevelData.instance.levelDatas[i]);
 				}
 			}
 		}

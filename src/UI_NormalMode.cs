@@ -26,13 +26,13 @@ public class UI_NormalMode : MonoBehaviour {
 		gameObject.SetActive(true);
 
 		// _posIndex is 0-based, so the first jump shows as 1.
-		text_jumpTime.text = (BaseMonoBehaviorSceneSingleton<GameControll>.instance._posIndex + 1) + string.Empty;
+		text_jumpTime.text = (GameControll.instance._posIndex + 1) + string.Empty;
 
 		// Height is the player's height above the water, rounded to whole metres.
-		text_jumpHeight.text = Mathf.RoundToInt(BaseMonoBehaviorSceneSingleton<PlayerControll>.instance.player.transform.position.y - BaseMonoBehaviorSceneSingleton<WaterCollision>.instance.transform.position.y) + "M";
+		text_jumpHeight.text = Mathf.RoundToInt(PlayerControll.instance.player.transform.position.y - WaterCollision.instance.transform.position.y) + "M";
 		
-		text_totalFlips.text = BaseMonoBehaviorSceneSingleton<GameControll>.instance.totalFlips + string.Empty;
-		text_getCoin.text =BaseMonoBehaviorSceneSingleton<GameControll>.instance.getCoins + string.Empty;
+		text_totalFlips.text = GameControll.instance.totalFlips + string.Empty;
+		text_getCoin.text =GameControll.instance.getCoins + string.Empty;
 	}
 
 	public void HidePrePare()

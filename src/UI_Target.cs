@@ -55,7 +55,7 @@ public class UI_Target : MonoBehaviour {
 		if(target.type == 3)
 		{
 			// The buoy goal is shared with the game controller.
-			BaseMonoBehaviorSceneSingleton<GameControll>.instance.touchData = target;
+			GameControll.instance.touchData = target;
 		}
 	}
 
@@ -70,7 +70,7 @@ public class UI_Target : MonoBehaviour {
 		// Progress restarts at 0 each time a goal is assigned.
 		target.finishCount=0;
         targetString = "<size=30>" + TargetDataTxts[target.type]+ "</size>";
-		Debug.Log(BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas[BaseMonoBehaviorSingleton<LevelData>.instance.chooseLevel].mode);
+		Debug.Log(LevelData.instance.levelDatas[LevelData.instance.chooseLevel].mode);
 		Debug.Log(target.type);
 
 		if(MonoBehaviorSingletonCarrier.instance.ChineseMode)
@@ -82,7 +82,7 @@ public class UI_Target : MonoBehaviour {
 			UIManager.instance.ChangeFont(targetText,0);
 		} 
 		// In gold-mode levels the coin goal, type 6, is shown as starfish.
-		if(BaseMonoBehaviorSingleton<LevelData>.instance.levelDatas[BaseMonoBehaviorSingleton<LevelData>.instance.chooseLevel].mode == LevelMode.gold && target.type == 6)
+		if(LevelData.instance.levelDatas[LevelData.instance.chooseLevel].mode == LevelMode.gold && target.type == 6)
 		{
 			targetString = "<size=30>Starfish</size>";
 			if(MonoBehaviorSingletonCarrier.instance.ChineseMode)
@@ -118,22 +118,22 @@ public class UI_Target : MonoBehaviour {
 			{
 				case 1:
 				// Types 1, 2, 3 and 6 add up progress; 4 and 5 keep the best value.
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_Jumps += GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_Jumps += GetEvent;
 					break;
 				case 2:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_TotalFilps += GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_TotalFilps += GetEvent;
 					break;
 				case 3:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_TouchIterm += GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_TouchIterm += GetEvent;
 					break;
 				case 4:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_BestJumpFlip += GetEvntAdnCal;
+				JumpJudger.instance.Judger_ChallengeMode_BestJumpFlip += GetEvntAdnCal;
 					break;
 				case 5:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_PerfectJumps += GetEvntAdnCal;
+				JumpJudger.instance.Judger_ChallengeMode_PerfectJumps += GetEvntAdnCal;
 					break;
 				case 6:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_Coins += GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_Coins += GetEvent;
 				break;
 			}
 		}
@@ -154,29 +154,29 @@ public class UI_Target : MonoBehaviour {
 			switch (target.type) 
 			{
 				case 1:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_Jumps -= GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_Jumps -= GetEvent;
 				break;
 				
 				case 2:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_TotalFilps -= GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_TotalFilps -= GetEvent;
 				break;
 				
 				case 3:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_TouchIterm -= GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_TouchIterm -= GetEvent;
 				break;
 
 
 				
 				case 4:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_BestJumpFlip -= GetEvntAdnCal;
+				JumpJudger.instance.Judger_ChallengeMode_BestJumpFlip -= GetEvntAdnCal;
 				break;
 				
 				case 5:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_PerfectJumps -= GetEvntAdnCal;
+				JumpJudger.instance.Judger_ChallengeMode_PerfectJumps -= GetEvntAdnCal;
 				break;
 				
 				case 6:
-				BaseMonoBehaviorSceneSingleton<JumpJudger>.instance.Judger_ChallengeMode_Coins -= GetEvent;
+				JumpJudger.instance.Judger_ChallengeMode_Coins -= GetEvent;
 				break;
 			}
 		}
