@@ -157,9 +157,9 @@ public class SettlePanel : BasePanel
             text_BestTotalFlips.text = GameDataManager.instance.GetBestScore_TotalFlips() + "";
             UIManager.instance.ChangeFont(text_BestTotalFlips, 2);
         }
-        text_CoinFromCollision.text = string.Empty + GameControll.instance.getCoins.ToString();
+        text_CoinFromCollision.text = GameControll.instance.getCoins.ToString();
         flipCoins = GameControll.instance.GetEntryGolds();
-        text_CoinFromFlips.text = string.Empty + flipCoins.ToString();
+        text_CoinFromFlips.text = flipCoins.ToString();
         // Coins are added each time Open runs, so reopening the panel without a new run would pay
         // again.
         GameDataManager.instance.AddGold(flipCoins + GameControll.instance.getCoins);
@@ -222,7 +222,7 @@ public class SettlePanel : BasePanel
         // Shown after the gold-level scaling so the text matches what is paid.
         Chanllenge_text_CoinFromCollision.text = GameControll.instance.getCoins.ToString();
         flipCoins = GameControll.instance.GetEntryGolds();
-        Chanllenge_text_CoinFromFlips.text = string.Empty + flipCoins.ToString();
+        Chanllenge_text_CoinFromFlips.text = flipCoins.ToString();
         GameDataManager.instance.AddGold(flipCoins + GameControll.instance.getCoins);
         //next按钮
         if (LevelData.instance.GetLockStateByIndex(LevelData.instance.chooseLevel + 1))
@@ -308,12 +308,12 @@ public class SettlePanel : BasePanel
         GameDataManager.instance.AddGold(flipCoins);
         if (GameControll.instance.gameMode == GameMode.Normal)
         {
-            text_CoinFromFlips.text = string.Empty + (flipCoins * 2).ToString();
+            text_CoinFromFlips.text = (flipCoins * 2).ToString();
             normalDoubleBtn.SetActive(false);
         }
         else
         {
-            Chanllenge_text_CoinFromFlips.text = string.Empty + (flipCoins * 2).ToString();
+            Chanllenge_text_CoinFromFlips.text = (flipCoins * 2).ToString();
             challengeDoubleBtn.SetActive(false);
         }
     }

@@ -84,7 +84,7 @@ public class Shop_Iterm_Ground : Shop_Iterm
     {
         nameBar.gameObject.SetActive(false);
         goldbar.gameObject.SetActive(true);
-        goldBarText.text = string.Empty + price;
+        goldBarText.text = price.ToString();
         // Cleared so a locked scene shows no record.
         recored.text = string.Empty;
     }

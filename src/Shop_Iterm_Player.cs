@@ -45,7 +45,7 @@ public class Shop_Iterm_Player : Shop_Iterm
         {
             Btn.sprite = lockSprite;
             priceText.enabled = true;
-            priceText.text = string.Empty + price;
+            priceText.text = price.ToString();
         }
         else
         {
