@@ -101,14 +101,14 @@ public class EditorPanel : BasePanel {
     }
     public void UnLockIterm()
     {
-        string itermKey = string.Empty;
+        string shopKey = string.Empty;
         // Unlocks 3 groups of 8 shop items, with keys of the form GameShop + group + "_" + index.
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 8; j++)
             {
-                itermKey = StaticValue.GameShop + i + "_" + j;
-                PlayerPrefs.SetInt(itermKey, 1);
+                shopKey = StaticValue.GameShop + i + "_" + j;
+                PlayerPrefs.SetInt(shopKey, 1);
             }
         }
         UnLockIterm_Text.text = "已解锁";
